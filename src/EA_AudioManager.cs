@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds one extra clip for this audio manager.
+/// </summary>
+public class EA_AudioManager : AudioManagerBehaviour
+{
+    public AudioClip EA_AceSound;
+    
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SpinPayTableHelpInterfaceBehaviour : PayTableHelpInterfaceBehaviour
+{
+	public TextAsset	PaytableDescription;
+	
+	protected override string GetDescriptionText()
+	{
+		return PaytableDescription.text;
+	}
+}
