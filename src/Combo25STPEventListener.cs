@@ -1,6 +1,5 @@
 using UnityEngine;
 using P31RestKit;
-using ZenvaRex;
 /// <summary>
 /// Maps each game type and winning hand to a paytable slot; getKey is always called with 0 as its
 /// second argument here.

@@ -56,7 +56,7 @@ public class Hand : MonoBehaviour
 		for ( z = 0; z < Cards.Length; ++z )
 		{
 			Card	C = Cards[z];
-			if ( C.GetValue() == Card.EValue.Value_Ace )
+			if ( C.GetValue() == Card.Value.Ace )
 			{
 				switch ( C.GetSuit() )
 				{
@@ -80,7 +80,7 @@ public class Hand : MonoBehaviour
 		int	Highest = -1;
 		foreach ( Card	C in Cards )
 		{
-			if ( C.GetValue() == Card.EValue.Value_Ace )
+			if ( C.GetValue() == Card.Value.Ace )
 			{
 				switch ( C.GetSuit() )
 				{
@@ -101,7 +101,7 @@ public class Hand : MonoBehaviour
 
 		foreach ( Card	C in Cards )
 		{
-			if ( C.GetValue() == Card.EValue.Value_Ace )
+			if ( C.GetValue() == Card.Value.Ace )
 			{
 				Aces++;
 			}
@@ -442,9 +442,9 @@ public class Hand : MonoBehaviour
 
 			// While drawing, or on a straight or royal flush during the deal, winnings are final.
 			// Otherwise they are only shown as prospective, and Winnings stays 0.
-			if ( GameStateManagerBehaviour.GetState() == GameStateBehaviour.GameStateType.Drawing || Result == EvalManagerBehaviour.HandResultType.Straight_Flush || Result == EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild )
+			if ( GameStateManagerBehaviour.GetState() == GameStateBehaviour.GameStateType.Drawing || Result == EvalManagerBehaviour.HandResultType.StraightFlush || Result == EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild )
 			{
-				if ( Result == EvalManagerBehaviour.HandResultType.Straight_Flush || Result == EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild )
+				if ( Result == EvalManagerBehaviour.HandResultType.StraightFlush || Result == EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild )
 				{
 					if ( GameStateManagerBehaviour.GetState() == GameStateBehaviour.GameStateType.Dealing )
 					{

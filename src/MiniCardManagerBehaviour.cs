@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using PlayerDataStorage;
 
 /// <summary>
 /// Holds one prefab per card for building the small card images, and picks the wild-deuce art for

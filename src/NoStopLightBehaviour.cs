@@ -1,5 +1,4 @@
 using UnityEngine;
-using PlayerDataStorage;
 
 /// <summary>
 /// A stop light that never rates a hand: every check lets the draw go ahead at once.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZenvaRex;
 
 
 public class PadAdsBehaviour : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using PelvaRix;
 
 /// <summary>
 /// Android layout of the side menu: turns on the Android interface and drives the help, paytable

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using PelvaRix;
 
 /// <summary>
 /// Adds a custom credit panel and label to the standard credits and paytable screen; the label is

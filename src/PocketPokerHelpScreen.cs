@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using PelvaRix;
 using P31RestKit.MiniJSON;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PublicClasses;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PublicClasses;
 
 /// <summary>
 /// Hand that plays its own deal sound and shows the top award across every bet hand.

@@ -152,7 +152,7 @@ public class STPSeePaysScreen : MonoBehaviour
 		// Holds reference to exact PT being displayed for invoking calcs later
 		CurrentPT = PayTable;
 		
-		EvaluationLibrary.HighHand.HandType_Enum evTableHand; 
+		EvalManagerBehaviour.HandResultType evTableHand; 
 		
 		System.Collections.Generic.List<EvaluationTableEntry> EvalTable = 
 			EvalManagerBehaviour.GetEvaluationTableForPayTable(this.CurrentPT);

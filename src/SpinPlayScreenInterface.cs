@@ -289,7 +289,7 @@ public class SpinPlayScreenInterface : PlayScreenInterfaceBehaviour
 		if (flag == false)
 		{
 			// normal spin rate
-			GameStateManagerBehaviour.SetGameSpeed(GameStateBehaviour.GameStateType.WaitingForDeal, 1f);
+			GameStateManagerBehaviour.SetGameSpeed(0, 1f);
 		}
 		// spin at fast rate
 		else
@@ -299,7 +299,7 @@ public class SpinPlayScreenInterface : PlayScreenInterfaceBehaviour
 			// let the reels stop spinning
 			PublicMessenger<bool>.Broadcast (PublicMessengerMessageType.SpinStop, true);
 			
-			GameStateManagerBehaviour.SetGameSpeed(GameStateBehaviour.GameStateType.Dealing, 0f);
+			GameStateManagerBehaviour.SetGameSpeed(1, 0f);
 		}
 	}
 	

@@ -183,7 +183,7 @@ public class SpinReelSpindleController : MonoBehaviour
 		
 		// when we first load up the screen, we have to spin for a second at normal speed, and e player doesn't give it control yet
 		// transition from this to turbo mode
-		GameStateManagerBehaviour.SetGameSpeed(GameStateBehaviour.GameStateType.Dealing, 0f);
+		GameStateManagerBehaviour.SetGameSpeed(1, 0f);
 		if (bTurbo == false)
 		{
 			StartCoroutine("DefaultToNonTurbo");
@@ -195,7 +195,7 @@ public class SpinReelSpindleController : MonoBehaviour
 	IEnumerator DefaultToNonTurbo()
 	{
 		yield return new WaitForSeconds(.25f);
-		GameStateManagerBehaviour.SetGameSpeed(GameStateBehaviour.GameStateType.WaitingForDeal, 1f);
+		GameStateManagerBehaviour.SetGameSpeed(0, 1f);
 	}
 	
 	// SUBSCRIPTIONS:
@@ -479,12 +479,12 @@ public class SpinReelSpindleController : MonoBehaviour
 				LineAudioManager.PlayReelStopSound();
 			
 			// again, after the sound hits to allow for looping if it exists
-			GameStateManagerBehaviour.SetGameSpeed(GameStateBehaviour.GameStateType.Dealing, 0f);
-			GameStateManagerBehaviour.SetGameSpeed(GameStateBehaviour.GameStateType.Dealing, 1f);
+			GameStateManagerBehaviour.SetGameSpeed(1, 0f);
+			GameStateManagerBehaviour.SetGameSpeed(1, 1f);
 		}
 		else
 		{
-			GameStateManagerBehaviour.SetGameSpeed(GameStateBehaviour.GameStateType.Dealing, 0f);	
+			GameStateManagerBehaviour.SetGameSpeed(1, 0f);	
 		}
 	}
 	

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using PlayerDataStorage;
 
 /// <summary>
 /// Rates the player's holds before each draw and decides whether the draw goes ahead, waits for the
@@ -222,7 +221,7 @@ public class StopLightBehaviour : MonoBehaviour {
             Debug.Log("Not Unlocked");
             // A locked light still rates hands in the Deluxe game or when on by default, but never
             // blocks the draw there.
-            if (GameStateManagerBehaviour.GetPayTable().GetGameType() == PublicConstants.GameType.Deluxe || bOnByDefault)
+            if (GameStateManagerBehaviour.GetPayTable().GetGameType() == PublicConstants.GameType.BonusDeluxe || bOnByDefault)
             {
                 if (IsStopLightEnabled())
                 {

@@ -1,0 +1,33 @@
+// The first scene: what the code keeps across scenes (DontDestroyOnLoad), and DemoModeBehaviour, which
+// opens its FirstScene one frame later.
+using System;
+using System.Linq;
+using UnityEngine;
+
+public static class InitSceneBuilder
+{
+	[Scene("InitScene")]
+	static void Build()
+	{
+		B.Add<InitSceneBehaviour>("InitScene");
+		B.Add<DemoModeBehaviour>("DemoMode");
+		GameObject store = B.Obj("InAppPurchasing");
+		InAppPurchasingBehaviour iap = store.AddComponent<InAppPurchasingBehaviour>();
+		iap.Products = Enum.GetValues(typeof(InAppPurchasingBehaviour.GamePurchaseType)).Cast<InAppPurchasingBehaviour.GamePurchaseType>()
+			.Where(g => g != InAppPurchasingBehaviour.GamePurchaseType.None)
+			.Select(g => B.Set(B.Add<IAPProduct>(g.ToString(), store.transform), new
+			{
+				GameConstant = g,
+				iOSProductID = "unlock." + g.ToString().ToLowerInvariant(),
+				AndroidProductID = "unlock." + g.ToString().ToLowerInvariant(),
+				Name = g.ToString(),
+				Description = "Unlock " + g
+			})).ToArray();
+		B.Add<LoadingScreen>("LoadingScreen");
+		B.Add<LastGameLoaded>("LastGameLoaded");
+		B.Add<LevelLogger>("LevelLogger");
+		GameObject keep = B.Obj("DoNotDestroy");
+		keep.AddComponent<DoNotDestroy>();
+		keep.AddComponent<GameMenuReturnToGameBehaviour>();
+	}
+}
