@@ -1,5 +1,4 @@
 using UnityEngine;
-using EvaluationLibrary.HighHand;
 
 /// <summary>
 /// Plays one common deal-win sound, whatever the hand or result.

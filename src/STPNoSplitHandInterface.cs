@@ -1,5 +1,4 @@
 using UnityEngine;
-using EvaluationLibrary.HighHand;
 
 /// <summary>
 /// Per-hand result display; win labels show "multiplier x win = total" when per-hand multipliers

@@ -1,5 +1,4 @@
 using UnityEngine;
-using EvaluationLibrary.HighHand;
 
 /// <summary>
 /// Pay-table screen with one highlighted column per bet level; Bet is 1-based and kept between 1
