@@ -1,9 +1,6 @@
 using UnityEngine;
 using P31;
 using P31.Net;
-using com.shephertz.app42.paas.sdk.csharp;
-using com.shephertz.app42.paas.sdk.csharp.game;
-using com.shephertz.app42.paas.sdk.csharp.storage;
 
 
 /// <summary>

@@ -1,8 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using com.shephertz.app42.paas.sdk.csharp;
-using com.shephertz.app42.paas.sdk.csharp.game;
-using com.shephertz.app42.paas.sdk.csharp.storage;
 
 		/// <summary>
 		/// Credits and paytable panels; only one of them is open at a time, and Mode records which.
