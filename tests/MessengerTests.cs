@@ -15,11 +15,11 @@ public class MessengerTests
 	{
 		int heard = 0;
 		Callback<float> listener = f => heard++;
-		Messenger<float>.AddListener(MessengerMessageType.FakeGoldBannerClick, listener);
-		Messenger<float>.Broadcast(MessengerMessageType.FakeGoldBannerClick, 0f);
-		Messenger<float>.RemoveListener(MessengerMessageType.FakeGoldBannerClick, listener);
-		Assert.False(MessengerInternal.eventTable.ContainsKey(MessengerMessageType.FakeGoldBannerClick));
-		Messenger<float>.Broadcast(MessengerMessageType.FakeGoldBannerClick, 0f);
+		Messenger<float>.AddListener(MessengerMessageType.ZeroBet, listener);
+		Messenger<float>.Broadcast(MessengerMessageType.ZeroBet, 0f);
+		Messenger<float>.RemoveListener(MessengerMessageType.ZeroBet, listener);
+		Assert.False(MessengerInternal.eventTable.ContainsKey(MessengerMessageType.ZeroBet));
+		Messenger<float>.Broadcast(MessengerMessageType.ZeroBet, 0f);
 		Assert.Equal(1, heard);
 	}
 
@@ -27,12 +27,12 @@ public class MessengerTests
 	public void AListenerOrBroadcastOfAnotherSignatureIsRefused()
 	{
 		Callback<float> listener = f => { };
-		Messenger<float>.AddListener(MessengerMessageType.PPCameraZoomIn, listener);
+		Messenger<float>.AddListener(MessengerMessageType.RegisterHandInterface, listener);
 		try
 		{
-			Assert.Throws<MessengerInternal.ListenerException>(() => Messenger<int>.AddListener(MessengerMessageType.PPCameraZoomIn, i => { }));
-			Assert.Throws<MessengerInternal.BroadcastException>(() => Messenger<int>.Broadcast(MessengerMessageType.PPCameraZoomIn, 1));
+			Assert.Throws<MessengerInternal.ListenerException>(() => Messenger<int>.AddListener(MessengerMessageType.RegisterHandInterface, i => { }));
+			Assert.Throws<MessengerInternal.BroadcastException>(() => Messenger<int>.Broadcast(MessengerMessageType.RegisterHandInterface, 1));
 		}
-		finally { Messenger<float>.RemoveListener(MessengerMessageType.PPCameraZoomIn, listener); }
+		finally { Messenger<float>.RemoveListener(MessengerMessageType.RegisterHandInterface, listener); }
 	}
 }
