@@ -14,6 +14,9 @@ public class AnalyticsBehaviour: MonoBehaviour
 	
 	
 	
+	// Nothing else calls Initialize and GameOpens: the app start does.
+	void Start() { Initialize(); GameOpens(); }
+	
 	void Initialize()
 	{
 		Playtomic.Initialize(GameID, GUID, APIKey);

@@ -231,7 +231,7 @@ public class BasicBetHandBettingSystem : BettingSystem
     {
         if (bInitialized && GameStateManagerBehaviour.GetState() == GameStateBehaviour.GameStateType.WaitingForDeal)
         {
-            if (GameStateManagerBehaviour.GetCash() >= GameStateManagerBehaviour.GetHandsAvailable() * BetPerHand)
+            if (GameStateManagerBehaviour.GetCash() >= GameStateManagerBehaviour.GetHandsAvailable() * GetMaximumBetPerHand(true))
             {
                 AudioManagerBehaviour.PlayButtonClick();               
                 BetMax();
@@ -260,6 +260,7 @@ public class BasicBetHandBettingSystem : BettingSystem
 
         for (int i = 0; i < Bets.Length; i++)
         {
+            BonusBets[i] = 0;
             if (i < HandsBet)
             {
                 Bets[i] = BetPerHand;

@@ -151,7 +151,7 @@ public class BasicBetLineHandBettingSystem : BettingSystem
         BetPerLineButton = B as UIButton;
 
         B.scriptWithMethodToInvoke = this;
-        B.methodToInvoke = "BetPerHandClicked";
+        B.methodToInvoke = "BetPerLineClicked";
 
         B.whenToInvoke = POINTER_INFO.INPUT_EVENT.TAP;
     }
@@ -205,7 +205,8 @@ public class BasicBetLineHandBettingSystem : BettingSystem
             int bet = 0;
             for (int j = 0; j < MaximumLinesPerHand; ++j)
             {
-                bet += GetCurrentBet(i, j);
+                // i is a game here, not a dealt hand, so its own row of Bets is read.
+                bet += Bets[i, j];
             }
 
             if ( bet > 0 )

@@ -292,8 +292,8 @@ public class BuildAWheel_BettingSystem : WheelPoker_SplitBetBettingSystem
 		
 	protected override void BetMax()
 	{			
-		// The dealer gets the maximum plus the bonus for each hand. BonusBets is written only when
-		// the per-hand bonus is positive.
+		// The dealer gets the maximum for each hand; the bonus coins are bonusAmount alone, as Bet
+		// All Hands sets them, so CollectAllBets charges them once.
 		bonusCoinsSet = true;
 		AudioManagerBehaviour.PlayBetMaxSound();
 		
@@ -302,10 +302,8 @@ public class BuildAWheel_BettingSystem : WheelPoker_SplitBetBettingSystem
 		for (int i = 0; i < Bets.Length; i++)
 		{
 			Bets[i] = MaximumBetPerHand;
-			if (BonusBetPerHand > 0)
-			        BonusBets[i] = BonusBetPerHand;
 			
-			DealingSystem.GetInstance().SetHandBet(i,MaximumBetPerHand + BonusBetPerHand);
+			DealingSystem.GetInstance().SetHandBet(i,MaximumBetPerHand);
 		}
 		checkStoplightStatus();
 	}

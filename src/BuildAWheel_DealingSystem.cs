@@ -158,7 +158,7 @@ public class BuildAWheel_DealingSystem : DealingSystem
         AudioManagerBehaviour.PlayCreditsRollupSound(iDuration);
 
         WheelPoker_HandInterface interface_ = (WheelPoker_HandInterface)Hands[0].Interface;
-        interface_.replaceSpinText(currentSpinValue);
+        interface_.replaceSpinText(iWinnings);
        
     }
 

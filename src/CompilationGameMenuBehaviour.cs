@@ -260,8 +260,8 @@ public class CompilationGameMenuBehaviour : MonoBehaviour
         }
 
         //reset button focuses
-        if (GameMenuReturnToGameBehaviour.Instance.CanReturnToGame())
-            SetMenuButtons(iIndex, GameMenuReturnToGameBehaviour.Instance.GetButton());
+        if (_lastGame != null && _lastGame.lastTab == iIndex)
+            SetMenuButtons(iIndex, _lastGame.lastButton);
         else
             SetMenuButtons(iIndex, 0);
     }

@@ -85,11 +85,11 @@ public class DealDrawHand : Hand
 			TopAwardAchieved = false;
 			
 			if(GameStateManagerBehaviour.GetState() == GameStateBehaviour.GameStateType.Drawing
-				|| Result == EvalManagerBehaviour.HandResultType.Nothing || Result == EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild
+				|| Result == EvalManagerBehaviour.HandResultType.StraightFlush || Result == EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild
 				)
 			{
 				//always show evaluation on draw, as it won't change the cards
-				if(Result == EvalManagerBehaviour.HandResultType.Nothing || Result == EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild)
+				if(Result == EvalManagerBehaviour.HandResultType.StraightFlush || Result == EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild)
 				{
 					if(GameStateManagerBehaviour.GetState() == GameStateBehaviour.GameStateType.Dealing)
 					{

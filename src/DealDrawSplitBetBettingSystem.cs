@@ -36,6 +36,28 @@ public class DealDrawSplitBetBettingSystem : SplitBetBettingSystem
 	}
 
 	/// <summary>
+	/// The same bet buttons place both stakes: each hand's deal bet follows its draw bet, and is set
+	/// before an automatic deal so the deal sees it.
+	/// </summary>
+	private void MatchDealBets()
+	{
+		for (int i = 0; i < DealBets.Length; ++i)
+		{
+			DealBets[i] = Bets[i];
+			DealingSystem.GetInstance().SetHandBetOnDeal(i, DealBets[i]);
+		}
+
+		Messenger<float>.Broadcast(MessengerMessageType.UpdateBetPreviews, 0.0f);
+	}
+
+	public override void SetInitialBet() { base.SetInitialBet(); MatchDealBets(); }
+	protected override void BetOne() { base.BetOne(); MatchDealBets(); }
+	protected override void BetAllHands() { base.BetAllHands(); MatchDealBets(); }
+	protected override void BetMax() { base.BetMax(); MatchDealBets(); }
+	protected override void ZeroBet() { base.ZeroBet(); MatchDealBets(); }
+	protected override void OnAutoDeal(float f) { MatchDealBets(); base.OnAutoDeal(f); }
+
+	/// <summary>
 	/// The deal bets are staked on top of the draw bets.
 	/// </summary>
 	public override void CollectAllBets()

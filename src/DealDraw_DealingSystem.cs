@@ -128,10 +128,8 @@ public class DealDraw_DealingSystem : DealingSystem
                 if(LineBetting)
                 {
                     int linewinnings = 0;
-                    // In line betting each bet slot owns GetHandsBet() hands, so slot i's first
-                    // hand is at i * handsbet. For example, with 3 hands bet, slot 2 starts at
-                    // hand 6.
-                    int handsbet = DealingSystem.GetInstance().GetHandsBet();
+                    // In line betting each bet hand owns three line slots, so hand i's first
+                    // slot is at i * 3. For example, hand 2 starts at slot 6.
 
                     for (int line = 0; line < BettingSystem.GetInstance().GetLinesBet(); line++)
                     {
@@ -147,20 +145,20 @@ public class DealDraw_DealingSystem : DealingSystem
                     {
                         // The multiplier is applied once to the sum of all line wins, not to each
                         // line bet.
-                        linewinnings *= Hands[i * handsbet].GetMultiplier();
+                        linewinnings *= Hands[i * 3].GetMultiplier();
                     }
 
-                    winningsFromDealerBet = Hands[i * handsbet].GetDealWinnings();
-                    Hands[i * handsbet].SetWinnings(linewinnings);
+                    winningsFromDealerBet = Hands[i * 3].GetDealWinnings();
+                    Hands[i * 3].SetWinnings(linewinnings);
 
                     // show winnings
-                    Hands[i * handsbet].ShowWinnings(HandResult, true);
+                    Hands[i * 3].ShowWinnings(HandResult, true);
                     // Line wins are added to the total, but the cash call at the end runs only
                     // when line betting is off.
                     totalWinnings += linewinnings + winningsFromDealerBet;
 
                     // All lines are filled with the same winning hand
-                    Hands[i * handsbet].ShowAllCards();
+                    Hands[i * 3].ShowAllCards();
                 }
                 else
                 {

@@ -467,9 +467,8 @@ public class DealingSystem : MonoBehaviour {
 		// Starts at hand 1, because hand 0 is the source the other hands copy.
 		for(int i = 1; i < BettingSystem.GetInstance().GetVirtualHands(); i++)
 		{
-			//If hand zero and this hand were both losers, deal the first hand to this hand
-			if (Hands[i].GetResult() != EvalManagerBehaviour.HandResultType.Nothing &&
-				Hands[0].GetResult() != EvalManagerBehaviour.HandResultType.Nothing &&
+			//Unless a royal was dealt, deal the first hand to this hand (testing for results other than Nothing copied no hand in the standard flow)
+			if (bRoyalFlushesDealt == false &&
 				Hands[i].GetResult() != EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild &&
 				Hands[0].GetResult() != EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild)
 			{
@@ -1100,7 +1099,6 @@ public class DealingSystem : MonoBehaviour {
 				{
                     //DEAL WINS HAVE BEEN INCLUDED UP TO THIS POINT
 					int HandWinnings = 0;
-					int HandsBet = GetInstance().GetHandsBet();
 					
                     for (int LineIndex = 0; LineIndex < BettingSystem.GetInstance().GetLinesBet(); LineIndex++)
                     {
@@ -1113,26 +1111,26 @@ public class DealingSystem : MonoBehaviour {
 					
 					if(BettingSystem.GetInstance().bPermitPerHandMultipliers == true)
 					{
-						// The multiplier and deal winnings are read from slot i*HandsBet, not i*3,
-						// so this index depends on how many hands are bet.
-						HandWinnings *= Hands[i*HandsBet].GetMultiplier();
+						// Each bet hand owns three line slots, so its multiplier and deal winnings
+						// are read from its first slot, i*3.
+						HandWinnings *= Hands[i*3].GetMultiplier();
 					}
 					
-					DealHandWinnings = Hands[i*HandsBet].GetDealWinnings();
+					DealHandWinnings = Hands[i*3].GetDealWinnings();
 					
 					//Set the winnings for the first line only.  All others should display zero
-					Hands[i*HandsBet].SetWinnings(HandWinnings);
+					Hands[i*3].SetWinnings(HandWinnings);
 					
                     Debug.Log("Setting Winnings for Hand " + i + " Win:" + iTotalWin);
 					
 					//Show winnings for original hand
-					Hands[i * HandsBet].ShowWinnings(HandResult, true);
+					Hands[i * 3].ShowWinnings(HandResult, true);
 					
 					//Now we count the winnings people after you get.  I could have put this inside "ShowWinnings."
 					iTotalWin += HandWinnings + DealHandWinnings;
 
 
-					Hands[i * HandsBet].ShowAllCards();
+					Hands[i * 3].ShowAllCards();
 				}
 				else
 				{

@@ -43,6 +43,7 @@ public class DemoModeBehaviour : MonoBehaviour
 
 	private	void	SetMode( bool b )
 	{
+		bEnabled = b;
 	}
 
 	private void BroadcastDemo()
@@ -52,6 +53,7 @@ public class DemoModeBehaviour : MonoBehaviour
 	
 	private void OnLevelWasLoaded(int level)
 	{
+		BroadcastDemo();
 	}
 
 	private	IEnumerator	DoBroadcast()

@@ -7,7 +7,7 @@ public class EDF_BettingSystem : SplitBetBettingSystem {
 		// Outside the WANT_CARD state the bet is reported as Bets[0] for every hand, ignoring
 		// iHand and the split handling in the base class.
 		EDF_DealingSystem ds = (EDF_DealingSystem)DealingSystem.GetInstance();
-		if(ds.getEDFState() == EDF_DealingSystem.EDFState.WANT_CARD)
+		if(ds.getEDFState() == EDF_DealingSystem.edfState.irrelevent)
 		{
 			return base.GetCurrentBet (iHand);
 		}
@@ -20,7 +20,7 @@ public class EDF_BettingSystem : SplitBetBettingSystem {
 	public override int GetCurrentBetIncludingBonus (int iHand)
 	{
 		EDF_DealingSystem ds = (EDF_DealingSystem)DealingSystem.GetInstance();
-		if(ds.getEDFState() == EDF_DealingSystem.EDFState.WANT_CARD)
+		if(ds.getEDFState() == EDF_DealingSystem.edfState.irrelevent)
 		{
 			return base.GetCurrentBetIncludingBonus (iHand);
 		}
@@ -36,7 +36,7 @@ public class EDF_BettingSystem : SplitBetBettingSystem {
 	/// </summary>
 	public override void BetMaxClicked(){
 		EDF_DealingSystem ds = (EDF_DealingSystem)DealingSystem.GetInstance();
-		if(ds.getEDFState() == EDF_DealingSystem.EDFState.WANT_CARD)
+		if(ds.getEDFState() == EDF_DealingSystem.edfState.irrelevent)
 		{
 			base.BetMaxClicked ();
 			ds.blinkyInfoScreen.stopBlinking();
@@ -45,7 +45,7 @@ public class EDF_BettingSystem : SplitBetBettingSystem {
 	
 	public override void BetOneClicked(){
 		EDF_DealingSystem ds = (EDF_DealingSystem)DealingSystem.GetInstance();
-		if(ds.getEDFState() == EDF_DealingSystem.EDFState.WANT_CARD)
+		if(ds.getEDFState() == EDF_DealingSystem.edfState.irrelevent)
 		{
 			base.BetOneClicked ();
 			ds.blinkyInfoScreen.stopBlinking();
@@ -54,7 +54,7 @@ public class EDF_BettingSystem : SplitBetBettingSystem {
 	
 	public override void BetAllHandsClicked(){
 		EDF_DealingSystem ds = (EDF_DealingSystem)DealingSystem.GetInstance();
-		if(ds.getEDFState() == EDF_DealingSystem.EDFState.WANT_CARD)
+		if(ds.getEDFState() == EDF_DealingSystem.edfState.irrelevent)
 		{
 			base.BetAllHandsClicked ();
 			ds.blinkyInfoScreen.stopBlinking();

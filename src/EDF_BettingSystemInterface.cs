@@ -7,7 +7,7 @@ public class EDF_BettingSystemInterface : SplitBettingSystemInterfaceBehaviour {
 		// Base activation only goes through in WANT_CARD; use edf_ActivateAllBetButtons to
 		// activate regardless of state.
 		EDF_DealingSystem ds = (EDF_DealingSystem)DealingSystem.GetInstance ();
-		if (ds.getEDFState() == EDF_DealingSystem.EDFState.WANT_CARD)
+		if (ds.getEDFState() == EDF_DealingSystem.edfState.irrelevent)
 		{
 			base.ActivateAllBetButtons(f);	
 		}

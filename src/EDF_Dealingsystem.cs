@@ -330,13 +330,12 @@ public class EDF_DealingSystem : DealingSystem
             handGuideCover2.renderer.enabled = false;
             handGuideCover3.renderer.enabled = false;
 
-            // Restores the card handlers that delayAfter3K cleared; for example j = 0 gives
-            // "Card1Clicked".
+            // Leaves the card buttons as Hand.Start set them: holds go through the hand's swipe zones.
             for (int i = 0; i < Hands.Length; i++)
             {
                 for (int j = 0; j < 5; j++)
                 {
-                    Hands[i].Interface.GetCardButton(j).methodToInvoke = "Card" + (j+1).ToString() + "Clicked";
+                    Hands[i].Interface.GetCardButton(j).methodToInvoke = string.Empty;
                 }
             }
 

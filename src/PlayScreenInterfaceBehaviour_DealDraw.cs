@@ -403,6 +403,11 @@ public class PlayScreenInterfaceBehaviour_DealDraw : PlayScreenInterfaceBehaviou
     public override void SetTotalBet(string iTotalBet)
     {
         hideWinContainers();
-        base.SetTotalBet(iTotalBet);
+        // The deal bets are staked on top of the draw bets, so the total shown and checked holds both.
+        int iTotal = GameStateManagerBehaviour.GetTotalBet();
+        for (int i = 0; i < GameStateManagerBehaviour.GetHandsAvailable(); i++)
+            iTotal += BettingSystem.GetInstance().GetCurrentDealBet(i);
+        GameStateManagerBehaviour.SetTotalBet(iTotal);
+        base.SetTotalBet(iTotal.ToString());
     }
 }

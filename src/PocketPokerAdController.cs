@@ -459,7 +459,12 @@ public class PocketPokerAdController : MonoBehaviour
 			
 		}
 
-		if (adMobMgr != null)
+		// Nothing kept a bought game from its ads: they are for players who haven't bought it.
+		if (adMobMgr != null && isPurchased())
+		{
+			adMobMgr.HideBanner();
+		}
+		else if (adMobMgr != null)
 		{
 			adMobMgr.ShowBanner();
 		}

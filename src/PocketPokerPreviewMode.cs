@@ -503,7 +503,7 @@ public class PocketPokerPreviewMode : CorePreviewScript
         InAppPurchasingBehaviour.GetInstance().UnlockGame(GameType);
 	}
 	
-	protected virtual void OnGamePurchased( InAppPurchasingBehaviour.GamePurchaseType Game )
+	protected override void OnGamePurchased( InAppPurchasingBehaviour.GamePurchaseType Game )
 	{
 		if(Game != GameType)	return;
 		

@@ -15,12 +15,12 @@ public class PocketPokerShowHands : MonoBehaviour
 	}
 	
 	
-	private void Enable()
+	private void OnEnable()
 	{
 		PublicMessenger<float>.AddListener(PublicMessengerMessageType.PocketPokerShowHands, ShowHand);
 	}
 	
-	private void Disable()
+	private void OnDisable()
 	{
 		PublicMessenger<float>.RemoveListener(PublicMessengerMessageType.PocketPokerShowHands, ShowHand);
 	}

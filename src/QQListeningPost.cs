@@ -131,7 +131,8 @@ public class QQListeningPost : MonoBehaviour {
 			enableQQMode(B.iHand);
 			
 		} 
-		else if (QQHandStatus[B.iHand]) {
+		// A repeated 6 (the bonus coin placed on every hand again) used to switch the mode off here.
+		else if (B.iBet != 6 && QQHandStatus[B.iHand]) {
 			hideQQCardBacks(B.iHand);
 			if (B.iHand == 0) {
 			}

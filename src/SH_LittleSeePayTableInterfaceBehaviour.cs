@@ -109,7 +109,7 @@ public class SH_LittleSeePayTableInterfaceBehaviour : MonoBehaviour
     /// </summary>
     public virtual void SetTotalBet(string iTotalBet)
     {
-        int iNewBet = int.Parse(iTotalBet) - 1;
+        int iNewBet = Mathf.Min(int.Parse(iTotalBet.Split('+')[0]), MaxColumns) - 1;
 
         // Returning early on an unchanged bet keeps the currently shown red column from being
         // hidden and re-shown.

@@ -50,7 +50,7 @@ public class SH_PlayScreenInterfaceBehaviour : PlayScreenInterfaceBehaviour
     {
         // The classic mode skips this, so its About and help buttons keep their existing
         // visibility. Other modes show them only while SingleHand is unlocked.
-        if (gameMode != PublicConstants.GameType.Game_Classic)
+        if (gameMode != PublicConstants.GameType.Jacks)
         {
             if (InAppPurchasingBehaviour.GetInstance().IsGameUnlocked(InAppPurchasingBehaviour.GamePurchaseType.SingleHand))
             {

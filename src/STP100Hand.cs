@@ -40,11 +40,11 @@ public class STP100Hand : Hand
            cardEvals[i] = cards[i].ToEval();
 
         }
-        EvaluationHand H = new EvaluationHand(cardEvals, NullWildcards);
+        EvaluationHand H = new EvaluationHand(cardEvals, NullWildcards, null, HandIndex);
         // Games that use wildcards evaluate with deuce wildcards, and all others use none.
         if (BettingSystem.GetInstance().UsesWildcards())
         {
-            H = new EvaluationHand(cardEvals, DeuceWildcards);
+            H = new EvaluationHand(cardEvals, DeuceWildcards, null, HandIndex);
         }
 
         PublicMessenger<EvaluationHand>.Broadcast(PublicMessengerMessageType.STP100PreEvaluateDeal, H);

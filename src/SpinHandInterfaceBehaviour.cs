@@ -293,7 +293,7 @@ public class SpinHandInterfaceBehaviour : LineHandInterfaceBehaviour
 		if (HandIndex!=0) return;
 		
 		if (GameStateManagerBehaviour.GetState()==GameStateBehaviour.GameStateType.Dealing
-			&& Result != EvalManagerBehaviour.HandResultType.NONE 
+			&& Result != EvalManagerBehaviour.HandResultType.Nothing 
 			&& Result != EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild)
 		{
 			DealWinLabelBackground.Hide(false);

@@ -67,7 +67,7 @@ public class StopLightBehaviour : MonoBehaviour {
 		Messenger<int>.AddListener(MessengerMessageType.DisplayStopLightHandsPlayed, DisplayHandsPlayed);
 		Messenger<int>.AddListener(MessengerMessageType.DisplayStopLightHandsCorrect, DisplayHandsCorrect);
 		Messenger<int>.AddListener(MessengerMessageType.DisplayStopLightCorrectPercentage, DisplayPercentageCorrect);
-        Messenger<float>.AddListener(MessengerMessageType.DrawBegins, DrawBegins);
+        Messenger<float>.AddListener(MessengerMessageType.ResetStopLightAttempts, DrawBegins);
         PublicMessenger<InAppPurchasingBehaviour.GamePurchaseType>.AddListener(PublicMessengerMessageType.GamePurchased, OnGamePurchased);
         Messenger<bool>.AddListener(MessengerMessageType.PPCameraZoomIn, ZoomedIn);
         Messenger<bool>.AddListener(MessengerMessageType.PPCameraZoomOut, ZoomedOut);
@@ -83,7 +83,7 @@ public class StopLightBehaviour : MonoBehaviour {
         Messenger<int>.RemoveListener(MessengerMessageType.DisplayStopLightHandsPlayed, DisplayHandsPlayed);
         Messenger<int>.RemoveListener(MessengerMessageType.DisplayStopLightHandsCorrect, DisplayHandsCorrect);
         Messenger<int>.RemoveListener(MessengerMessageType.DisplayStopLightCorrectPercentage, DisplayPercentageCorrect);
-        Messenger<float>.RemoveListener(MessengerMessageType.DrawBegins, DrawBegins);
+        Messenger<float>.RemoveListener(MessengerMessageType.ResetStopLightAttempts, DrawBegins);
         PublicMessenger<InAppPurchasingBehaviour.GamePurchaseType>.RemoveListener(PublicMessengerMessageType.GamePurchased, OnGamePurchased);
         Messenger<bool>.RemoveListener(MessengerMessageType.PPCameraZoomIn, ZoomedIn);
         Messenger<bool>.RemoveListener(MessengerMessageType.PPCameraZoomOut, ZoomedOut);

@@ -55,9 +55,9 @@ public class UltimateAcesDealingSystem : DealingSystem
         // Starts at 1 because hand 0 is the source hand whose cards are copied to the others.
         for(int i = 1; i < BettingSystem.GetInstance().GetVirtualHands(); i ++)
         {
-            // Copy hand 0's cards only when both hands scored and neither is a natural royal
-            // flush.
-            if (Hands[i].GetResult() != EvalManagerBehaviour.HandResultType.Nothing && Hands[0].GetResult() != EvalManagerBehaviour.HandResultType.Nothing &&  Hands[i].GetResult() != EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild && Hands[0].GetResult() != EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild)
+            // Copy hand 0's cards unless a royal was dealt (testing for results other than Nothing
+            // copied no hand in the standard flow).
+            if (bRoyalFlushesDealt == false && Hands[i].GetResult() != EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild && Hands[0].GetResult() != EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild)
             {
                 for(int j = 0; j < 5; j ++)
                 {

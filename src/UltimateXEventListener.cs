@@ -461,9 +461,11 @@ public class UltimateXEventListener : MonoBehaviour {
 
 		// The win-label table is keyed with a hand count of 0, so getKey leaves the count out and
 		// one entry per game type covers 3, 5 and 10 hands. A result with no entry for the current
-		// game type throws KeyNotFoundException. For example, Deuces has no TwoPair or
-		// JacksOrBetter entry.
-		int label_index = winIndexDictionary[getKey(GameStateManagerBehaviour.GetPayTable().GetGameType(), 0, result.Result)];
+		// game type (a family the table does not know, such as Triple Double Bonus) keeps the
+		// current indicator.
+		int label_index;
+		if (!winIndexDictionary.TryGetValue(getKey(GameStateManagerBehaviour.GetPayTable().GetGameType(), 0, result.Result), out label_index))
+			return;
 		MonoBehaviour.print(">>>>>>>>>>>>>>>>>>>>>>>Win label index: " + label_index);
 		DealingSystem.GetInstance().Hands[result.HandIndex].Interface.SetCurrentHandIndicator(label_index);
 	}

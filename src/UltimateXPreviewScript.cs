@@ -91,7 +91,7 @@ public class UltimateXPreviewScript : MonoBehaviour
     void BuyNow()
     {
         AudioManagerBehaviour.PlayButtonClick();
-        InAppPurchasingBehaviour.GetInstance().UnlockGame( InAppPurchasingBehaviour.GamePurchaseType.UltimateX );    
+        InAppPurchasingBehaviour.GetInstance().UnlockGame( GameType );    
     }
     
     /// <summary>
@@ -129,7 +129,7 @@ public class UltimateXPreviewScript : MonoBehaviour
             }
             else
             {
-                PriceLabel.Text             =   InAppPurchasingBehaviour.GetInstance().GetPriceOfGamePurchase(InAppPurchasingBehaviour.GamePurchaseType.UltimateX);
+                PriceLabel.Text             =   InAppPurchasingBehaviour.GetInstance().GetPriceOfGamePurchase(GameType);
             }
         
             if ( CloseButton != null )

@@ -69,8 +69,12 @@ public class VP100_HandBettingSystem : BasicBetHandBettingSystem
 		if(GameStateManagerBehaviour.GetState() != GameStateBehaviour.GameStateType.WaitingForDeal)
 			return;
 		
+		// The flag used to be set here before the test below, so the last win and cards were never
+		// hidden; they are hidden here, before the deal starts.
 		if(!AnyBetButtonPressed)
 		{
+			Messenger<int>.Broadcast(MessengerMessageType.HideWinnings, 0);
+			DealingSystem.GetInstance().HideAllCards();
 			SetAnyBetButtonPressed(true);
 		}		
 		
@@ -83,12 +87,6 @@ public class VP100_HandBettingSystem : BasicBetHandBettingSystem
 			Messenger<float>.Broadcast(MessengerMessageType.UpdateBetPreviews, 0.0f);
             PublicMessenger<int>.Broadcast(PublicMessengerMessageType.AllHandsBetSet, BetPerHand);
 		}
-		if(!AnyBetButtonPressed)
-		{
-			Messenger<int>.Broadcast(MessengerMessageType.HideWinnings, 0);
-			DealingSystem.GetInstance().HideAllCards();
-			
-		}		
 	}
 	
 	
@@ -119,7 +117,8 @@ public class VP100_HandBettingSystem : BasicBetHandBettingSystem
 				// Example: a base maximum of 5 and a bonus of 5 move the bet from 5 straight to
 				// 10.
 				BetPerHand = MaximumBetPerHand + BonusBetPerHand;
-				VP100_AudioManagerBehaviour.PlayBetPerHand(BetPerHand + BonusBetPerHand);
+				// BetPerHand already holds the bonus; adding it again picked no clip.
+				VP100_AudioManagerBehaviour.PlayBetPerHand(BetPerHand);
 				SetBet();
 				Messenger<float>.Broadcast(MessengerMessageType.UpdateBetPreviews, 0.0f);
 			}

@@ -82,8 +82,11 @@ public class iPhone3510PaytableInterface : StandardCreditsAndPaytablesInterfaceB
 		CreditsButtonAds.whenToInvoke = POINTER_INFO.INPUT_EVENT.PRESS;
 	}
 	
-	private void OnEnable()
+	// Overrides, so the base panel's subscriptions (pause, credits, pay-table previews) are made too; a private
+	// OnEnable/OnDisable here hid them.
+	public override void OnEnable()
 	{
+		base.OnEnable();
 		Messenger<float>.AddListener(MessengerMessageType.EnableMoreGamesButtons, EnableMoreGamesButtons);
 		Messenger<float>.AddListener(MessengerMessageType.DisableMoreGamesButtons, DisableMoreGamesButtons);
 		PublicMessenger<bool>.AddListener (PublicMessengerMessageType.iPhoneShiftUp, new PublicCallback<bool>(ShiftUp));
@@ -92,8 +95,9 @@ public class iPhone3510PaytableInterface : StandardCreditsAndPaytablesInterfaceB
 		PublicMessenger<float>.AddListener (PublicMessengerMessageType.DisableCreditPay, new PublicCallback<float>(DisableCreditPay));
 	}
 	
-	private void OnDisable()
+	public override void OnDisable()
 	{
+		base.OnDisable();
 		Messenger<float>.RemoveListener(MessengerMessageType.EnableMoreGamesButtons, EnableMoreGamesButtons);
 		Messenger<float>.RemoveListener(MessengerMessageType.DisableMoreGamesButtons, DisableMoreGamesButtons);
 		PublicMessenger<bool>.RemoveListener (PublicMessengerMessageType.iPhoneShiftUp, new PublicCallback<bool>(ShiftUp));
@@ -381,7 +385,8 @@ public class iPhone3510PaytableInterface : StandardCreditsAndPaytablesInterfaceB
 		Messenger<bool>.Broadcast(MessengerMessageType.DisableVPLogo, true);
 		if (SeePaysHelpButton != null)
 		{
-			if (GameStateManagerBehaviour.GetPayTable().GetGameType() == GameType.VIDEO_POKER && !listener.isPurchased())
+			// The plain video-poker game is Jacks (GameType has no VIDEO_POKER).
+			if (GameStateManagerBehaviour.GetPayTable().GetGameType() == PublicConstants.GameType.Jacks && !listener.isPurchased())
 			{
 				SeePaysHelpButton.Hide(false);
 				SeePaysHelpButton.controlIsEnabled = true;
@@ -434,7 +439,8 @@ public class iPhone3510PaytableInterface : StandardCreditsAndPaytablesInterfaceB
 		else
 		{
 			background.Hide(true);
-			if (GameStateManagerBehaviour.GetPayTable().GetGameType() == GameType.VIDEO_POKER && SeePaysHelpButton != null)
+			// The plain video-poker game is Jacks (GameType has no VIDEO_POKER).
+			if (GameStateManagerBehaviour.GetPayTable().GetGameType() == PublicConstants.GameType.Jacks && SeePaysHelpButton != null)
 			{
 				SeePaysHelpButton.Hide(true);
 				SeePaysHelpButton.controlIsEnabled = false;

@@ -176,12 +176,9 @@ using UnityEngine;
 					if(!Listener.isPurchased() )
 					{
 							background.Hide(false);
-							// The see-pays button is shown only for AceGlory paytables on the ad
-							// layout.
-							if(GameStateManagerBehaviour.GetPayTable().GetGameType() == PayTable.GameType.AceGlory)
-							{
-									SeePaysButton.Hide(false);
-							}
+							// The see-pays button shows with the open paytable on the ad layout (the
+							// test named a game type, AceGlory, that no paytable of this game has).
+							SeePaysButton.Hide(false);
 					}
 					else
 					{

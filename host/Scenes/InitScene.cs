@@ -7,15 +7,19 @@ using UnityEngine;
 public static class InitSceneBuilder
 {
 	[Scene("InitScene")]
-	static void Build()
+	static void Build() { Build("iMother"); }
+
+	/// <summary>The kept objects, then firstScene (the compilation's boot opens "SuperStar"); a game's own app may keep
+	/// its LoadingScreen subclass (loadingScreen).</summary>
+	public static void Build(string firstScene, Type loadingScreen = null)
 	{
 		B.Add<InitSceneBehaviour>("InitScene");
-		B.Add<DemoModeBehaviour>("DemoMode");
+		B.Add<DemoModeBehaviour>("DemoMode").FirstScene = firstScene;
 		GameObject store = B.Obj("InAppPurchasing");
 		InAppPurchasingBehaviour iap = store.AddComponent<InAppPurchasingBehaviour>();
 		iap.Products = Enum.GetValues(typeof(InAppPurchasingBehaviour.GamePurchaseType)).Cast<InAppPurchasingBehaviour.GamePurchaseType>()
 			.Where(g => g != InAppPurchasingBehaviour.GamePurchaseType.None)
-			.Select(g => B.Set(B.Add<IAPProduct>(g.ToString(), store.transform), new
+			.Select(g => B.Set(B.Add<IAPProduct>(g + "Product", store.transform), new
 			{
 				GameConstant = g,
 				iOSProductID = "unlock." + g.ToString().ToLowerInvariant(),
@@ -23,11 +27,12 @@ public static class InitSceneBuilder
 				Name = g.ToString(),
 				Description = "Unlock " + g
 			})).ToArray();
-		B.Add<LoadingScreen>("LoadingScreen");
+		B.Obj("LoadingScreen").AddComponent(loadingScreen ?? typeof(LoadingScreen));
 		B.Add<LastGameLoaded>("LastGameLoaded");
 		B.Add<LevelLogger>("LevelLogger");
 		GameObject keep = B.Obj("DoNotDestroy");
 		keep.AddComponent<DoNotDestroy>();
 		keep.AddComponent<GameMenuReturnToGameBehaviour>();
+		keep.AddComponent<AnalyticsBehaviour>(); keep.AddComponent<AndroidAppRaterBehaviour>();
 	}
 }

@@ -107,6 +107,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
+			Player.DefaultFields(c);
 			Attach(c);
 			if (activeInHierarchy) Player.Wake(c);
 			return c;

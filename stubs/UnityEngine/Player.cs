@@ -15,7 +15,7 @@ namespace UnityEngine
 	public static class Player
 	{
 		internal class Invocation { public MonoBehaviour target; public string method; public float due, rate; }
-		internal class Routine { public MonoBehaviour owner; public string method; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public float wakeAt; public int frame; public Coroutine waitFor, handle = new Coroutine(); }
+		internal class Routine { public MonoBehaviour owner; public string method; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public float wakeAt; public int frame; public bool endOfFrame; public Coroutine waitFor, handle = new Coroutine(); }
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<KeyValuePair<float, Object>> destroyQueue = new List<KeyValuePair<float, Object>>();
@@ -34,18 +34,21 @@ namespace UnityEngine
 		public static readonly List<Exception> Errors = new List<Exception>();
 		public static bool QuitRequested;
 		internal static string pendingLevel;
+		static bool levelLoaded;
 
 		public static void Frame(float dt)
 		{
 			Time.Advance(dt);
 			Input.BeginFrame();
+			// Unity loads a level in the next frame: OnLevelWasLoaded comes at its start, before Start.
+			if (levelLoaded) { levelLoaded = false; foreach (Behaviour b in Live()) Call(b, "OnLevelWasLoaded", Application.loadedLevel, true); }
 			RunStarts();
 			foreach (Behaviour b in Live()) if (b.started) Call(b, "Update", null, false);
 			foreach (Routine r in coroutines.ToArray())
 			{
 				if (!coroutines.Contains(r)) continue;
 				if (r.owner == null || !r.owner.gameObject.activeInHierarchy) { coroutines.Remove(r); continue; }
-				if (r.frame == Time.frameCount || Time.time + 1e-5f < r.wakeAt || (r.waitFor != null && !r.waitFor.done)) continue;
+				if (r.endOfFrame || r.frame == Time.frameCount || Time.time + 1e-5f < r.wakeAt || (r.waitFor != null && !r.waitFor.done)) continue;
 				Advance(r);
 			}
 			foreach (Invocation i in invokes.ToArray())
@@ -56,6 +59,8 @@ namespace UnityEngine
 				Call(i.target, i.method, null, false);
 			}
 			foreach (Behaviour b in Live()) if (b.started) Call(b, "LateUpdate", null, false);
+			foreach (Routine r in coroutines.ToArray())
+				if (r.endOfFrame) { r.endOfFrame = false; if (coroutines.Contains(r) && r.owner != null && r.owner.gameObject.activeInHierarchy) Advance(r); }
 			foreach (var d in destroyQueue.ToArray())
 				if (d.Key <= Time.time + 1e-5f) { destroyQueue.Remove(d); DestroyNow(d.Value); }
 			PlayerPrefs.Flush();
@@ -73,8 +78,8 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
 			objects.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); Errors.Clear();
-			pendingLevel = null; QuitRequested = false;
-			Application.loadedLevelName = ""; Application.loadedLevel = -1;
+			pendingLevel = null; QuitRequested = false; levelLoaded = false;
+			Application.loadedLevelName = ""; Application.loadedLevel = -1; Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Time.Reset(); Input.Reset();
 		}
 
@@ -95,7 +100,7 @@ namespace UnityEngine
 			Application.loadedLevel = Scenes.Keys.ToList().IndexOf(level);
 			Time.levelLoadTime = Time.time;
 			build();
-			foreach (Behaviour b in Live()) Call(b, "OnLevelWasLoaded", Application.loadedLevel, true);
+			levelLoaded = true;
 		}
 
 		static IEnumerable<Behaviour> Live()
@@ -206,6 +211,7 @@ namespace UnityEngine
 				object y = e.Current;
 				if (y is IEnumerator) { r.stack.Push((IEnumerator)y); continue; }
 				if (y is WaitForSeconds) { r.wakeAt = Time.time + ((WaitForSeconds)y).seconds; return; }
+				if (y is WaitForEndOfFrame) { r.endOfFrame = true; return; }
 				Coroutine c = y as Coroutine;
 				if (c != null) { if (c.done) continue; r.waitFor = c; }
 				return;
@@ -318,6 +324,21 @@ namespace UnityEngine
 					object v = f.GetValue(s);
 					if (!stub && v != null && !Serializable(f.FieldType)) continue;
 					f.SetValue(d, Remap(v, map));
+				}
+		}
+
+		/// <summary>As Unity's serializer leaves a new component of the game: the array and List fields it
+		/// serializes start empty, not null.</summary>
+		internal static void DefaultFields(Component c)
+		{
+			for (Type t = c.GetType(); t != null && !engineBases.Contains(t) && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Type ft = f.FieldType;
+					bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
+					if ((f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && !f.IsNotSerialized && (ft.IsArray && ft.GetArrayRank() == 1 || list)
+						&& Serializable(ft) && f.GetValue(c) == null)
+						f.SetValue(c, list ? Activator.CreateInstance(ft) : Array.CreateInstance(ft.GetElementType(), 0));
 				}
 		}
 

@@ -1,0 +1,90 @@
+// The in-game menu that a game scene holds (issue 5), see notes/GAMEMENU.md: GameMenuBehaviour (or a
+// subclass) with its panel (All Games, Return to game, Retrieve purchases, the demo banner that buys the
+// game), a tab per hand count or family and a GameMenuButton per variant (SceneToLoad, bAvailableInDemo,
+// HandCount, GameType); BlankGameMenuBehaviour for a scene that the compilation selector opens; the
+// preview overlay (CorePreviewScript) of a locked variant.
+using System.Linq;
+using UnityEngine;
+using GT = PublicConstants.GameType;
+using G = InAppPurchasingBehaviour.GamePurchaseType;
+
+public static class GameMenu
+{
+	public class Variant { public string Name, Scene; public bool Demo; public int Hands; public GT Type; }
+	public class Tab { public string Name; public Variant[] Variants; }
+
+	/// <summary>A variant button named name, loading scene; demo: a locked game plays it in full.</summary>
+	public static Variant V(string name, string scene, bool demo, int hands = 0, GT type = GT.Jacks)
+	{
+		return new Variant { Name = name, Scene = scene, Demo = demo, Hands = hands, Type = type };
+	}
+
+	/// <summary>A tab: its toggle "{name}Tab" and its panel "{name}" holding the variant buttons.</summary>
+	public static Tab T(string name, params Variant[] variants) { return new Tab { Name = name, Variants = variants }; }
+
+	/// <summary>"GameMenu" with an M (GameMenuBehaviour or a subclass) selling game; opened by OpenInGameMenu.</summary>
+	public static M Build<M>(G game, params Tab[] tabs) where M : GameMenuBehaviour
+	{
+		GameObject root = B.Obj("GameMenu");
+		M menu = root.AddComponent<M>();
+		UIPanel panel = B.Add<UIPanel>("GameMenuPanel", root.transform);
+		Transform p = panel.transform;
+		menu.GameType = game;
+		menu.MenuInterfacePanel = panel;
+		menu.AllGamesButton = B.Button("AllGames", p);
+		B.Button("ReturnToGame", p, menu, "ReturnToGameButtonClicked");
+		menu.RetrievePurchasesButton = B.Button("RetrievePurchases", p);
+		menu.BottomBanner = B.Button("BestOfVP", p);
+		menu.DemoBanner = B.Button("BuyGame", p);
+		menu.DemoBannerLabel = B.Text("BuyGamePrice", menu.DemoBanner.transform);
+		menu.CreditsLabel = B.Text("MenuCredits", p);
+		SpriteText touch = menu is MenuBehaviour3510 || menu is MenuBehaviourVP100 ? B.Text("TouchLabel", p, "Touch a game to play") : null;
+		if (menu is MenuBehaviour3510) ((MenuBehaviour3510)(object)menu).TouchLabel = touch;
+		if (menu is MenuBehaviourVP100) ((MenuBehaviourVP100)(object)menu).TouchLabel = touch;
+		menu.Tabs = tabs.Select((t, i) =>
+		{
+			GameObject go = B.Obj(t.Name, root.transform);
+			go.AddComponent<UIPanel>();
+			GameMenuTab tab = go.AddComponent<GameMenuTab>();
+			tab.TabButton = Std.Toggle(t.Name + "Tab", p, "Active", "Inactive");
+			tab.TabButton.defaultState = i == 0 ? 0 : 1;
+			tab.Buttons = t.Variants.Select(v => B.Set(Std.Toggle(v.Name, go.transform, "Active", "Inactive", "Locked").gameObject.AddComponent<GameMenuButton>(),
+				new { SceneToLoad = v.Scene, bAvailableInDemo = v.Demo, HandCount = v.Hands, GameType = v.Type })).ToArray();
+			return tab;
+		}).ToArray();
+		return menu;
+	}
+
+	/// <summary>The Triple/Five/Ten Play menu: tabs Hands3/Hands5/Hands10, a variant per family ("{Family}{hands}",
+	/// e.g. "Bonus5") loading "{prefix}_{Family}_{hands}" ("3510_Bonus_5"), or root for 3 hands of Jacks; Jacks is free.</summary>
+	public static M Vp3510<M>(G game, string root) where M : GameMenuBehaviour
+	{
+		string prefix = root.Replace("_Root", "");
+		return Build<M>(game, new[] { 3, 5, 10 }.Select(h => T("Hands" + h, System.Enum.GetValues(typeof(GT)).Cast<GT>()
+			.Select(f => V(f.ToString() + h, h == 3 && f == GT.Jacks ? root : prefix + "_" + f + "_" + h, f == GT.Jacks, h, f)).ToArray())).ToArray());
+	}
+
+	/// <summary>"GameMenu" of a scene opened from the compilation selector: opening it goes back to the selector.</summary>
+	public static BlankGameMenuBehaviour Blank(G game)
+	{
+		BlankGameMenuBehaviour menu = B.Add<BlankGameMenuBehaviour>("GameMenu");
+		menu.GameType = game;
+		return menu;
+	}
+
+	/// <summary>"Preview": the overlay of a locked variant ("PreviewPanel": BuyNow, Price, MoreGames, PoweredByVP,
+	/// AboutThisGame), shown when DemoModeBehaviour broadcasts PreviewModeEnabled; Close and PayTableHelp are
+	/// the play screen's buttons it disables meanwhile.</summary>
+	public static CorePreviewScript Preview(G game, UIButton close = null, UIButton payTableHelp = null)
+	{
+		CorePreviewScript s = B.Add<CorePreviewScript>("Preview");
+		UIPanel panel = B.Add<UIPanel>("PreviewPanel", s.transform);
+		Transform p = panel.transform;
+		return B.Set(s, new
+		{
+			GameType = game, PreviewPanel = panel, BuyButton = B.Button("BuyNow", p), PriceLabel = B.Text("PreviewPrice", p),
+			MoreGamesButton = B.Button("PreviewMoreGames", p), PoweredByVPButton = B.Button("PreviewPoweredByVP", p),
+			AboutThisGameButton = B.Button("AboutThisGame", p), CloseButton = close, PayTableHelpButton = payTableHelp
+		});
+	}
+}

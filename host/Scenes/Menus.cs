@@ -1,0 +1,145 @@
+// The menus of games (issue 5): the phone menu "iMother" (iPhoneNewMotherApp), the tablet menu "Mother"
+// (MotherAppMenu), the Android menu "iMotherAndroid" (iPhoneMotherAppMenu), the compilation selector
+// "SuperStar" (CompilationGameMenuBehaviour) and the loading scenes (LoadingScreenScene). Each menu lists
+// the games its PlayGame loads a scene for.
+using System.Linq;
+using UnityEngine;
+using G = InAppPurchasingBehaviour.GamePurchaseType;
+
+public static class MenuScenes
+{
+	static readonly G[] MotherGames = { G.VP3510, G.VPSpin, G.UltimateX, G.DealDraw, G.SuperTriplePlay, G.TripleSpin, G.SpinFever,
+		G.WheelPoker, G.VP100Draw, G.QuickQuads, G.QuickQuads100, G.Ultimate4K, G.STP3510, G.DoubleSTP, G.BuildAWheel, G.Combo25,
+		G.STP100, G.Keno, G.ExtraDrawFrenzy, G.BlackJack, G.SingleHand, G.ExtraAction };
+	// The first three in the order of NewMotherApp's old "LastGamePlayed" numbers (0 VP3510, 1 Spin, 2 STP3510).
+	static readonly G[] PhoneGames = { G.iPhoneVP3510, G.iPhoneSpin, G.iPhoneSTP3510, G.iPhoneUltimateX, G.iPhoneDealDraw,
+		G.iPhoneSuperTriplePlay, G.iPhoneTripleSpin, G.iPhoneSpinFever, G.iPhoneWheelPoker, G.iPhoneQuickQuads, G.iPhoneUltimate4K,
+		G.iPhoneDoubleSTP, G.iPhoneBuildAWheel, G.iPhoneExtraDrawFrenzy, G.iPhoneBlackJack, G.iPhoneKeno, G.iPhoneSingleHand, G.iPhoneExtraAction };
+
+	[Scene("Mother")]
+	static void Mother() { MotherMenu<MotherAppMenu>(MotherGames); }
+
+	[Scene("iMotherAndroid")]
+	static void MotherAndroid()
+	{
+		iPhoneMotherAppMenu menu = MotherMenu<iPhoneMotherAppMenu>(PhoneGames);
+		menu.ButtonList = B.Add<UIScrollList>("GameList");
+		foreach (UIButton b in menu.GameButtons) menu.ButtonList.AddItem((UIListItem)b);
+	}
+
+	// A game button and a description page per game; a page shows its Play and, while locked, Buy and the price.
+	static T MotherMenu<T>(G[] games) where T : MotherAppMenu
+	{
+		Std.Audio();
+		GameObject root = B.Obj("MotherMenu");
+		T menu = root.AddComponent<T>();
+		Transform t = root.transform;
+		menu.GameButtons = games.Select(g => (UIButton)B.Add<UIListItem>(g + "Button", t)).ToArray();
+		menu.GameDescriptionPanels = games.Select(g =>
+		{
+			GameObject page = B.Obj(g + "Page", t);
+			page.SetActive(false);
+			B.Text("Title", page.transform, g.ToString());
+			return B.Set(page.AddComponent<MotherAppMenuPanel>(), new
+			{
+				Panel = page.AddComponent<UIPanel>(),
+				GameType = g,
+				PlayButton = B.Button("Play", page.transform),
+				BuyButton = B.Button("Buy", page.transform),
+				FeatureBullets = new[] { B.Add<PackedSprite>("Bullet", page.transform) },
+				Features = new[] { B.Text("Feature", page.transform, "All the variants, the Pick and Training features") },
+				BuyText = new[] { B.Text("BuyText", page.transform, "Unlock the full game") },
+				BuyCaption = B.Text("Price", page.transform)
+			});
+		}).ToArray();
+		B.Set(menu, new
+		{
+			LeftButton = B.Button("Left", t), RightButton = B.Button("Right", t), VPButton = B.Button("PoweredByVP", t),
+			RetrievePurchasesButton = B.Button("RetrievePurchases", t), TabNumberLabel = B.Text("PageNumber", t)
+		});
+		return menu;
+	}
+
+	[Scene("iMother")]
+	static void PhoneMother()
+	{
+		Std.Audio();
+		// The tiles wake before the menu, which lists them in its Awake.
+		UIScrollList scroller = B.Add<UIScrollList>("Games");
+		NewMotherAppMiniButton[] tiles = PhoneGames.Select(g =>
+		{
+			GameObject tile = B.Obj(g + "Tile", scroller.transform);
+			tile.AddComponent<UIListItemContainer>();
+			tile.AddComponent<UIButton>();
+			return B.Set(tile.AddComponent<NewMotherAppMiniButton>(), new
+			{
+				Game = g, Title = g.ToString().Substring(6), Description = "Video poker: " + g.ToString().Substring(6),
+				HasStoplight = g != G.iPhoneBlackJack && g != G.iPhoneKeno, bNew = g == G.iPhoneExtraAction,
+				Sprite = B.Button(g + "Play", tile.transform)
+			});
+		}).ToArray();
+		GameObject panels = B.Obj("Panels");
+		UIPanel main = B.Add<UIPanel>("MotherPanel", panels.transform), login = B.Add<UIPanel>("LoginPanel", panels.transform);
+		login.gameObject.SetActive(false);
+		Transform m = main.transform, l = login.transform;
+		UIButton buy = B.Button("Buy", m);
+		buy.spriteText = B.Text("BuyPrice", buy.transform);
+		UITextField user = B.Add<UITextField>("Username", l), password = B.Add<UITextField>("Password", l);
+		B.Set(B.Obj("PhoneMenu").AddComponent<iPhoneNewMotherApp>(), new
+		{
+			Scroller = scroller, MiniButtons = tiles, PanelManager = panels.AddComponent<UIPanelManager>(), MotherPanel = main, LoginPanel = login,
+			LeftButton = B.Button("Left", m), RightButton = B.Button("Right", m), RetrievePurchasesButton = B.Button("RetrievePurchases", m),
+			PlayButton = B.Button("Play", m), BuyButton = buy, BuyLabel1 = B.Text("BuyLabel", m, "BUY NOW"), BuyLabel2 = B.Text("BuyLabel2", m, "all variations"),
+			VPButton = B.Button("PoweredByVP", m), soundButton = B.Set(B.Add<UIStateToggleBtn>("Sound", m), new { states = new[] { "On", "Off" } }),
+			TitleLabel = B.Text("Title", m), DescriptionLabel = B.Text("Description", m), DescriptionLabel2 = B.Text("BuyDescription", m),
+			NewSprite = B.Add<PackedSprite>("New", m), TotalGamesLabel = B.Text("TotalGames", m), CurrentGameLabel = B.Text("CurrentGame", m),
+			LoginBanner = B.Button("LoginBanner", m), LoggedInBanner = B.Button("LoggedInBanner", m), UsernameLabel = B.Text("LoggedInName", m),
+			NoNetBanner = B.Button("NoNetwork", m), AboutVideoPokerButton = B.Button("AboutVideoPoker", m),
+			UsernameTextfield = user, PasswordTextfield = password, UsernameButton = B.Button("UsernameButton", l), PasswordButton = B.Button("PasswordButton", l),
+			LoginButton = B.Button("Login", l), CancelButton = B.Button("Cancel", l), ForgotPasswordButton = B.Button("ForgotPassword", l),
+			signupButton = B.Button("SignUp", l), LoginVPLogoButton = B.Button("ClubLogo", l), AboutPlayerClubButton = B.Button("AboutPlayerClub", l),
+			LoginStatusLabel = B.Text("LoginStatus", l)
+		});
+	}
+
+	// The compilation's boot: the kept objects, then the selector.
+	[Scene("SuperStarInit")] static void SuperStarInit() { InitSceneBuilder.Build("SuperStar"); }
+
+	// The compilation selector: a tab per family of games, a button per game scene (each holds a
+	// BlankGameMenuBehaviour, which brings the player back here).
+	[Scene("SuperStar")]
+	static void SuperStar()
+	{
+		Std.Audio();
+		GameObject root = B.Obj("SuperStar");
+		CompilationGameMenuBehaviour menu = root.AddComponent<CompilationGameMenuBehaviour>();
+		Transform t = root.transform;
+		menu.creditText = B.Text("Cash", t);
+		menu.returnToGameButton = B.Button("ReturnToGame", t);
+		string[][] tabs = { new[] { "Aces", "UltimateAces", "UltimateAces_Root" }, new[] { "Bonus", "HyperBonus", "HyperBonus_Root" } };
+		menu.Tabs = tabs.Select((tab, i) =>
+		{
+			GameObject panel = B.Obj(tab[0], t);
+			panel.AddComponent<UIPanel>();
+			GameMenuTab gt = panel.AddComponent<GameMenuTab>();
+			gt.TabButton = Std.Toggle(tab[0] + "Tab", t, "Active", "Inactive");
+			gt.TabButton.defaultState = i == 0 ? 0 : 1;
+			gt.Buttons = new[] { B.Set(Std.Toggle(tab[1] + "Game", panel.transform, "Active", "Inactive").gameObject.AddComponent<GameMenuButton>(), new { SceneToLoad = tab[2] }) };
+			return gt;
+		}).ToArray();
+	}
+
+	[Scene("LoadingScreen")] static void Loading() { LoadingScene(); }
+	[Scene("iLoadingScreen")] static void PhoneLoading() { LoadingScene(); }
+	[Scene("iLoadingScreenAndroid")] static void AndroidLoading() { LoadingScene(); }
+	[Scene("HyperBonus_Loading")] static void HyperBonusLoading() { LoadingScene(); }
+	[Scene("UltimateAces_Loading")] static void UltimateAcesLoading() { LoadingScene(); }
+
+	// A second later LoadingScreenScene tells the kept LoadingScreen to load the scene it was given.
+	static void LoadingScene()
+	{
+		GameObject go = B.Obj("Loading");
+		B.Text("LoadingLabel", go.transform, "Loading...");
+		go.AddComponent<LoadingScreenScene>();
+	}
+}

@@ -1,0 +1,232 @@
+// The phone front-end's shell around a game (issues 4 and 8), see notes/POCKET.md: the in-game menu
+// (PocketPokerGameMenuBehaviour), the side menu (PocketPokerSideMenuInterface or the NoStoplight/Android pair)
+// and every screen it opens (pay tables and credits, about the game with the help pages, about the club,
+// player points, why buy, the club's login screen, stop-light stats), the banner ads (PocketPokerAdController,
+// AdMobMgr), the camera and its zoom, and the hiders around the hands. "Pocket3510_Root" is built on it.
+using System;
+using System.Linq;
+using UnityEngine;
+using GT = PublicConstants.GameType;
+using G = InAppPurchasingBehaviour.GamePurchaseType;
+
+public class PocketShell
+{
+	public StdGame Game;
+	public PocketPokerGameMenuBehaviour Menu;
+	public PocketPokerSideMenuInterface Side;
+	public PocketPokerAdController Ads;
+
+	/// <summary>Builds game (not yet built) inside the shell. The in-game menu comes first (the ad controller,
+	/// the stop light and why-buy read its GameType when they wake); stoplight false gives the game
+	/// PocketPokerNoStoplight and the NoStoplight/Android side menu pair.</summary>
+	public static PocketShell Build(StdGame game, bool stoplight = true, params GameMenu.Tab[] tabs)
+	{
+		PocketShell s = new PocketShell { Game = game };
+		s.Menu = GameMenu.Build<PocketPokerGameMenuBehaviour>(game.Product, tabs);
+		if (game.Credits == typeof(StandardCreditsAndPaytablesInterfaceBehaviour)) game.Credits = typeof(PocketPokerCreditAndPaytableInterface);
+		if (game.Help == typeof(HelpScreenInterfaceBehaviour)) game.Help = typeof(PocketPokerHelpScreen);
+		game.StopLight = stoplight ? typeof(PocketPokerStoplight) : typeof(PocketPokerNoStoplight);
+		game.StopLightUi = typeof(PocketPokerStopInterface);
+		game.StopLightStats = typeof(PocketPokerStoplightStats);
+		game.About = null;
+		game.Build();
+		AboutInterfaceBehaviour about = Std.About();
+		PocketPokerStopInterface light = game.Light.Interface as PocketPokerStopInterface;
+		if (light != null)
+		{
+			light.stoplightBehaviour = game.Light;
+			light.backPanel = B.Obj("LightBackPanel", light.transform).transform;
+		}
+
+		GameObject cam = B.Obj("Main Camera");
+		cam.tag = "MainCamera";
+		cam.transform.position = new Vector3(480, -320, -100);
+		cam.AddComponent<Camera>().orthographicSize = 320;
+		cam.AddComponent<CameraZoom>();
+		B.Add<AdMobMgr>("AdMob");
+		s.Ads = AdController();
+		foreach (Hand h in game.Dealer.Hands)
+		{
+			h.gameObject.AddComponent<PocketPokerMenuHider>();
+			h.gameObject.AddComponent<PocketPokerShowHands>();
+		}
+		s.Side = SideMenu(stoplight);
+		Credits(game.Panel as PocketPokerCreditAndPaytableInterface);
+		AboutGame(about);
+		Screen<PocketPokerAboutVPInterface>("AboutClub", "learnMoreButton", "signUpButton", "image", "logoffButton", "closeButton");
+		Screen<PocketPokerPlayerPointsInterface>("Points", "learnMoreButton", "signInButton", "webImage", "logOffButton", "closeButton");
+		Screen<PocketPokerWhyBuyInterface>("WhyBuy", "RetrieveButton", "BuyButton", "image", "priceLabel", "closeButton");
+		LoginScreen();
+		return s;
+	}
+
+	static string Cap(string field) { return char.ToUpper(field[0]) + field.Substring(1); }
+
+	/// <summary>A screen whose fields are buttons, sprites or labels named "{screen}{Field}" (the "Button" and
+	/// "Label" endings dropped), all on one object named screen.</summary>
+	static T Screen<T>(string screen, params string[] fields) where T : MonoBehaviour
+	{
+		T c = B.Add<T>(screen);
+		foreach (string f in fields)
+		{
+			var fi = typeof(T).GetField(f);
+			string name = screen + Cap(f).Replace("Button", "").Replace("Label", "");
+			Component part = fi.FieldType == typeof(UIButton) ? B.Button(name, c.transform) : fi.FieldType == typeof(SpriteText) ? B.Text(name, c.transform)
+				: (Component)B.Add<PackedSprite>(name, c.transform);
+			fi.SetValue(c, part);
+		}
+		return c;
+	}
+
+	/// <summary>"Ads": the club banners (GoldBanner, SilverBanner, RegularBanner, NotLoggedInBanner,
+	/// NoInternetBanner), TapToReturn and the blank side button of the zoom.</summary>
+	static PocketPokerAdController AdController()
+	{
+		PocketPokerAdController a = B.Add<PocketPokerAdController>("Ads");
+		Transform t = a.transform;
+		return B.Set(a, new
+		{
+			adPlaceholder = B.Add<PackedSprite>("AdPlaceholder", t), goldBanner = B.Button("GoldBanner", t), silverBanner = B.Button("SilverBanner", t),
+			regularBanner = B.Button("RegularBanner", t), notLoggedInBanner = B.Button("NotLoggedInBanner", t),
+			internetlessBanner = B.Button("NoInternetBanner", t), TapToReturn = B.Button("TapToReturn", t), blankSideButton = B.Button("BlankSide", t)
+		});
+	}
+
+	/// <summary>"SideMenu": MoreGames, Options, CloseMenu, the screen toggles MenuPaytable, MenuCredits, MenuHelp,
+	/// MenuAboutVP, MenuPlayerPoints, MenuWhyBuy, VPLogo, Stats, PointsLogin, PointsLoggedIn, PointsLocked, Unlock,
+	/// MenuLogOff, the PlayerPoints label, Blank, ResetStatsWindow (ResetStatsYes/No), PointsLockWindow (PointsLockOk).
+	/// Without a stop light there is no Stats button and there are two layouts, "iPhoneInterface" for the NoStoplight menu and
+	/// "AndroidInterface" (Options in OptionsVisible, the toggles in OptionsHidden) for the Android menu it hands over to.</summary>
+	static PocketPokerSideMenuInterface SideMenu(bool stoplight)
+	{
+		GameObject go = B.Obj("SideMenu");
+		if (stoplight) return Layout(go.AddComponent<PocketPokerSideMenuInterface>(), go.transform, go.transform, go.transform);
+		GameObject phone = B.Obj("iPhoneInterface", go.transform), android = B.Obj("AndroidInterface", go.transform);
+		Transform visible = B.Obj("OptionsVisible", android.transform).transform, hidden = B.Obj("OptionsHidden", android.transform).transform;
+		// The NoStoplight menu (iPhone layout) hands over to the Android one, disabled in the scene, when it wakes.
+		var a = Layout(go.AddComponent<PocketPokerAndroidNoStoplightSideMenuInterface>(), android.transform, visible, hidden);
+		B.Set(a, new { iPhoneInterface = phone, AndroidInterface = android, optionsVisible = visible.gameObject, optionsHidden = hidden.gameObject });
+		a.enabled = false;
+		return B.Set(Layout(go.AddComponent<PocketPokerNoStoplightSideMenuInterface>(), phone.transform, phone.transform, phone.transform), new { iPhoneInterface = phone, AndroidInterface = android });
+	}
+
+	// The menu's parts under t, its Options button under o, the toggles under m.
+	static T Layout<T>(T menu, Transform t, Transform o, Transform m) where T : PocketPokerSideMenuInterface
+	{
+		Func<string, GameObject> window = n => { GameObject w = B.Obj(n, t); B.Text(n + "Text", w.transform, n == "ResetStatsWindow" ? "Reset the stop-light stats?" : "Points are locked"); return w; };
+		GameObject reset = window("ResetStatsWindow"), locked = window("PointsLockWindow");
+		return B.Set(menu, new
+		{
+			moreGameAndroidButton = B.Button("MoreGames", t), optionsAndroidButton = B.Button("Options", o), closeButton = B.Button("CloseMenu", t),
+			paytableButton = Std.Toggle("MenuPaytable", m, "Off", "On"), creditsButton = Std.Toggle("MenuCredits", m, "Off", "On"),
+			helpButton = Std.Toggle("MenuHelp", m, "Off", "On"), aboutVPButton = Std.Toggle("MenuAboutVP", m, "Off", "On"),
+			playerPointsButton = Std.Toggle("MenuPlayerPoints", m, "Off", "On"), whyBuyButton = Std.Toggle("MenuWhyBuy", m, "Off", "On"),
+			vpLogoButton = B.Button("VPLogo", m), statsButton = menu.GetType() == typeof(PocketPokerSideMenuInterface) ? B.Button("Stats", t) : null,
+			pointsLoginPanel = B.Button("PointsLogin", t),
+			pointsLoggedInButton = B.Button("PointsLoggedIn", t), pointsLockedButton = B.Button("PointsLocked", t), unlockPanel = B.Button("Unlock", t),
+			logoffButton = B.Button("MenuLogOff", m), playerPoints = B.Text("PlayerPoints", t), blankButton = B.Button("Blank", t),
+			resetStatsWindow = reset, yesButton = B.Button("ResetStatsYes", reset.transform), noButton = B.Button("ResetStatsNo", reset.transform),
+			playerPointsLockWindow = locked, okButton = B.Button("PointsLockOk", locked.transform)
+		});
+	}
+
+	/// <summary>The Pocket parts of the credits and pay-table panel: CreditPanel, CreditAmount, PaytableTitle,
+	/// PaytableText, PaytableReturn, PaytableClose.</summary>
+	static void Credits(PocketPokerCreditAndPaytableInterface c)
+	{
+		if (c == null) return;
+		Transform t = c.transform;
+		B.Set(c, new
+		{
+			CreditPanel = B.Add<PackedSprite>("CreditPanel", t), CreditLabel = B.Text("CreditAmount", t),
+			AboutPaytableTitle = B.Text("PaytableTitle", t, "Pay tables"), ABoutPaytableDescription = B.Text("PaytableText", t, "Choose the pay table to play."),
+			returnToGameButton = B.Button("PaytableReturn", t), closeButton = B.Button("PaytableClose", t)
+		});
+	}
+
+	static readonly string[] Badges = { "JB", "BP", "BD", "DW", "DWB", "DB", "DDB", "TDB" };
+	static readonly string[][] Names =
+	{
+		new[] { "Jacks", "Jacks" }, new[] { "Bonus", "BonusPoker" }, new[] { "BonusDeluxe", "BonusDeluxe" }, new[] { "Deuces", "DeucesWild" },
+		new[] { "DeucesWildBonus", "DeucesWildBonus" }, new[] { "DoubleBonus", "DoubleBonus" }, new[] { "DoubleDoubleBonus", "DoubleDoubleBonus" },
+		new[] { "TripleDoubleBonus", "TripleDoubleBonus" }, new[] { "TripleBonus", "TripleBonus" }
+	};
+
+	/// <summary>"AboutGame": about the game / about this pay table (AboutThisGame, AboutThisPaytable) over a
+	/// scroll list of text lines (AboutGameList), AboutGameHelp (the help pages), AboutGameSeePays, AboutGameClose;
+	/// the about texts are the standard About screen's, the pay-table texts list each family's first table.</summary>
+	static void AboutGame(AboutInterfaceBehaviour about)
+	{
+		PocketPokerAboutGameInterface a = B.Add<PocketPokerAboutGameInterface>("AboutGame");
+		Transform t = a.transform;
+		foreach (string[] n in Names)
+		{
+			GT type = (GT)Enum.Parse(typeof(GT), n[0]);
+			typeof(PocketPokerAboutGameInterface).GetField("about" + n[1]).SetValue(a, typeof(AboutInterfaceBehaviour).GetField(n[0] + "TextAsset").GetValue(about));
+			string[] w = Std.Pays[type][0].Split(' ');
+			string pays = string.Join("\n", Enumerable.Range(0, (w.Length - 2) / 2).Select(i => w[2 + 2 * i].Replace('_', ' ') + ": " + w[3 + 2 * i]));
+			typeof(PocketPokerAboutGameInterface).GetField("paytable" + n[1]).SetValue(a, new TextAsset { name = n[0] + "Pays", text = w[1] + " pays per coin\n" + pays });
+		}
+		B.Set(a, new
+		{
+			aboutTitle = B.Text("AboutGameTitle", t), aboutDescription = B.Text("AboutGameDescription", t, "Video poker in your pocket"),
+			HelpButton = B.Button("AboutGameHelp", t), SeePayButton = B.Button("AboutGameSeePays", t),
+			aboutThisPaytableButton = Std.Toggle("AboutThisPaytable", t, "Off", "On"), aboutThisGameButton = Std.Toggle("AboutThisGame", t, "Off", "On"),
+			aboutPanel = B.Add<PackedSprite>("AboutGamePanel", t), gameBadges = Badges.Select(b => B.Add<PackedSprite>("Badge_" + b, t)).ToArray(),
+			closeButton = B.Button("AboutGameClose", t), bodyScrollArea = B.Add<UIScrollList>("AboutGameList", t), slider = B.Add<UISlider>("AboutGameSlider", t),
+			textLine = Line(), textBackground = B.Add<SimpleSprite>("AboutGameBackground", t)
+		});
+	}
+
+	// A line of the about text: a list item showing its text on a label.
+	static GameObject Line()
+	{
+		GameObject line = Std.Prefab("AboutLine", typeof(UIListItem));
+		line.GetComponent<UIListItem>().spriteText = B.Text("AboutLineText", line.transform);
+		return line;
+	}
+
+	/// <summary>"LoginScreen": LoginPanel (LoginName and LoginPassword fields with their labels LoginNameText and
+	/// LoginPasswordText, LoginButton, LoginCancel, LoginAboutVP, LoginAboutClub, LoginLogo, ForgotPassword, SignUp,
+	/// LoginStatus), LogOffPanel (LogOffConfirm, LogOffCancel, LogOffStatus), NoInternetPanel (NoInternetOk).</summary>
+	static PocketPokerLoginScreen LoginScreen()
+	{
+		PocketPokerLoginScreen s = B.Add<PocketPokerLoginScreen>("LoginScreen");
+		Transform p = B.Obj("LoginPanel", s.transform).transform, off = B.Obj("LogOffPanel", s.transform).transform, net = B.Obj("NoInternetPanel", s.transform).transform;
+		UITextField name = B.Add<UITextField>("LoginName", p), password = B.Add<UITextField>("LoginPassword", p);
+		// The screen checks the labels, which show what is typed into the fields.
+		name.spriteText = B.Text("LoginNameText", name.transform);
+		password.spriteText = B.Text("LoginPasswordText", password.transform);
+		return B.Set(s, new
+		{
+			loginPanel = p.gameObject, userName = name.spriteText, password = password.spriteText, userNameField = name, passwordField = password,
+			CancelButton = B.Button("LoginCancel", p), aboutVPButton = B.Button("LoginAboutVP", p), aboutPlayerClubButton = B.Button("LoginAboutClub", p),
+			loginStatus = B.Text("LoginStatus", p), VPLogoButton = B.Button("LoginLogo", p), loginButton = B.Button("LoginButton", p),
+			forgotPassword = B.Button("ForgotPassword", p), signup = B.Button("SignUp", p),
+			logOffPanel = off.gameObject, logoffButton = B.Button("LogOffConfirm", off), logoffCancelButton = B.Button("LogOffCancel", off),
+			logoffStatus = B.Text("LogOffStatus", off), noInternetPanel = net.gameObject, OKButton = B.Button("NoInternetOk", net),
+			noInternetText = B.Text("NoInternetText", net, "No internet connection")
+		});
+	}
+}
+
+public static class PocketScenes
+{
+	static readonly GT[] Families = { GT.Jacks, GT.Bonus, GT.BonusDeluxe, GT.DoubleBonus, GT.DoubleDoubleBonus, GT.TripleDoubleBonus, GT.Deuces, GT.DeucesWildBonus, GT.TripleBonus };
+
+	/// <summary>Triple/Five/Ten Play on the phone (iMother's VP 3510): the maximum on every hand; the in-game menu
+	/// picks the hand count and family (tabs Hands3/Hands5/Hands10, buttons Jacks3, Bonus3...).</summary>
+	[Scene("Pocket3510_Root")]
+	static void Pocket3510()
+	{
+		PocketShell s = PocketShell.Build(new StdGame
+		{
+			Hands = SceneSettingsBehaviour.GetHandCount(), Family = SceneSettingsBehaviour.GetGameType(), CreditsKey = "Pocket3510_Credits", Product = G.iPhoneVP3510,
+			Betting = typeof(iPhoneComplexBettingSystem), BettingUi = typeof(Iphone3510BettingSystemInterfaceBehaviour),
+			PlayScreen = typeof(Pocket3510PlayScreen), Pick = typeof(iPhone3510PickScreenBehaviour)
+		}, true, new[] { 3, 5, 10 }.Select(h => GameMenu.T("Hands" + h, Families.Select(f => GameMenu.V(f.ToString() + h, "Pocket3510_Root", true, h, f)).ToArray())).ToArray());
+		s.Menu.bLoadSeparateScenes = false;
+		s.Menu.AllLevelsSceneName = "Pocket3510_Root";
+		((Pocket3510PlayScreen)s.Game.Play).gameNameText = B.Text("GameName", s.Game.Play.transform, "Triple Five Ten Play").gameObject;
+	}
+}

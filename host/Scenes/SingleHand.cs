@@ -1,0 +1,90 @@
+// Single hand: one hand, Bet One up to five coins then a bonus coin, Bet Max, the small pay table beside the
+// hand (its red column follows the bet, its winning row blinks) and the single-hand see-pays screen. The
+// tablet scene "SH_Root" carries the stop light; "Pocket_SH_Root" is the phone's, in the phone shell, always
+// at the maximum. The family is the one SceneSettingsBehaviour holds. The bonus coin is staked and shown
+// ("5+1"); the pay tables pay on the five coins (IgnoreBonusInPayTables). Bet One places the bonus coin by
+// itself (BonusBetCanBeAppliedSeparately); otherwise it calls SetInitialBet, which on the tablet starts the
+// bet again at one coin and on the phone (PocketPokerSingleHandBettingSystem) bets the maximum and the coin.
+using System;
+using System.Linq;
+using UnityEngine;
+using G = InAppPurchasingBehaviour.GamePurchaseType;
+
+public static class SingleHandScenes
+{
+	static StdGame Game(string credits, G product)
+	{
+		return new StdGame
+		{
+			Hands = 1, Family = SceneSettingsBehaviour.GetGameType(), CreditsKey = credits, BonusBet = 1, Product = product,
+			Betting = typeof(SH_SplitBetBettingSystem), BettingUi = typeof(SH_SplitBettingSystemInterfaceBehaviour), Dealing = typeof(SH_DealingSystem),
+			HandUi = typeof(SH_SplitHandInterfaceBehaviour), PlayScreen = typeof(SH_PlayScreenInterfaceBehaviour), SeePays = null, HandGuides = null
+		};
+	}
+
+	[Scene("SH_Root")]
+	static void Tablet()
+	{
+		Parts(Game("SH_Credits", G.SingleHand).Build(), typeof(SH_LittleSeePayTableInterface_StopLight));
+	}
+
+	[Scene("Pocket_SH_Root")]
+	static void Phone()
+	{
+		StdGame g = Game("Pocket_SH_Credits", G.iPhoneSingleHand);
+		g.Betting = typeof(PocketPokerSingleHandBettingSystem);
+		g.PlayScreen = typeof(PocketSingleHandPlayInterface);
+		PocketShell.Build(g);
+		Parts(g, typeof(SH_LittleSeePayTableInterfaceBehaviour));
+	}
+
+	static AudioClip[] Clips(string name, int n) { return Enumerable.Range(1, n).Select(i => new AudioClip { name = name + i, length = 1f }).ToArray(); }
+
+	static void Parts(StdGame g, Type little)
+	{
+		var bets = (SH_SplitBetBettingSystem)g.Bets;
+		bets.betSounds = Clips("bet", 6);
+		bets.IgnoreBonusInPayTables = true;
+		bets.BonusBetCanBeAppliedSeparately = true;
+		bets.bDisplayTotalBetSeparately = true;
+		var betsUi = (SH_SplitBettingSystemInterfaceBehaviour)g.BetsUi;
+		betsUi.BetOneButton = B.Button("BetOneButton", betsUi.transform);
+		betsUi.BetMaxButton = B.Button("BetMaxButton", betsUi.transform);
+		var hand = (SH_SplitHandInterfaceBehaviour)g.Dealer.Hands[0].Interface;
+		hand.h = g.Dealer.Hands[0];
+		hand.drawSounds = Clips("draw", 2);
+		var play = (SH_PlayScreenInterfaceBehaviour)g.Play;
+		play.dealButtonSound = Clips("dealbutton", 1)[0];
+		play.dealCardsSound = Clips("dealcards", 1)[0];
+		play.gameMode = g.Family;
+
+		var l = (SH_LittleSeePayTableInterfaceBehaviour)B.Obj("LittlePayTable").AddComponent(little);
+		Templates(l.transform, "Little", out l.Row, out l.Value, out l.RedColumn, out l.BlueColumn);
+		l.SeePayTableInterface = l.gameObject;
+		l.NameColumn = B.Add<PackedSprite>("LittleNames", l.transform);
+		l.NameColumn.width = 300;
+
+		var s = B.Add<SH_SeePayTableInterfaceBehaviour>("SeePayTable");
+		Templates(s.transform, "SeePays", out s.Row, out s.Value, out s.RedColumn, out s.BlueColumn);
+		s.Super = B.Text("SeePaysSuper", s.transform, "SUPER").gameObject;
+		s.Super.SetActive(false);
+		Transform panel = B.Obj("SeePayTablePanel", s.transform).transform;
+		s.SeePayTableInterface = panel.gameObject;
+		s.NameColumn = B.Add<PackedSprite>("SeePaysNames", s.transform);
+		s.NameColumn.width = 300;
+		s.BetLabel = B.Text("SeePaysBet", panel);
+		s.BetUpButton = B.Button("SeePaysBetUp", panel, s, "BetUp");
+		s.BetDownButton = B.Button("SeePaysBetDown", panel, s, "BetDown");
+		B.Button("SeePaysReturn", panel, s, "Return");
+		B.Button("SeePaysHelp", panel, s, "Help");
+	}
+
+	/// <summary>The row, value and column templates that a pay table clones (named "{prefix}Row" ...).</summary>
+	static void Templates(Transform t, string prefix, out GameObject row, out GameObject value, out GameObject red, out GameObject blue)
+	{
+		row = B.Text(prefix + "Row", t).gameObject;
+		value = B.Text(prefix + "Value", t).gameObject;
+		red = B.Add<PackedSprite>(prefix + "Red", t).gameObject;
+		blue = B.Add<PackedSprite>(prefix + "Blue", t).gameObject;
+	}
+}

@@ -1,0 +1,192 @@
+// Spin Poker ("Spin_Root", tablet; "iPhoneSpin_Root", phone) and Triple Spin ("TripleSpin_Root"): the standard
+// game's parts with, per game, three rows of five reels: a LineGame (the centre row, Hand{3g}) and two DummyHands
+// (the rows above and below, Hand{3g+1}, Hand{3g+2}), the reel spindle ("Reels{g}"), the nine pay lines' highlights
+// and pay boxes. Bet buttons: SelectLinesButton, BetPerLineButton, BetMaxButton (SelectGamesButton in Triple Spin);
+// play: DealButton, DrawButton, StopButton, DealFlashButton, TurboButton.
+using System;
+using System.Linq;
+using UnityEngine;
+using G = InAppPurchasingBehaviour.GamePurchaseType;
+
+public static class SpinScenes
+{
+	[Scene("Spin_Root")]
+	static void Spin() { Finish(Game(1, G.VPSpin, "Spin_Credits").Build()); }
+
+	[Scene("TripleSpin_Root")]
+	static void TripleSpin() { Finish(Game(3, G.TripleSpin, "TripleSpin_Credits", typeof(TripleSpinPlayInterface)).Build()); }
+
+	[Scene("iPhoneSpin_Root")]
+	static void Phone()
+	{
+		StdGame g = Finish(Game(1, G.iPhoneSpin, "iPhoneSpin_Credits", typeof(iPhoneSpinPlayInterface), typeof(iPhoneLineBetSystem), typeof(iPhoneSpinPaytable)).Build());
+		var pays = (iPhoneSpinPaytable)g.Panel;
+		Transform p = pays.transform;
+		var listener = B.Add<Iphone3510Listener>("Listener");
+		listener.gameType = G.iPhoneSpin;
+		((iPhoneLineBetSystem)g.Bets).listener = pays.Listener = listener;
+		pays.creditButton = B.Button("CreditsButton", p);
+		pays.paytableButton = B.Button("PaytableButton", p);
+		pays.creditAdButton = B.Button("CreditsAdButton", p);
+		pays.paytableAdButton = B.Button("PaytableAdButton", p);
+		pays.SeePaysButton = B.Button("SpinSeePaysButton", p);
+		pays.invisibleButton = B.Button("InvisibleButton", p);
+		pays.background = B.Add<PackedSprite>("MenuBackground", p);
+	}
+
+	static readonly Color[] LineColors = { Color.yellow, Color.red, Color.blue, Color.green, new Color(1, 0, 1), new Color(0, 1, 1), Color.white, Color.gray, Color.black };
+
+	/// <summary>A spin game of 1 or 3 games, not yet built: its dealer and reels are made here (Dealer set), the
+	/// standard parts by Build (or a shell's), the spin parts of those by Finish.</summary>
+	public static StdGame Game(int games, G product, string creditsKey, Type play = null, Type betting = null, Type credits = null)
+	{
+		return new StdGame
+		{
+			Product = product, CreditsKey = creditsKey, Dealer = Reels(games), Dealing = null, Audio = null, HandGuides = null, PayTableHelp = null,
+			Controller = games > 1 ? null : typeof(GameStateController),
+			Betting = betting ?? typeof(BasicBetLineHandBettingSystem), BettingUi = typeof(BasicBetLineHandBettingSystemInterfaceBehaviour),
+			PlayScreen = play ?? typeof(SpinPlayScreenInterface), Credits = credits ?? typeof(StandardCreditsAndPaytablesInterfaceBehaviour),
+		};
+	}
+
+	/// <summary>The spin parts of a built game: line audio, pay-table help, the bet buttons, the play screen's spin
+	/// buttons and labels, Triple Spin's game blackouts and stacked pay boxes.</summary>
+	public static StdGame Finish(StdGame g)
+	{
+		int games = g.Dealer.Hands.Length / 3;
+		var help = (SpinPayTableHelpInterfaceBehaviour)Std.PayTableHelp(g.Family, typeof(SpinPayTableHelpInterfaceBehaviour));
+		help.PaytableDescription = new TextAsset { text = "Spin Poker: hold cards, the other reels spin again, and each of the nine lines you bet is paid by the pay table." };
+
+		LineAudioManager audio = (LineAudioManager)Std.Audio(typeof(LineAudioManager));
+		audio.LoopSource = audio.gameObject.AddComponent<AudioSource>();
+		Func<string, AudioClip> clip = n => new AudioClip { name = n, length = 1f };
+		audio.SelectLineSound = Enumerable.Range(1, 9).Select(i => clip("line" + i)).ToArray();
+		audio.BetPerLineSound = Enumerable.Range(1, 5).Select(i => clip("bet" + i)).ToArray();
+		audio.CategorySound = Enumerable.Range(0, 14).Select(i => clip("category" + i)).ToArray();
+		audio.DealSpinReelSound = clip("dealspin"); audio.DrawSpinReelSound = clip("drawspin"); audio.ReelStopSound = clip("reelstop");
+
+		var ui = (BasicBetLineHandBettingSystemInterfaceBehaviour)g.BetsUi;
+		Transform u = ui.transform;
+		ui.SelectLinesButton = B.Button("SelectLinesButton", u);
+		ui.SelectLinesLabel = B.Text("SelectLinesLabel", u);
+		ui.BetPerLineButton = B.Button("BetPerLineButton", u);
+		ui.BetPerLineLabel = B.Text("BetPerLineLabel", u);
+		ui.BetMaxButton = B.Button("BetMaxButton", u);
+		if (games > 1)
+		{
+			ui.SelectHandsButton = B.Button("SelectGamesButton", u);
+			ui.SelectHandsLabel = B.Text("SelectGamesLabel", u);
+		}
+
+		var screen = (SpinPlayScreenInterface)g.Play;
+		Transform s = screen.transform;
+		UnityEngine.Object.Destroy(screen.SpeedButton.gameObject);
+		screen.SpeedButton = null;
+		screen.StopButton = B.Button("StopButton", s);
+		screen.DealFlashButton = B.Button("DealFlashButton", s);
+		screen.CenterMessage = B.Text("CenterMessage", s, "Hold cards, then Draw");
+		screen.GamePaysLabel = B.Text("GamePaysLabel", s);
+		screen.GameOverLabel = B.Text("GameOverLabel", s, "GAME OVER");
+		var triple = screen as TripleSpinPlayInterface;
+		if (triple != null)
+		{
+			triple.GameTwoBlackout = B.Add<PackedSprite>("GameTwoBlackout", s);
+			triple.GameThreeBlackout = B.Add<PackedSprite>("GameThreeBlackout", s);
+		}
+
+
+		if (games > 1) PayBoxColumn(B.Add<TripleSpinGameStateController>("GameStateController"));
+		return g;
+	}
+
+	/// <summary>"DealingSystem" (SpinDealingSystem, line betting) and "DealingSystemInterface" with, per game g, the
+	/// hands Hand{3g} (LineGame), Hand{3g+1} and Hand{3g+2} (DummyHands), all with SpinHandInterfaceBehaviour, the
+	/// reel spindle "Reels{g}" (five reels of five cards) and the line highlights "LineHighlights{g}".</summary>
+	static DealingSystem Reels(int games)
+	{
+		var dealer = B.Obj("DealingSystem").AddComponent<SpinDealingSystem>();
+		var deck = B.Obj("DealingSystemInterface").AddComponent<DealingSystemInterfaceBehaviour>();
+		Std.Cards(deck);
+		dealer.Interface = deck;
+		dealer.LineBetting = true;
+		dealer.Hands = new Hand[3 * games];
+		GameObject back = Std.Prefab("CardBack", typeof(PackedSprite), typeof(SpinCardInfo));
+		back.tag = "Back";
+		SpinHighlight hit = Std.Prefab("LineHit", typeof(PackedSprite), typeof(SpinHighlight)).GetComponent<SpinHighlight>();
+		SpinHighlight miss = Std.Prefab("LineMiss", typeof(PackedSprite), typeof(SpinHighlight)).GetComponent<SpinHighlight>();
+		hit.lines = miss.lines = new LineRenderer[0];
+		for (int game = 0; game < games; game++)
+		{
+			int h = 3 * game;
+			// The rows above and below first: their Hand.Start clears their card buttons' targets, which the
+			// centre row's interface then points at its LineGame.
+			Hand above = Std.Hand(h + 1, typeof(DummyHand), typeof(SpinHandInterfaceBehaviour));
+			Hand below = Std.Hand(h + 2, typeof(DummyHand), typeof(SpinHandInterfaceBehaviour));
+			Hand centre = Std.Hand(h, typeof(LineGame), typeof(SpinHandInterfaceBehaviour));
+			dealer.Hands[h] = centre; dealer.Hands[h + 1] = above; dealer.Hands[h + 2] = below;
+			var spindle = B.Add<SpinReelSpindleController>("Reels" + game);
+			B.Set(spindle, new { HandCenter = (LineGame)centre, CardBack = back, gameIndex = game, stopCard = 0 });
+			spindle.reelControllers = Enumerable.Range(0, 5).Select(r =>
+			{
+				SpinReelController reel = B.Add<SpinReelController>("Reel" + r, spindle.transform);
+				reel.cards = Enumerable.Range(0, 5).Select(c => { var cs = B.Add<PackedSprite>("ReelCard" + c, reel.transform); cs.height = 100; return cs.gameObject; }).ToArray();
+				return reel;
+			}).ToArray();
+			foreach (Hand row in new[] { above, below })
+				B.Set(row.Interface, new { spindleController = spindle, HeldIndicators = new PackedSprite[0], BetLabels = new SpriteText[0], BetLabelsRight = new SpriteText[0],
+					DiamondLeft = new PackedSprite[0], DiamondRight = new PackedSprite[0], BetLines = new GameObject[0], PayBoxes = new SpinPayBox[0],
+					DummyHands = new HandInterfaceBehaviour[0], LineColors = LineColors, tripleSpin = games > 1 });
+			var centreUi = (SpinHandInterfaceBehaviour)centre.Interface;
+			Transform c0 = centre.transform;
+			Func<string, SpriteText[]> labels = n => Enumerable.Range(1, 9).Select(l => B.Text(n + l, c0)).ToArray();
+			Func<string, PackedSprite[]> sprites = n => Enumerable.Range(1, 9).Select(l => B.Add<PackedSprite>(n + l, c0)).ToArray();
+			var highlight = B.Add<SpinCardHighlightBehaviour>("LineHighlights" + game);
+			B.Set(highlight, new { CenterHand = centreUi, reelSpindleController = spindle });
+			highlight.LineData = Enumerable.Range(1, 9).Select(l =>
+			{
+				SpinLineHighlightData d = B.Add<SpinLineHighlightData>("LineHighlight" + l, highlight.transform);
+				d.Cards = Enumerable.Range(0, 5).Select(c => { var x = B.Add<SpinHighlight>("Spot" + c, d.transform); x.highlight = x.gameObject.AddComponent<PackedSprite>(); x.lines = new LineRenderer[0]; return x; }).ToArray();
+				d.hitCards = Enumerable.Repeat(hit, 5).ToArray();
+				d.emptyCards = Enumerable.Repeat(miss, 5).ToArray();
+				return d;
+			}).ToArray();
+			B.Set(centreUi, new
+			{
+				spindleController = spindle, cardHighlight = highlight, LineColors = LineColors, tripleSpin = games > 1,
+				DummyHands = new[] { above.Interface, below.Interface },
+				BetLabels = labels("BetLeft"), BetLabelsRight = labels("BetRight"), DiamondLeft = sprites("DiamondLeft"), DiamondRight = sprites("DiamondRight"),
+				BetLines = Enumerable.Range(1, 9).Select(l => B.Obj("Line" + l, c0)).ToArray(),
+				DealWinLabelBackground = B.Add<PackedSprite>("DealWinBackground", c0), DealHandIndicatorLabel = B.Text("DealWin", c0),
+				HandWinMessage = B.Text("HandWinMessage", c0),
+				PayBoxes = Enumerable.Range(1, 9).Select(l =>
+				{
+					SpinPayBox b = B.Add<SpinPayBox>("PayBox" + l, c0);
+					b.gameObject.AddComponent<PackedSprite>();
+					b.HandLabel = B.Text("PayBoxHand", b.transform);
+					b.PayLabel = B.Text("PayBoxPays", b.transform);
+					return b;
+				}).ToArray(),
+			});
+			spindle.spinHands = new[] { centreUi, (SpinHandInterfaceBehaviour)above.Interface, (SpinHandInterfaceBehaviour)below.Interface };
+		}
+		deck.HandInterfaces = dealer.Hands.Select(x => x.Interface).ToArray();
+		return dealer;
+	}
+
+	/// <summary>Triple Spin's stacked pay boxes ("PayBoxes"): a box kind per result, cloned under the top marker.</summary>
+	static void PayBoxColumn(TripleSpinGameStateController state)
+	{
+		var c = B.Add<TripleSpinPayBoxController>("PayBoxes");
+		c.gameStateController = state;
+		state.payBoxController = c;
+		c.PayBoxTopMarker = B.Add<PackedSprite>("PayBoxTop", c.transform);
+		c.PayBoxTopMarker.height = 30;
+		c.payBoxTypes = Enumerable.Range(0, 16).Select(i =>
+		{
+			var box = Std.Prefab("PayBoxKind" + i, typeof(PackedSprite), typeof(TripleSpinPayBox)).GetComponent<TripleSpinPayBox>();
+			foreach (string n in new[] { "HandCount", "HandPays", "HandType" })
+				typeof(TripleSpinPayBox).GetField(n + "Label").SetValue(box, B.Text(n, box.transform));
+			return box;
+		}).ToArray();
+	}
+}

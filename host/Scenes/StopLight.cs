@@ -1,0 +1,47 @@
+// The stop light's parts of a standard game (StdGame calls Build once it has made the StopLight object):
+// its panel "StopLightPanel" (the five light sprites, On/Off/toggle/Reset buttons, the purchase cover and
+// price, the statistics labels, five mini card backs, and the mini card prefabs of MiniCardManagerBehaviour)
+// and "StopLightStats", which rates the holds and keeps the statistics. A NoStopLightBehaviour has none.
+using System;
+using System.Linq;
+using UnityEngine;
+
+public static class StopLightParts
+{
+	public static StopLightInterfaceBehaviour Build(StdGame g)
+	{
+		if (g.Light is NoStopLightBehaviour) return null;
+		if (g.StopLightStats != null) B.Obj("StopLightStats").AddComponent(g.StopLightStats);
+		GameObject go = B.Obj("StopLightPanel");
+		var ui = (StopLightInterfaceBehaviour)go.AddComponent(g.StopLightUi ?? typeof(StopLightInterfaceBehaviour));
+		MiniCardManagerBehaviour minis = go.AddComponent<MiniCardManagerBehaviour>();
+		foreach (var f in typeof(MiniCardManagerBehaviour).GetFields().Where(f => f.FieldType == typeof(UnityEngine.Object)))
+			f.SetValue(minis, Std.Prefab("Mini" + f.Name, typeof(PackedSprite)));
+		Transform p = go.transform;
+		ui.GameMode = g.Family;
+		ui.GameType = g.Product;
+		ui.StopLightOn = B.Add<PackedSprite>("LightOn", p);
+		ui.StopLightOff = B.Add<PackedSprite>("LightOff", p);
+		ui.StopLightGreen = B.Add<PackedSprite>("LightGreen", p);
+		ui.StopLightYellow = B.Add<PackedSprite>("LightYellow", p);
+		ui.StopLightRed = B.Add<PackedSprite>("LightRed", p);
+		ui.OnButton = Std.Toggle("LightOnButton", p, "Off", "On");
+		ui.OnButton.defaultState = 1;
+		ui.OffButton = Std.Toggle("LightOffButton", p, "Off", "On");
+		ui.OnButton.scriptWithMethodToInvoke = ui.OffButton.scriptWithMethodToInvoke = ui;
+		ui.OnButton.methodToInvoke = "OnButtonClicked";
+		ui.OffButton.methodToInvoke = "OffButtonClicked";
+		ui.ActiveToggleButton = B.Button("LightToggleButton", p);
+		ui.ResetButton = B.Button("LightResetButton", p, ui, "ResetButtonClicked");
+		ui.Cover = B.Button("LightCover", p);
+		ui.PriceLabel = B.Text("LightPrice", p);
+		ui.TotalHandsLabel = B.Text("LightHandsPlayed", p, "0");
+		ui.PlayedCorrectlyLabel = B.Text("LightHandsCorrect", p, "0");
+		ui.PercentCorrectLabel = B.Text("LightPercent", p, "0");
+		ui.GameTypeLabel = B.Text("LightGameType", p);
+		ui.GameTypeLabels = new[] { ui.GameTypeLabel };
+		ui.MiniBacks = Enumerable.Range(0, 5).Select(i => B.Button("MiniBack" + i, p)).ToArray();
+		g.Light.Interface = ui;
+		return ui;
+	}
+}

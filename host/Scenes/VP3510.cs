@@ -1,0 +1,116 @@
+// Triple/Five/Ten Play: the tablet scene (Bet One / Bet All Hands / Bet Max) and the phone scene (always the
+// maximum on every hand), each with its in-game menu (a tab per hand count, a variant per family). A variant scene
+// "3510_{Family}_{hands}" / "iPhone3510_{Family}_{hands}" is the same game for that family and hand count; the
+// root scenes play what SceneSettingsBehaviour holds (3 hands of Jacks unless a menu set another).
+using System;
+using UnityEngine;
+using GT = PublicConstants.GameType;
+using G = InAppPurchasingBehaviour.GamePurchaseType;
+
+public static class VP3510Scenes
+{
+	/// <summary>The family and hand count the loaded scene's name gives ("3510_Bonus_5"), else SceneSettingsBehaviour's.</summary>
+	static StdGame Settings()
+	{
+		string[] w = Application.loadedLevelName.Split('_');
+		bool variant = w.Length == 3 && w[1] != "Root";
+		return new StdGame
+		{
+			Family = variant ? (GT)Enum.Parse(typeof(GT), w[1]) : SceneSettingsBehaviour.GetGameType(),
+			Hands = variant ? int.Parse(w[2]) : SceneSettingsBehaviour.GetHandCount()
+		};
+	}
+
+	[Scene("3510_Root")]
+	static void Tablet()
+	{
+		StdGame g = Settings().Build();
+		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
+		GameMenu.Vp3510<MenuBehaviour3510>(G.VP3510, "3510_Root");
+	}
+
+	[Scene("iPhone3510_Root")]
+	static void Phone()
+	{
+		StdGame g = Settings();
+		g.CreditsKey = "iPhoneVP3510_Credits";
+		g.Product = G.iPhoneVP3510;
+		g.Betting = typeof(iPhoneComplexBettingSystem);
+		g.BettingUi = typeof(Iphone3510BettingSystemInterfaceBehaviour);
+		g.PlayScreen = typeof(iPhone3510PlayScreenInterfaceBehaviour);
+		g.Credits = typeof(iPhone3510PaytableInterface);
+		g.Pick = typeof(iPhone3510PickScreenBehaviour);
+		g.Build();
+		Iphone3510Listener listener = B.Add<Iphone3510Listener>("Listener");
+		var play = (iPhone3510PlayScreenInterfaceBehaviour)g.Play;
+		var pays = (iPhone3510PaytableInterface)g.Panel;
+		play.listener = pays.listener = listener;
+		play.paytable = pays;
+		play.BigMoreGamesButton = B.Button("MoreGamesButton", play.transform);
+		Transform p = pays.transform;
+		pays.CreditsButton = B.Button("CreditsButton", p);
+		pays.OptionsButton = B.Button("OptionsButton", p);
+		pays.CloseButton = B.Button("CloseButton", p);
+		pays.CloseButton.Hide(true);
+		pays.CreditsButtonAds = B.Button("CreditsButtonAds", p);
+		pays.OptionsButtonAds = B.Button("OptionsButtonAds", p);
+		pays.SeePaysHelpButton = B.Button("SeePaysHelpButton", p);
+		pays.invisibleButton = B.Button("InvisibleButton", p);
+		pays.background = B.Add<PackedSprite>("MenuBackground", p);
+		GameMenu.Vp3510<AndroidGameMenuBehaviour>(G.iPhoneVP3510, "iPhone3510_Root");
+	}
+
+	// The menu's variants: a scene per family and hand count (3 hands of Jacks is the root).
+	[Scene("3510_Jacks_5")] static void J5() { Tablet(); }
+	[Scene("3510_Jacks_10")] static void J10() { Tablet(); }
+	[Scene("3510_Bonus_3")] static void B3() { Tablet(); }
+	[Scene("3510_Bonus_5")] static void B5() { Tablet(); }
+	[Scene("3510_Bonus_10")] static void B10() { Tablet(); }
+	[Scene("3510_BonusDeluxe_3")] static void BD3() { Tablet(); }
+	[Scene("3510_BonusDeluxe_5")] static void BD5() { Tablet(); }
+	[Scene("3510_BonusDeluxe_10")] static void BD10() { Tablet(); }
+	[Scene("3510_DoubleBonus_3")] static void DB3() { Tablet(); }
+	[Scene("3510_DoubleBonus_5")] static void DB5() { Tablet(); }
+	[Scene("3510_DoubleBonus_10")] static void DB10() { Tablet(); }
+	[Scene("3510_DoubleDoubleBonus_3")] static void DDB3() { Tablet(); }
+	[Scene("3510_DoubleDoubleBonus_5")] static void DDB5() { Tablet(); }
+	[Scene("3510_DoubleDoubleBonus_10")] static void DDB10() { Tablet(); }
+	[Scene("3510_TripleDoubleBonus_3")] static void TDB3() { Tablet(); }
+	[Scene("3510_TripleDoubleBonus_5")] static void TDB5() { Tablet(); }
+	[Scene("3510_TripleDoubleBonus_10")] static void TDB10() { Tablet(); }
+	[Scene("3510_Deuces_3")] static void D3() { Tablet(); }
+	[Scene("3510_Deuces_5")] static void D5() { Tablet(); }
+	[Scene("3510_Deuces_10")] static void D10() { Tablet(); }
+	[Scene("3510_DeucesWildBonus_3")] static void DWB3() { Tablet(); }
+	[Scene("3510_DeucesWildBonus_5")] static void DWB5() { Tablet(); }
+	[Scene("3510_DeucesWildBonus_10")] static void DWB10() { Tablet(); }
+	[Scene("3510_TripleBonus_3")] static void TB3() { Tablet(); }
+	[Scene("3510_TripleBonus_5")] static void TB5() { Tablet(); }
+	[Scene("3510_TripleBonus_10")] static void TB10() { Tablet(); }
+	[Scene("iPhone3510_Jacks_5")] static void PJ5() { Phone(); }
+	[Scene("iPhone3510_Jacks_10")] static void PJ10() { Phone(); }
+	[Scene("iPhone3510_Bonus_3")] static void PB3() { Phone(); }
+	[Scene("iPhone3510_Bonus_5")] static void PB5() { Phone(); }
+	[Scene("iPhone3510_Bonus_10")] static void PB10() { Phone(); }
+	[Scene("iPhone3510_BonusDeluxe_3")] static void PBD3() { Phone(); }
+	[Scene("iPhone3510_BonusDeluxe_5")] static void PBD5() { Phone(); }
+	[Scene("iPhone3510_BonusDeluxe_10")] static void PBD10() { Phone(); }
+	[Scene("iPhone3510_DoubleBonus_3")] static void PDB3() { Phone(); }
+	[Scene("iPhone3510_DoubleBonus_5")] static void PDB5() { Phone(); }
+	[Scene("iPhone3510_DoubleBonus_10")] static void PDB10() { Phone(); }
+	[Scene("iPhone3510_DoubleDoubleBonus_3")] static void PDDB3() { Phone(); }
+	[Scene("iPhone3510_DoubleDoubleBonus_5")] static void PDDB5() { Phone(); }
+	[Scene("iPhone3510_DoubleDoubleBonus_10")] static void PDDB10() { Phone(); }
+	[Scene("iPhone3510_TripleDoubleBonus_3")] static void PTDB3() { Phone(); }
+	[Scene("iPhone3510_TripleDoubleBonus_5")] static void PTDB5() { Phone(); }
+	[Scene("iPhone3510_TripleDoubleBonus_10")] static void PTDB10() { Phone(); }
+	[Scene("iPhone3510_Deuces_3")] static void PD3() { Phone(); }
+	[Scene("iPhone3510_Deuces_5")] static void PD5() { Phone(); }
+	[Scene("iPhone3510_Deuces_10")] static void PD10() { Phone(); }
+	[Scene("iPhone3510_DeucesWildBonus_3")] static void PDWB3() { Phone(); }
+	[Scene("iPhone3510_DeucesWildBonus_5")] static void PDWB5() { Phone(); }
+	[Scene("iPhone3510_DeucesWildBonus_10")] static void PDWB10() { Phone(); }
+	[Scene("iPhone3510_TripleBonus_3")] static void PTB3() { Phone(); }
+	[Scene("iPhone3510_TripleBonus_5")] static void PTB5() { Phone(); }
+	[Scene("iPhone3510_TripleBonus_10")] static void PTB10() { Phone(); }
+}

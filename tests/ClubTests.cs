@@ -1,0 +1,86 @@
+// The players' club (issue 4) through the Pocket login screen and the side menu's points panel.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class ClubTests
+{
+	[Fact]
+	public void LogInShowsTheClubPointsAndAnEmptyPasswordFails()
+	{
+		Pocket.Start();
+		File.WriteAllText(LoginUser.FilePath, "40 Ann\n");
+		Pocket.LogIn("Ann", "");
+		Assert.Equal("Please enter a password", Pocket.Text("LoginStatus"));
+		GameObject.Find("LoginPassword").GetComponent<UITextField>().Text = "secret";
+		Shell.Tap("LoginButton");
+		Assert.Equal("Login Success!", Pocket.Text("LoginStatus"));
+		Shell.Wait(1.5f);
+		Assert.Null(GameObject.Find("LoginPanel"));
+		Assert.True(Pocket.Shown("PointsLoggedIn") && !Pocket.Shown("PointsLogin"));
+		Assert.Equal("40", Pocket.Text("PlayerPoints"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void EachDealEarnsAPointPostedEveryTenthDealAndAtTheCap()
+	{
+		Pocket.Start();
+		Pocket.LogIn("Bo", "pw");
+		Shell.Wait(1.5f);
+		Pocket.Deals(9);
+		Assert.Equal("9", Pocket.Text("PlayerPoints"));
+		Assert.Equal(0, LoginSystem.GetLastPostedPoints());
+		Pocket.Deals(1);
+		Assert.Equal(10, LoginSystem.GetLastPostedPoints());
+		Pocket.Deals(4);
+		Assert.Equal(10, LoginSystem.GetLastPostedPoints());
+		Assert.False(Pocket.Shown("PointsLocked"));
+		Pocket.Deals(2);
+		Assert.Equal(15, LoginSystem.GetLastPostedPoints());
+		Assert.Equal("15", Pocket.Text("PlayerPoints"));
+		Assert.True(Pocket.Shown("PointsLocked"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void LogOffPostsThePointsFirstOrWarnsThatTheyWillBeLost()
+	{
+		Pocket.Start();
+		Pocket.LogIn("Cy", "pw");
+		Shell.Wait(1.5f);
+		Pocket.Deals(3);
+		Shell.Tap("Options");
+		Shell.Tap("MenuPlayerPoints");
+		Shell.Tap("PointsLogOff");
+		Assert.True(Pocket.Shown("PointsLogin") && !LoginSystem.IsLoggedIn());
+		Pocket.LogIn("Cy", "pw");
+		Shell.Wait(1.5f);
+		Assert.Equal("3", Pocket.Text("PlayerPoints"));
+		Pocket.Deals(2);
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Shell.Tap("Options");
+		Shell.Tap("MenuPlayerPoints");
+		Shell.Tap("PointsLogOff");
+		Assert.EndsWith("your 2 point(s) will be lost.", Pocket.Text("LogOffStatus"));
+		Shell.Tap("LogOffConfirm");
+		Assert.True(Pocket.Shown("PointsLogin") && !LoginSystem.IsLoggedIn());
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void TheNextStartLogsInAgainWithTheKeptNameAndSeesTheClubsPoints()
+	{
+		Pocket.Start();
+		Pocket.LogIn("Di", "pw");
+		Shell.Wait(1.5f);
+		Pocket.Deals(5);
+		File.WriteAllText(LoginUser.FilePath, "50 Di\n");
+		Pocket.Start(keep: true);
+		Assert.True(Pocket.Shown("PointsLoggedIn"));
+		Assert.Equal("55", Pocket.Text("PlayerPoints"));
+		Pocket.Deals(5);
+		Assert.Equal(10, LoginSystem.GetLastPostedPoints());
+		Play.NoErrors();
+	}
+}

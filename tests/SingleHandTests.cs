@@ -1,0 +1,97 @@
+using UnityEngine;
+using Xunit;
+using GS = GameStateBehaviour.GameStateType;
+using RT = EvalManagerBehaviour.HandResultType;
+
+public class SingleHandTests
+{
+	static void Start() { Play.Start("SH_Root"); Shell.Wait(0.3f); }
+	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
+	static GS State { get { return GameStateManagerBehaviour.GetState(); } }
+	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
+	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
+	static bool Shown(string name) { GameObject go = GameObject.Find(name); return go != null && !go.GetComponent<SpriteRoot>().IsHidden(); }
+	static bool RedColumn(int i) { return Shown("LittlePayTable/RedColumn" + i); }
+
+	[Fact]
+	public void BetOneAddsACoinAtATimeThenTheBonusCoinAndTheLittlePayTablesRedColumnFollows()
+	{
+		Start();
+		Tap("BetOneButton", "BetOneButton", "BetOneButton");
+		Assert.Equal("Bet 3", Text("BetLabel"));
+		Assert.True(RedColumn(2) && !RedColumn(0));
+		Tap("BetOneButton", "BetOneButton", "BetOneButton", "BetOneButton");
+		Assert.Equal("Bet 5+1", Text("BetLabel"));
+		Assert.Equal(6, BettingSystem.GetInstance().GetCurrentBetIncludingBonus(0));
+		Assert.True(RedColumn(4) && !RedColumn(2));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void BetMaxBetsFiveAndTheBonusCoinAndDeals()
+	{
+		Start();
+		Tap("BetMaxButton");
+		Shell.Wait(2.5f);
+		Assert.Equal(GS.WaitingForDraw, State);
+		Assert.Equal(10000 - 6, Cash);
+		Assert.Equal("Bet 5+1", Text("BetLabel"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void DealHoldDrawIsPaidPerThePayTableAndTheWinningRowBlinks()
+	{
+		Start();
+		Tap("BetOneButton", "BetOneButton", "BetOneButton");
+		Tap("PickButton", "PickJackSpades", "PickJackHearts", "PickJackClubs", "PickFiveDiamonds", "PickNineHearts", "DealButton");
+		Shell.Wait(2.5f);
+		Tap("Hand0/Card0", "Hand0/Card1", "Hand0/Card2", "DrawButton");
+		Shell.Wait(5f);
+		Hand hand = Play.Find<DealingSystem>().Hands[0];
+		Assert.True(hand.Cards[2].IsHeld());
+		RT result = hand.GetResult();
+		Assert.True(result <= RT.ThreeOfAKind);
+		Assert.Equal(10000 - 3 + GameStateManagerBehaviour.GetPayTable().CalculateWinnings(result, 3), Cash);
+		SpriteText row = GameObject.Find("LittlePayTable/Little" + result).GetComponent<SpriteText>();
+		Color before = row.Color;
+		Shell.Wait(0.7f);
+		Assert.NotEqual(before, row.Color);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void SeePaysShowsEachBetsPaysAndReturns()
+	{
+		Start();
+		Tap("SeePaysButton");
+		Assert.Equal("4000", Text("SeePayTablePanel/RoyalFlush_4"));
+		Assert.Equal("Bet\n1", Text("SeePaysBet"));
+		Tap("SeePaysBetUp");
+		Assert.Equal("Bet\n2", Text("SeePaysBet"));
+		Assert.True(Shown("SeePayTablePanel/RedColumn1") && !Shown("SeePayTablePanel/RedColumn0"));
+		Tap("SeePaysReturn");
+		Assert.Null(GameObject.Find("SeePayTablePanel"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void OnThePhoneFromTheStartItDealsAtTheMaximumAndOpensTheSideMenu()
+	{
+		GoogleIAB.TestAddSellableSku(null, null);
+		Play.Start("InitScene");
+		Shell.Wait(0.5f);
+		Tap("iPhoneSingleHandTile", "Play");
+		Shell.Wait(1f);
+		Assert.Equal("Pocket_SH_Root", Application.loadedLevelName);
+		Tap("DealButton");
+		Shell.Wait(2.5f);
+		Assert.Equal(GS.WaitingForDraw, State);
+		Assert.Equal(10000 - 6, Cash);
+		Tap("Options");
+		Assert.True(Shown("PayTable1") && Shown("CloseMenu"));
+		Tap("CloseMenu");
+		Assert.False(Shown("PayTable1"));
+		Play.NoErrors();
+	}
+}

@@ -1,0 +1,114 @@
+// Issue 6: locked games, buying and restoring against the billing stand-in (unpaid unless a test makes it sell),
+// prices, and the preview of a locked variant.
+using UnityEngine;
+using Xunit;
+
+public class StoreTests
+{
+	static void Boot(string menu, bool keepPrefs = false)
+	{
+		Play.Start("InitScene", keepPrefs);
+		SceneSettingsBehaviour.SetHandCount(3);
+		SceneSettingsBehaviour.SetGameType(PublicConstants.GameType.Jacks);
+		GameMenuReturnToGameBehaviour.Instance.Clear();
+		Shell.Wait(0.2f);
+		Shell.Load(menu);
+		Shell.Wait(0.7f);
+	}
+
+	static bool Shown(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		return go != null && !go.GetComponent<SpriteRoot>().IsHidden();
+	}
+
+	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
+
+	static bool Unlocked() { return InAppPurchasingBehaviour.GetInstance().IsGameUnlocked(InAppPurchasingBehaviour.GamePurchaseType.VP3510); }
+
+	// In the all-in-one scene: the in-game menu, then a variant of five hands.
+	static void PickFiveHands(string variant)
+	{
+		for (int i = 0; i < 60 && GameStateManagerBehaviour.GetState() != GameStateBehaviour.GameStateType.WaitingForDeal; i++) Shell.Wait(0.5f);
+		Shell.Tap("MoreGamesButton");
+		Shell.Wait(0.1f);
+		Shell.Tap("Hands5Tab");
+		Shell.Tap(variant);
+		Shell.Wait(0.7f);
+	}
+
+	[Fact]
+	public void ALockedGameShowsAsLockedWithItsBuyButtonInEachMenu()
+	{
+		Boot("iMother");
+		Assert.True(Shown("Buy"));
+		Assert.Equal("Unlock Unavailable", Text("BuyPrice"));
+		Boot("Mother");
+		Assert.True(Shown("Buy"));
+		Assert.Equal("Unlock Unavailable", Text("Price"));
+		Boot("3510_All");
+		Shell.Tap("MoreGamesButton");
+		Shell.Wait(0.1f);
+		Assert.True(Shown("BuyGame"));
+		Assert.Equal("N/A", Text("BuyGamePrice"));
+		Assert.Equal(2, GameObject.Find("Bonus3").GetComponent<UIStateToggleBtn>().StateNum);
+	}
+
+	[Fact]
+	public void BuyingEndsUnpaidAndTheGameStaysLocked()
+	{
+		Boot("Mother");
+		Shell.Tap("Buy");
+		Assert.False(Unlocked());
+		Assert.True(Shown("Buy"));
+		Boot("3510_All");
+		Shell.Tap("MoreGamesButton");
+		Shell.Tap("BuyGame");
+		Assert.False(Unlocked());
+		Assert.Equal("", PlayerPrefs.GetString("products"));
+		Assert.Equal("N/A", Text("BuyGamePrice"));
+	}
+
+	[Fact]
+	public void RestoringPurchasesFindsNothing()
+	{
+		Boot("iMother");
+		Shell.Tap("RetrievePurchases");
+		Assert.Equal("", PlayerPrefs.GetString("products"));
+		Assert.True(Shown("Buy"));
+		Assert.Equal("Unlock Unavailable", Text("BuyPrice"));
+	}
+
+	[Fact]
+	public void ALockedVariantOpensInPreviewWhileAFreeOnePlays()
+	{
+		Boot("3510_All");
+		PickFiveHands("Bonus5");
+		Assert.NotNull(GameObject.Find("PreviewPanel"));
+		Assert.False(Shown("PickButton"));
+		PickFiveHands("Jacks5");
+		Assert.Null(GameObject.Find("PreviewPanel"));
+		Shell.Tap("BetMaxButton");
+		Assert.Equal(9975, GameStateManagerBehaviour.GetCash());
+	}
+
+	[Fact]
+	public void WhenTheStoreSellsBuyingUnlocksTheGameForGood()
+	{
+		GoogleIAB.TestAddSellableSku("unlock.vp3510", "$4.99");
+		try
+		{
+			Boot("3510_All");
+			PickFiveHands("Bonus5");
+			Assert.Equal("$4.99", Text("PreviewPrice"));
+			Shell.Tap("BuyNow");
+			Assert.True(Unlocked());
+			Assert.Null(GameObject.Find("PreviewPanel"));
+			Assert.False(Shown("LightCover"));
+		}
+		finally { GoogleIAB.TestAddSellableSku(null, null); }
+		Boot("Mother", true);
+		Assert.Contains("unlock.vp3510", PlayerPrefs.GetString("products"));
+		Assert.False(Shown("Buy"));
+	}
+}
