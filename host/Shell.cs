@@ -36,9 +36,19 @@ public static class Shell
 		}
 		Player.MissingScene = name => Out.WriteLine("scene '" + name + "' was asked for; it is not built here");
 		Player.ResourceProvider = Prefabs.Load;
-		Player.LoadNow(scene);
+		ThenScene = IsBoot(scene) ? null : scene;
+		Player.LoadNow(ThenScene == null ? scene : FirstScene);
 		Player.Frame(FrameTime);
+		for (int i = 0; i < 10 && ThenScene != null && Application.loadedLevelName != scene; i++) Player.Frame(FrameTime);
+		ThenScene = null;
 	}
+
+	/// <summary>The scene that the first scene opens instead of its own first menu, while a start at a game's scene
+	/// boots: every start passes the first scene, which sets up the store, so no start skips the purchase checks.</summary>
+	public static string ThenScene;
+
+	/// <summary>A boot scene sets up the objects kept across scenes itself: the first scene and each app's "...Init".</summary>
+	static bool IsBoot(string scene) { return scene == FirstScene || scene.EndsWith("Init"); }
 
 	/// <summary>Carries out one command line; false when the player quits.</summary>
 	public static bool Do(string line)

@@ -241,7 +241,7 @@ public class EA_BettingSystem : WheelPoker_SplitBetBettingSystem
 		currentBonusIndex = -1;
 	}
 
-	protected virtual void BetOne()
+	protected override void BetOne()
 	{
 		// 999 acts as a value above any real bet, so the first hand always becomes the starting
 		// candidate.
@@ -290,7 +290,7 @@ public class EA_BettingSystem : WheelPoker_SplitBetBettingSystem
 		checkActiveBonusHands();
 	}
 	
-	virtual protected void BetAllHands()
+	override protected void BetAllHands()
 	{
 		if(Bets[Bets.Length-1] == MaximumBetPerHand) {
 			currentBonusIndex++;
@@ -341,7 +341,7 @@ public class EA_BettingSystem : WheelPoker_SplitBetBettingSystem
 		checkActiveBonusHands();
 	}
 	
-	virtual protected void BetMax()	
+	override protected void BetMax()	
 	{ 		
 		AudioManagerBehaviour.PlayBetMaxSound();
 		

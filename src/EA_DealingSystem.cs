@@ -10,18 +10,29 @@ public class EA_DealingSystem : DealingSystem
 		theHand.Interface.SetManager(this);
 	}
 
+	/// <summary>
+	/// The mini hand a request past the hands bet goes to. At the early stages the live mini hands
+	/// are not contiguous: at stage 0 offsets 0-3 go to 0,1,6,7, at stage 1 offsets 0-7 go to 0-3
+	/// and 6-9; with all twelve live the offset is the mini-hand index.
+	/// </summary>
+	Hand getMiniHand(int hand) {
+		int offset = hand - GetHandsBet();
+		int perBank = (((EA_BettingSystem)BettingSystem.GetInstance()).getBonusIndex() + 1) * 2;
+		return playScreen.miniHands[offset < perBank ? offset : offset - perBank + 6];
+	}
+
 	public bool areExtraHandsActive() {
 		return playScreen.areExtraHandsActive ();
 	}
 
 
-	virtual protected void OnEnable()
+	override protected void OnEnable()
 	{
 		base.OnEnable();
 		Messenger<PayTableBehaviour>.AddListener(MessengerMessageType.ViewPayTable, SetNewPaytable);
 	}
 
-	virtual protected void OnDisable()
+	override protected void OnDisable()
 	{
 		base.OnDisable();
 		Messenger<PayTableBehaviour>.RemoveListener(MessengerMessageType.ViewPayTable, SetNewPaytable);
@@ -44,7 +55,7 @@ public class EA_DealingSystem : DealingSystem
 		// is skipped, not announced.
 		if (!areExtraHandsActive () || R.GetHand() < GetHandsBet()) {
 			base.AnnounceNextDrawnCard(R);
-		}  else if (!playScreen.miniHands[R.GetHand () - GetHandsBet()].CanDraw (R.GetCard ())) {
+		}  else if (!getMiniHand(R.GetHand ()).CanDraw (R.GetCard ())) {
 			GameStateManagerBehaviour.SkipNextDrawnCard();	
 		}
 	}
@@ -56,43 +67,7 @@ public class EA_DealingSystem : DealingSystem
 			if (GameStateManagerBehaviour.GetPayTable () != bonusPayTable) {
 				GameStateManagerBehaviour.SetPayTable (bonusPayTable);
 			}
-			EA_BettingSystem bettingSys = (EA_BettingSystem)BettingSystem.GetInstance ();
-
-			int handToDraw = R.GetHand ();
-
-			// At the early stages the live mini hands are not contiguous; request offsets 0-3 go
-			// to 0,1,6,7 and at stage 1 offsets 0-7 go to 0-3 and 6-9. Only with all twelve live
-			// does the offset equal the mini-hand index.
-			if (bettingSys.getBonusIndex () == 0) { //first extra hand
-				if(handToDraw == GetHandsBet())
-					playScreen.miniHands[0].Draw(R.GetCard(), R.IsInstant());
-				else if(handToDraw == GetHandsBet() + 1)
-					playScreen.miniHands[1].Draw(R.GetCard(), R.IsInstant());
-				else if(handToDraw == GetHandsBet() + 2)
-					playScreen.miniHands[6].Draw(R.GetCard(), R.IsInstant());
-				else if(handToDraw == GetHandsBet() + 3)
-					playScreen.miniHands[7].Draw(R.GetCard(), R.IsInstant());
-			}
-			else if(bettingSys.getBonusIndex () == 1) { //second extra hand
-				if(handToDraw == GetHandsBet())
-					playScreen.miniHands[0].Draw(R.GetCard(), R.IsInstant());
-				else if(handToDraw == GetHandsBet() + 1)
-					playScreen.miniHands[1].Draw(R.GetCard(), R.IsInstant());
-				else if(handToDraw == GetHandsBet() + 2)
-					playScreen.miniHands[2].Draw(R.GetCard(), R.IsInstant());
-				else if(handToDraw == GetHandsBet() + 3)
-					playScreen.miniHands[3].Draw(R.GetCard(), R.IsInstant());
-				else if(handToDraw == GetHandsBet() + 4)
-					playScreen.miniHands[6].Draw(R.GetCard(), R.IsInstant());
-				else if(handToDraw == GetHandsBet() + 5)
-					playScreen.miniHands[7].Draw(R.GetCard(), R.IsInstant());
-				else if(handToDraw == GetHandsBet() + 6)
-					playScreen.miniHands[8].Draw(R.GetCard(), R.IsInstant());
-				else if(handToDraw == GetHandsBet() + 7)
-					playScreen.miniHands[9].Draw(R.GetCard(), R.IsInstant());
-			}
-			else	//normal mini hand drawing
-				playScreen.miniHands[handToDraw - GetHandsBet()].Draw (R.GetCard (), R.IsInstant ());
+			getMiniHand(R.GetHand ()).Draw(R.GetCard(), R.IsInstant());
 		} else {
 			// Switches back to the base table before any normal hand draws, in case a bonus draw
 			// left the bonus table set.
@@ -312,7 +287,8 @@ public class EA_DealingSystem : DealingSystem
 						// A mini hand's win is read back from its visible win label text, so that
 						// label must hold a plain integer.
 						iAmountWon = System.Convert.ToInt32 (playScreen.miniHands [i].GetInterface ().WinIndicatorLabel.Text);
-						GameStateManagerBehaviour.AddCash (iAmountWon);
+						// Paid once, with the total below; the hand's own winnings would count it again.
+						playScreen.miniHands [i].SetWinnings (0);
 					} else {
 						iAmountWon = 0;
 					}
@@ -344,11 +320,11 @@ public class EA_DealingSystem : DealingSystem
 					return !Hands[iHandIndex].Cards[iCardIndex].IsHeld();
 			}
 			else {
-				// Hand indices past the normal hands refer to mini hands, offset by Hands.Length.
-				if(playScreen.miniHands[iHandIndex-(int)Hands.Length].Cards[iCardIndex] == null)
+				// Hand indices past the normal hands refer to mini hands, mapped as the draw maps them.
+				if(getMiniHand(iHandIndex).Cards[iCardIndex] == null)
 					return true;
 				else 
-					return !playScreen.miniHands[iHandIndex-(int)Hands.Length].Cards[iCardIndex].IsHeld();
+					return !getMiniHand(iHandIndex).Cards[iCardIndex].IsHeld();
 			}
 		}
 

@@ -60,9 +60,9 @@ public class EA_Hand : Hand
 
             Interface.ShowStandardEvaluation(this.Result);
 
-            if (GameStateManagerBehaviour.GetState() == GameStateBehaviour.GameStateType.Drawing || this.Result == (EvalManagerBehaviour.HandResultType.FourAces | EvalManagerBehaviour.HandResultType.FourTwos | EvalManagerBehaviour.HandResultType.FourThrees | EvalManagerBehaviour.HandResultType.FourFours) || this.Result == EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild)
+            if (GameStateManagerBehaviour.GetState() == GameStateBehaviour.GameStateType.Drawing || this.Result == EvalManagerBehaviour.HandResultType.FourOfAKind_Aces || this.Result == EvalManagerBehaviour.HandResultType.FourOfAKind_234 || this.Result == EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild)
             {
-                if (this.Result == (EvalManagerBehaviour.HandResultType.FourAces | EvalManagerBehaviour.HandResultType.FourTwos | EvalManagerBehaviour.HandResultType.FourThrees | EvalManagerBehaviour.HandResultType.FourFours) || this.Result == EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild)
+                if (this.Result == EvalManagerBehaviour.HandResultType.FourOfAKind_Aces || this.Result == EvalManagerBehaviour.HandResultType.FourOfAKind_234 || this.Result == EvalManagerBehaviour.HandResultType.RoyalFlush_NoWild)
                 {
                     // These hands pay on the deal. The flag tells the dealing system a paying deal
                     // happened. A deal bet over zero pays through the deal table instead of the

@@ -469,18 +469,11 @@ public class HyperBonusListener : MonoBehaviour
 		// are never zero.
 		if (multiplicands[0] > 0)
 		{
-			multiplicands[0] = 0;
-			multiplicands[1] = 0;
-			multiplicands[2] = 0;
-			DealingSystem.GetInstance().SetHandMultiplier(0, multiplicands[0]);
-			DealingSystem.GetInstance().SetHandMultiplier(1, multiplicands[1]);
-			DealingSystem.GetInstance().SetHandMultiplier(2, multiplicands[2]);
-
 			// Drops the open sprites before the close sprites are made. The close sprites are not
 			// tracked and are never destroyed here.
 			foreach (PackedSprite itemToDestroy in multiplierSprites)
 			{
-				GameObject.Destroy(itemToDestroy);
+				GameObject.Destroy(itemToDestroy.gameObject);
 			}
 			multiplierSprites.Clear();
 			
@@ -491,8 +484,6 @@ public class HyperBonusListener : MonoBehaviour
 			int index = 0;
 			
 			yCoord = multiplierYCoords[0];
-			// The multiplicands were zeroed above, so the lookup falls back to index 0 and the
-			// close animations are always the first set.
 			index = getArrowsAnimationIndex(multiplicands[0]);
 			PackedSprite temp = (PackedSprite)Instantiate(closeArrows[index], transform.position, transform.rotation);
 			temp.transform.localPosition = new Vector3(transform.position.x + xCoord, transform.position.y + yCoord, transform.position.z);
@@ -540,6 +531,12 @@ public class HyperBonusListener : MonoBehaviour
 			temp.PlayAnim(0);
 			audioSource.PlayOneShot(mutliplierClose);
 			
+			multiplicands[0] = 0;
+			multiplicands[1] = 0;
+			multiplicands[2] = 0;
+			DealingSystem.GetInstance().SetHandMultiplier(0, multiplicands[0]);
+			DealingSystem.GetInstance().SetHandMultiplier(1, multiplicands[1]);
+			DealingSystem.GetInstance().SetHandMultiplier(2, multiplicands[2]);
 			multiplierClosed = true;
 		}
 		return multiplierClosed;

@@ -85,9 +85,8 @@ public class KenoDealingSystem : DealingSystem {
 			if(currentBet > 0) {
 				if(LineBetting) {
 				 	int lineWin = 0;
-					// Hand stride for line betting comes from the dealing system's hands count
-					// rather than a fixed 3.
-					int dealsHand = DealingSystem .GetInstance().GetHandsBet();
+					// Each bet hand owns three line slots, as in TotalWinnings and the core.
+					int dealsHand = 3;
 
 					for(int iLine = 0; iLine < BettingSystem.GetInstance().GetLinesBet(); iLine++) {
 						int lineBet = BettingSystem.GetInstance().GetCurrentBet(iHand, iLine);

@@ -171,7 +171,13 @@ public class KenoManager : MonoBehaviour {
 		PublicMessenger<float>.AddListener( PublicMessengerMessageType.KenoGaffReset, ResetGaff );
 		// UI back out button press request
 		PublicMessenger<float>.AddListener( PublicMessengerMessageType.KenoClearMarks, ClearMarks );
+		PublicMessenger<float>.AddListener( PublicMessengerMessageType.KenoScreenOpen, KenoScreenOpen );
+		PublicMessenger<float>.AddListener( PublicMessengerMessageType.KenoScreenClose, KenoScreenClose );
 	}
+	
+	// The screen's open state follows the same messages the panel and boards keep theirs by.
+	void KenoScreenOpen(float f) { bKenoScreenOpen = true; }
+	void KenoScreenClose(float f) { bKenoScreenOpen = false; }
 	
 	void OnDisable() {
 		PublicMessenger<float>.RemoveListener( PublicMessengerMessageType.KenoGaffReset, ResetGaff );
@@ -182,6 +188,8 @@ public class KenoManager : MonoBehaviour {
 		PublicMessenger<int>.RemoveListener( PublicMessengerMessageType.KenoDrawBalls, DrawKenoBalls );
 		// UI back out button press request
 		PublicMessenger<float>.RemoveListener( PublicMessengerMessageType.KenoClearMarks, ClearMarks );
+		PublicMessenger<float>.RemoveListener( PublicMessengerMessageType.KenoScreenOpen, KenoScreenOpen );
+		PublicMessenger<float>.RemoveListener( PublicMessengerMessageType.KenoScreenClose, KenoScreenClose );
 	}
 	
 	/// <summary>

@@ -45,9 +45,8 @@ public class KenoScreenInterface : MonoBehaviour
 		
 		ArrayList possibleSpots = new ArrayList();
 		
-		// The pool is 1 to numBalls-1, so the top ball number is never offered. With numBalls at
-		// 80, only spots 1 to 79 can be quick-picked.
-		for (int i=1;i<kenoManager.numBalls;i++)
+		// The pool is 1 to numBalls of the draw's configuration, so every spot can be quick-picked.
+		for (int i=1;i<=kenoManager.kenoConfig.numBalls;i++)
 		{
 			possibleSpots.Add(i);
 		}

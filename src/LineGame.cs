@@ -29,20 +29,33 @@ public class LineGame : Hand
 			Click(i);
 	}
 
+	protected override void OnEnable()
+	{
+		base.OnEnable();
+		PublicMessenger<bool>.AddListener(PublicMessengerMessageType.FinalCardDrawn, EvaluateLines);
+	}
+
+	protected override void OnDisable()
+	{
+		PublicMessenger<bool>.RemoveListener(PublicMessengerMessageType.FinalCardDrawn, EvaluateLines);
+		base.OnDisable();
+	}
+
 	/// <summary>
-	/// The deal is evaluated as a plain hand (the centre row); the draw waits for the last of the
-	/// three rows, then evaluates the lines.
+	/// The deal is evaluated as a plain hand (the centre row). The lines are evaluated when the last
+	/// card of the draw is in, so every game's lines are reported together, before the winnings are
+	/// collected.
 	/// </summary>
 	protected override void EvaluateMe(int ind)
 	{
 		if (GameStateManagerBehaviour.GetState() != GameStateBehaviour.GameStateType.Drawing)
 			base.EvaluateMe(ind);
-		else if (ind == HandIndex + 2)
-			EvaluateLines();
 	}
 
-	void EvaluateLines()
+	void EvaluateLines(bool b)
 	{
+		if (HandIndex >= BettingSystem.GetInstance().GetHandsToDrawTo())
+			return;
 		DealingSystem DS = DealingSystem.GetInstance();
 		Hand[] Rows = new Hand[] { this, DS.Hands[HandIndex + 1], DS.Hands[HandIndex + 2] };
 		bool bWild = BettingSystem.GetInstance().UsesWildcards();

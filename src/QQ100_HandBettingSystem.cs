@@ -101,9 +101,9 @@ public class QQ100_HandBettingSystem : VP100_HandBettingSystem
                     if ( GameStateManagerBehaviour.GetCash() >= HandsBet + GameStateManagerBehaviour.GetTotalBet() )
                     {
                         BetPerHand = MaximumBetPerHand + BonusBetPerHand;
-                        // The sound index here is BetPerHand plus another BonusBetPerHand, so it
-                        // is past the value just set.
-                        VP100_AudioManagerBehaviour.PlayBetPerHand( BetPerHand + BonusBetPerHand );
+                        // BetPerHand already holds the bonus; adding it again played the clip of
+                        // a bet one past the value just set.
+                        VP100_AudioManagerBehaviour.PlayBetPerHand( BetPerHand );
                         SetBet();
 
                         Messenger<float>.Broadcast(MessengerMessageType.UpdateBetPreviews, 0.0f);

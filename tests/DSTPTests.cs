@@ -24,6 +24,7 @@ public class DSTPTests
 		Assert.Equal(ST.Drawing, GameStateManagerBehaviour.GetState());
 		Stp.Until(ST.WaitingForDeal);
 		Assert.Equal(new[] { "DRAW 5X", "DEAL: 4X DRAW:5X" }, new[] { Stp.Text("DrawLabel"), Stp.Text("CenterMessage") });
+		Assert.NotEqual(0, Hand0.GetWinnings());
 		Assert.Equal(9 * Stp.Pays(Hand0.GetResult(), 5), Hand0.GetWinnings());
 		Assert.Equal(10000 - 7 + Hand0.GetWinnings(), Stp.Cash);
 		Play.NoErrors();
@@ -38,9 +39,10 @@ public class DSTPTests
 		Stp.Tap("DealButton");
 		Stp.Until(ST.WaitingForDraw);
 		Assert.Equal(3, Hand0.GetMultiplier());
-		Stp.Tap("DrawButton");
+		Stp.Tap("Hand0/Card0", "Hand0/Card1", "Hand0/Card2", "DrawButton");
 		Stp.Until(ST.WaitingForDeal);
 		Assert.Equal("DRAW 4X", Stp.Text("DrawLabel"));
+		Assert.True(Hand0.GetWinnings() >= 7 * 15);
 		Assert.Equal(7 * Stp.Pays(Hand0.GetResult(), 5), Hand0.GetWinnings());
 		Play.NoErrors();
 	}
@@ -76,21 +78,27 @@ public class DSTPTests
 	}
 
 	[Fact]
-	public void ThePhoneGameFromTheStartForcesBothMultipliersFromItsMultiplyPanel()
+	public void ThePhoneGameFromTheStartPaysTheDealAndDrawMultipliersToo()
 	{
-		Pocket.Start();
-		Shell.Tap("Right");
-		while (Stp.Text("Title") != "DoubleSTP") Shell.Tap("Right");
+		Play.Start("InitScene");
+		SceneSettingsBehaviour.SetHandCount(3);
+		SceneSettingsBehaviour.SetGameType(PublicConstants.GameType.Jacks);
+		Shell.Wait(0.5f);
+		Stp.Tap("iPhoneDoubleSTPTile");
+		Random.seed = 1;
 		Stp.Tap("Play");
 		Shell.Wait(1);
 		Assert.Equal("PocketDSTP_Root", Application.loadedLevelName);
 		Stp.Times(6, "BetPerHandButton");
-		Stp.Pick("Multiply", "Multiply2", "DrawMultiply8", "KingSpades", "KingHearts", "KingClubs", "TwoDiamonds", "NineHearts");
+		Random.seed = 123;
 		Stp.Tap("DealButton");
 		Stp.Until(ST.WaitingForDraw);
-		Stp.Tap("DrawButton");
+		Assert.Equal(4, Hand0.GetMultiplier());
+		Random.seed = 56;
+		Stp.Tap("Hand0/Card0", "Hand0/Card2", "DrawButton");
 		Stp.Until(ST.WaitingForDeal);
-		Assert.Equal(10 * Stp.Pays(Hand0.GetResult(), 5), Hand0.GetWinnings());
+		Assert.NotEqual(0, Hand0.GetWinnings());
+		Assert.Equal(9 * Stp.Pays(Hand0.GetResult(), 5), Hand0.GetWinnings());
 		Play.NoErrors();
 	}
 }

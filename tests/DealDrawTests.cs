@@ -7,7 +7,7 @@ public class DealDrawTests
 {
 	static void Start() { Play.Start("DealDraw_Root"); Shell.Wait(0.2f); }
 	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static void Deal(params string[] cards) { Tap("PickButton"); foreach (string c in cards) Tap("Pick" + c); Tap("DealButton"); Shell.Wait(7); }
+	static void Deal(params string[] cards) { Tap("PickButton"); Shell.Wait(0.1f); foreach (string c in cards) Tap("Pick" + c); Tap("DealButton"); Shell.Wait(7); }
 	static Hand[] Hands { get { return Play.Find<DealingSystem>().Hands; } }
 	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
 	static GameStateBehaviour.GameStateType State { get { return GameStateManagerBehaviour.GetState(); } }
@@ -168,13 +168,26 @@ public class DealDrawTests
 		Assert.Equal("Pocket_DealDraw_Root", Application.loadedLevelName);
 		Assert.Equal(new[] { 5, 5, 5 }, Bets(true));
 		Assert.Equal("Bet 30", Text("BetLabel"));
-		Tap("PickButton", "PickSixSpades", "PickSixHearts", "PickTwoClubs", "PickFiveDiamonds", "PickNineHearts", "PickReturn", "DealButton");
-		Shell.Wait(7);
+		Deal("SixSpades", "SixHearts", "TwoClubs", "FiveDiamonds", "NineHearts");
 		Assert.Equal(10000 - 30, Cash);
 		Assert.Equal(5, Hands[0].GetDealWinnings());
 		Tap("Hand0/Card0", "Hand0/Card1", "DrawButton");
 		Shell.Wait(7);
 		Assert.Equal(10000 - 30 + Hands.Sum(h => h.GetWinnings()), Cash);
+		Play.NoErrors();
+	}
+
+	// The royal dealt in line mode (DealingSystem.RoyalFlushDealt): each game's line hand is every third hand.
+	[Fact]
+	public void ARoyalDealtInLineModePaysEachBetGamesLineHand()
+	{
+		Play.Start("TripleSpin_Root");
+		Shell.Wait(0.3f);
+		Tap("SelectGamesButton", "PickButton");
+		foreach (string c in new[] { "AceSpades", "KingSpades", "QueenSpades", "JackSpades", "TenSpades" }) Tap("Pick" + c);
+		Tap("DealFlashButton");
+		Shell.Wait(8);
+		Assert.Equal(new[] { 250, 0, 0, 250, 0, 0 }, Hands.Take(6).Select(h => h.GetWinnings()).ToArray());
 		Play.NoErrors();
 	}
 }

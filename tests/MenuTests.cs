@@ -11,9 +11,6 @@ public class MenuTests
 	static void Boot(string menu = null, string init = "InitScene", bool keepPrefs = false)
 	{
 		Play.Start(init, keepPrefs);
-		SceneSettingsBehaviour.SetHandCount(3);
-		SceneSettingsBehaviour.SetGameType(PublicConstants.GameType.Jacks);
-		GameMenuReturnToGameBehaviour.Instance.Clear();
 		asked.Clear();
 		Player.MissingScene = s => asked.Add(s);
 		Shell.Wait(0.2f);
@@ -149,5 +146,24 @@ public class MenuTests
 		Assert.Equal("iMotherAndroid", Application.loadedLevelName);
 		Shell.Key(KeyCode.Escape);
 		Assert.True(Player.QuitRequested);
+	}
+
+	[Fact]
+	public void TheCompilationSelectorOpensAGameWhoseMenuComesBackToItsChoice()
+	{
+		Boot(null, "SuperStarInit");
+		Shell.Wait(0.6f);
+		Shell.Tap("UltimateAces5");
+		Shell.Wait(0.2f);
+		Assert.Equal("UltimateAces_Jacks_5", Application.loadedLevelName);
+		Assert.Null(Play.Find<CompilationGameMenuBehaviour>());
+		OpenMenu();
+		Assert.Equal("SuperStar", Application.loadedLevelName);
+		Shell.Wait(0.6f);
+		Shell.Tap("BonusTab");
+		Shell.Tap("AcesTab");
+		Assert.Equal(0, GameObject.Find("UltimateAces5").GetComponent<UIStateToggleBtn>().StateNum);
+		Assert.Equal(1, GameObject.Find("UltimateAces3").GetComponent<UIStateToggleBtn>().StateNum);
+		Play.NoErrors();
 	}
 }

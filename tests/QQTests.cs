@@ -136,6 +136,8 @@ public class QQTests
 		Tap("BetPerHandButton");
 		Assert.Equal("6", Text("BetPerHandLabel"));
 		Assert.True(Play.Find<QQ100ListeningPost>().QQHandStatus);
+		var played = Play.Find<VP100_AudioManagerBehaviour>().Source.Played.Select(c => c.name).ToList();
+		Assert.True(played.Contains("bet6") && !played.Contains("bet7"));
 		Shell.Wait(1f);
 		Assert.Equal(ST.WaitingForDraw, State);
 		Assert.Equal(10000 - 18, Cash);

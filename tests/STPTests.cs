@@ -87,8 +87,9 @@ public class STPTests
 		Assert.Null(Stp.Hands[0].Cards[4]);
 		Stp.Until(ST.WaitingForDraw);
 		Assert.Equal("5 x 15 = 75", Stp.Text("Hand0/Win"));
-		Stp.Tap("DrawButton");
+		Stp.Tap("Hand0/Card0", "Hand0/Card1", "Hand0/Card2", "DrawButton");
 		Stp.Until(ST.WaitingForDeal);
+		Assert.True(Stp.Hands[0].GetWinnings() >= 75);
 		Assert.Equal(5 * Stp.Pays(Stp.Hands[0].GetResult(), 5), Stp.Hands[0].GetWinnings());
 		Assert.Equal(10000 - 6 + Stp.Hands[0].GetWinnings(), Stp.Cash);
 		Play.NoErrors();

@@ -6,7 +6,9 @@ using GS = GameStateBehaviour.GameStateType;
 
 public class SpinTests
 {
-	// Player.Reset first: the last test's objects put their cards back and shuffle as they go.
+	// Player.Reset first: the last test's objects put their cards back and shuffle as they go. And no test
+	// ends while dealing: the game state manager ignores a repeat of the last state it was asked for, even
+	// across scenes, so the next test's Deal would do nothing.
 	static void Start(string scene = "Spin_Root") { Player.Reset(); Play.Start(scene); Shell.Wait(0.2f); }
 	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
 	static void Pick(params string[] cards) { Tap("PickButton"); foreach (string c in cards) Tap("Pick" + c); }
@@ -55,6 +57,7 @@ public class SpinTests
 		Deal();
 		Assert.Equal(GS.Dealing, State);
 		Assert.Equal(10000 - 6, Cash);
+		Tap("StopButton");
 		Play.NoErrors();
 	}
 
@@ -66,6 +69,7 @@ public class SpinTests
 		Assert.Equal(GS.Dealing, State);
 		Assert.Equal(new[] { "9", "5" }, new[] { Text("SelectLinesLabel"), Text("BetPerLineLabel") });
 		Assert.Equal(10000 - 45, Cash);
+		Tap("StopButton");
 		Play.NoErrors();
 	}
 
@@ -76,6 +80,7 @@ public class SpinTests
 		Assert.Equal(45, TotalBet);
 		Deal();
 		Assert.Equal(10000 - 45, Cash);
+		Tap("StopButton");
 		Play.NoErrors();
 	}
 
@@ -163,6 +168,7 @@ public class SpinTests
 		Assert.Equal(10000 - 1, Cash);
 		Deal();
 		Assert.Equal(GS.Dealing, State);
+		Tap("StopButton");
 		Play.NoErrors();
 	}
 
@@ -199,6 +205,7 @@ public class SpinTests
 		Assert.Equal(4, TotalBet);
 		Deal();
 		Assert.Equal(10000 - 4, Cash);
+		Tap("StopButton");
 		Play.NoErrors();
 	}
 
@@ -237,6 +244,7 @@ public class SpinTests
 		Assert.Equal(10000 - 3 + 75 - 3, Cash);
 		Deal();
 		Assert.Equal(GS.Dealing, State);
+		Tap("StopButton");
 		Play.NoErrors();
 	}
 }

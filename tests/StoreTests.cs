@@ -8,9 +8,6 @@ public class StoreTests
 	static void Boot(string menu, bool keepPrefs = false)
 	{
 		Play.Start("InitScene", keepPrefs);
-		SceneSettingsBehaviour.SetHandCount(3);
-		SceneSettingsBehaviour.SetGameType(PublicConstants.GameType.Jacks);
-		GameMenuReturnToGameBehaviour.Instance.Clear();
 		Shell.Wait(0.2f);
 		Shell.Load(menu);
 		Shell.Wait(0.7f);

@@ -193,6 +193,9 @@ public class VP100Tests
 		Assert.Equal("VP100_DoubleBonus", Application.loadedLevelName);
 		Assert.Equal(PublicConstants.GameType.DoubleBonus, GameStateManagerBehaviour.GetPayTable().GetGameType());
 		Assert.Equal(100, Hands.Length);
+		Shell.Wait(0.5f);
+		Tap("BetPerHandButton");
+		Assert.Equal("2", Text("BetPerHandLabel"));
 		Play.NoErrors();
 	}
 

@@ -7,7 +7,7 @@ using UnityEngine;
 public static class InitSceneBuilder
 {
 	[Scene("InitScene")]
-	static void Build() { Build("iMother"); }
+	static void Build() { Build(Shell.ThenScene ?? "iMother"); }
 
 	/// <summary>The kept objects, then firstScene (the compilation's boot opens "SuperStar"); a game's own app may keep
 	/// its LoadingScreen subclass (loadingScreen).</summary>

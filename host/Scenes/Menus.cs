@@ -116,7 +116,9 @@ public static class MenuScenes
 		Transform t = root.transform;
 		menu.creditText = B.Text("Cash", t);
 		menu.returnToGameButton = B.Button("ReturnToGame", t);
-		string[][] tabs = { new[] { "Aces", "UltimateAces", "UltimateAces_Root" }, new[] { "Bonus", "HyperBonus", "HyperBonus_Root" } };
+		// Tab, then "button scene" pairs: a game's 3, 5 and 10 hands.
+		string[][] tabs = { new[] { "Aces", "UltimateAces3 UltimateAces_Root", "UltimateAces5 UltimateAces_Jacks_5", "UltimateAces10 UltimateAces_Jacks_10" },
+			new[] { "Bonus", "HyperBonus HyperBonus_Root" } };
 		menu.Tabs = tabs.Select((tab, i) =>
 		{
 			GameObject panel = B.Obj(tab[0], t);
@@ -124,7 +126,8 @@ public static class MenuScenes
 			GameMenuTab gt = panel.AddComponent<GameMenuTab>();
 			gt.TabButton = Std.Toggle(tab[0] + "Tab", t, "Active", "Inactive");
 			gt.TabButton.defaultState = i == 0 ? 0 : 1;
-			gt.Buttons = new[] { B.Set(Std.Toggle(tab[1] + "Game", panel.transform, "Active", "Inactive").gameObject.AddComponent<GameMenuButton>(), new { SceneToLoad = tab[2] }) };
+			gt.Buttons = tab.Skip(1).Select(b => B.Set(Std.Toggle(b.Split(' ')[0], panel.transform, "Active", "Inactive").gameObject.AddComponent<GameMenuButton>(),
+				new { SceneToLoad = b.Split(' ')[1] })).ToArray();
 			return gt;
 		}).ToArray();
 	}

@@ -49,7 +49,7 @@ public static class VP100Scenes
 		HandZero(g.Dealer);
 		var play = g.Play as VP100_PlayScreenBehaviour;
 		if (play != null) play.Play500CreditsLabel = B.Text("Play500Credits", play.transform, "Play 500 credits");
-		var a = Std.Audio(audio) as VP100_AudioManagerBehaviour;
+		var a = audio == null ? null : Std.Audio(audio) as VP100_AudioManagerBehaviour;
 		if (a != null) Clips(a);
 		WinList(winList ?? typeof(VP100_WinIndicatorBehaviour));
 		return g;
