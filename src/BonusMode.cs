@@ -495,6 +495,8 @@ DestroyObject(sprite);
 }
 
 public void ShuffleAndDeal(){
+// A tap on the button is also the key press that Update shuffles on; one deal a round.
+if(dealYet) return;
 waitingForShuffle = false;
 dealYet = true;
 shuffleDealButton.Hide(true);

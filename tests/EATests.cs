@@ -76,8 +76,8 @@ public class EATests
 		Assert.All(open, h => Assert.StartsWith("Ace of Clubs King of Clubs Queen of Clubs Jack of Clubs ", Cards(h)));
 		Assert.All(open, h => Assert.NotNull(h.Cards[4]));
 		Assert.Null(Screen.miniHands[2].Cards[4]);
-		// a flush pays 6 a coin on the bonus table (Jacks 9/6), 5 on the main one (Bonus 8/5)
-		Assert.Equal(30, open.First(h => h.Cards[4].GetSuit() == Card.Suit.Clubs).GetWinnings());
+		PayTableBehaviour bonus = Play.Find<EA_DealingSystem>().bonusPayTable;
+		Assert.All(open, h => Assert.Equal(bonus.CalculateWinnings(h.GetResult(), 5), h.GetWinnings()));
 		int win = Play.Find<DealingSystem>().Hands.Sum(h => h.GetWinnings()) + open.Sum(h => h.GetWinnings());
 		Assert.Equal(10000 - 15 - 20 + win, Cash);
 		Assert.Equal(PublicConstants.GameFamily.F1SF0, GameStateManagerBehaviour.GetPayTable().Family);

@@ -13,7 +13,7 @@ public class HyperBonusTests
 		Assert.Equal("HyperBonus_Root", Application.loadedLevelName);
 	}
 	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static void Until(GS s) { for (int i = 0; i < 200 && GameStateManagerBehaviour.GetState() != s; i++) Shell.Wait(0.1f); }
+	static void Until(GS s) { for (int i = 0; i < 200 && GameStateManagerBehaviour.GetState() != s; i++) Shell.Wait(0.1f); Assert.Equal(s, GameStateManagerBehaviour.GetState()); }
 	static Hand[] Hands { get { return Play.Find<DealingSystem>().Hands; } }
 	static int[] Mults { get { return Hands.Select(h => h.GetHandMultiplier()).ToArray(); } }
 	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
@@ -40,7 +40,7 @@ public class HyperBonusTests
 		Assert.Equal("HyperBonus_DoubleDoubleBonus", Application.loadedLevelName);
 		Deal("BetMaxButton", Pair);
 		Until(GS.WaitingForDraw);
-		Assert.All(Mults, m => Assert.True(m >= 1));
+		Assert.True(Mults[1] >= 2);
 		Play.NoErrors();
 	}
 

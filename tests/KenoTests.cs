@@ -91,6 +91,7 @@ public class KenoTests
 		Assert.Equal(10, Km.kenoBet);
 		Assert.Equal("Bet 15 + 10", Text("BetLabel"));
 		Assert.Equal(new[] { "10", "100000", "7x" }, new[] { "Hits", "Pay", "Multiplier" }.Select(l => Text("KenoScreenPaysLine5" + l)));
+		Assert.True(GameObject.Find("KenoPanelPaysLine5Hits").GetComponent<SpriteText>().IsHidden());
 		Tap("KenoBet5Button");
 		Assert.Equal(5, Km.kenoBet);
 		Assert.Equal("Bet 15 + 5", Text("BetLabel"));
@@ -109,7 +110,8 @@ public class KenoTests
 		Assert.Equal(10000 - 15 - 5, Cash);
 		Assert.Equal(10, Balls().Length);
 		Tap("Hand0/Card0", "DrawButton");
-		Shell.Wait(8);
+		for (int i = 0; i < 40 && Balls().Length < 20; i++) { Assert.NotEqual(GS.WaitingForDeal, State); Shell.Wait(0.25f); }
+		Shell.Wait(3);
 		Assert.Equal(GS.WaitingForDeal, State);
 		Assert.Equal(20, Balls().Distinct().Count());
 		Assert.All(DealingSystem.GetInstance().Hands, h => Assert.Equal(DealingSystem.GetInstance().Hands[0].GetCard(0).ToString(), h.GetCard(0).ToString()));
@@ -179,7 +181,7 @@ public class KenoTests
 		Tap("PickReturn", "DealButton");
 		Shell.Wait(5);
 		Assert.Equal(new[] { "80", "7" }, Balls().Take(2));
-		Assert.Equal("1", Text("KenoHits"));
+		Assert.Equal(Balls().Count(b => b == "7" || b == "9").ToString(), Text("KenoHits"));
 		Play.NoErrors();
 	}
 }

@@ -6,8 +6,8 @@ public class MessengerTests
 	[Fact]
 	public void ABroadcastThatNobodyHearsIsFine()
 	{
-		Messenger<float>.Broadcast(MessengerMessageType.FakeTapToReturnClick, 0f);
-		PublicMessenger<bool>.Broadcast(PublicMessengerMessageType.PreviewModeEnabled, true);
+		Messenger<float>.Broadcast(MessengerMessageType.BetOne, 0f);
+		PublicMessenger<bool>.Broadcast(PublicMessengerMessageType.ShowWinIndicators, true);
 	}
 
 	[Fact]

@@ -19,6 +19,7 @@ public static class Play
 	{
 		PlayerPrefs.FilePath = Path.Combine(AppContext.BaseDirectory, "test-prefs.json");
 		if (!keepPrefs) PlayerPrefs.DeleteAll();
+		Player.Reset();
 		UnityEngine.Random.seed = 1;
 		FreshStatics();
 		Shell.Start(scene);

@@ -6,9 +6,7 @@ using GS = GameStateBehaviour.GameStateType;
 
 public class SpinTests
 {
-	// Player.Reset first: the last test's objects put their cards back and shuffle as they go. And no test
-	// ends while dealing: the game state manager ignores a repeat of the last state it was asked for, even
-	// across scenes, so the next test's Deal would do nothing.
+	// Player.Reset first: the last test's objects put their cards back and shuffle as they go.
 	static void Start(string scene = "Spin_Root") { Player.Reset(); Play.Start(scene); Shell.Wait(0.2f); }
 	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
 	static void Pick(params string[] cards) { Tap("PickButton"); foreach (string c in cards) Tap("Pick" + c); }
@@ -57,7 +55,6 @@ public class SpinTests
 		Deal();
 		Assert.Equal(GS.Dealing, State);
 		Assert.Equal(10000 - 6, Cash);
-		Tap("StopButton");
 		Play.NoErrors();
 	}
 
@@ -69,7 +66,6 @@ public class SpinTests
 		Assert.Equal(GS.Dealing, State);
 		Assert.Equal(new[] { "9", "5" }, new[] { Text("SelectLinesLabel"), Text("BetPerLineLabel") });
 		Assert.Equal(10000 - 45, Cash);
-		Tap("StopButton");
 		Play.NoErrors();
 	}
 
@@ -80,7 +76,25 @@ public class SpinTests
 		Assert.Equal(45, TotalBet);
 		Deal();
 		Assert.Equal(10000 - 45, Cash);
-		Tap("StopButton");
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void ThePocketGameIsReachedFromThePhoneMenuAndPlays()
+	{
+		Player.Reset();
+		Play.Start("InitScene");
+		Shell.Wait(0.5f);
+		Tap("iPhoneSpinTile");
+		Shell.Tap("Play");
+		Shell.Wait(1f);
+		Assert.Equal("PocketSpin_Root", Application.loadedLevelName);
+		Assert.Equal(45, TotalBet);
+		DealAndStop();
+		Tap("DrawButton");
+		Shell.Wait(9f);
+		Assert.Equal(GS.WaitingForDeal, State);
+		Assert.All(Enumerable.Range(0, 3), h => Assert.All(Row(h).Cards, c => Assert.NotNull(c)));
 		Play.NoErrors();
 	}
 
@@ -168,7 +182,6 @@ public class SpinTests
 		Assert.Equal(10000 - 1, Cash);
 		Deal();
 		Assert.Equal(GS.Dealing, State);
-		Tap("StopButton");
 		Play.NoErrors();
 	}
 
@@ -205,7 +218,6 @@ public class SpinTests
 		Assert.Equal(4, TotalBet);
 		Deal();
 		Assert.Equal(10000 - 4, Cash);
-		Tap("StopButton");
 		Play.NoErrors();
 	}
 
@@ -244,7 +256,6 @@ public class SpinTests
 		Assert.Equal(10000 - 3 + 75 - 3, Cash);
 		Deal();
 		Assert.Equal(GS.Dealing, State);
-		Tap("StopButton");
 		Play.NoErrors();
 	}
 }

@@ -1,8 +1,8 @@
-// Super Times Pay (tablet STP_Root, phone iPhone/Android STP3510) and Double Super Times Pay (DSTP_Root): the
-// standard game with the multiply bet (bet per hand, select hands, bet max), the STP dealing system, the
-// multiplier listener with its bonus card (the reel that shows the multiplier on a card), the pick screen's
-// multiplier buttons, the hand guides scaled by the multiplier and the see-pays screen. Hand count and game type
-// are those the menu chose (SceneSettingsBehaviour).
+// Super Times Pay (tablet STP_Root, phone iPhoneSTP3510_Root/AndroidSTP3510_Root, PocketSTP3510_Root), Double
+// Super Times Pay (DSTP_Root, PocketDSTP_Root) and STP 100 (STP100_Root): the standard game with the multiply bet
+// (bet per hand, select hands, bet max), the STP dealing system, the multiplier listener with its bonus card (the
+// reel that shows the multiplier on a card), the pick screen's multiplier buttons, the hand guides scaled by the
+// multiplier and the see-pays screen. Hand count and game type are those the in-game menu chose.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -12,10 +12,10 @@ using G = InAppPurchasingBehaviour.GamePurchaseType;
 public static class STPScenes
 {
 	[Scene("STP_Root")]
-	static void Tablet() { Game(New(G.STP3510, "STP3510_Credits")); }
+	static void Tablet() { Game(New(G.STP3510, "STP3510_Credits"), 1, null, null, null, Menu<GameMenuBehaviour>("STP_Root", 3, 5, 10)); }
 
 	[Scene("DSTP_Root")]
-	static void Double() { Double(New(G.DoubleSTP, "DSTP_Credits"), typeof(DSTPEventListener), typeof(DSTPPickHandScreen), typeof(DSTPSeePaysScreen), null); }
+	static void Double() { Double(New(G.DoubleSTP, "DSTP_Credits"), typeof(DSTPEventListener), typeof(DSTPPickHandScreen), typeof(DSTPSeePaysScreen), Menu<GameMenuBehaviour>("DSTP_Root", 3, 5, 10)); }
 
 	/// <summary>Double Super Times Pay: two multiply credits, the draw multiplier, the DEAL/DRAW box and the
 	/// pick screen's Deal/Draw toggle.</summary>
@@ -36,21 +36,25 @@ public static class STPScenes
 		pays.BonusBetLabel = B.Text("SeePaysBonusBet", pays.SeePayTableInterface.transform);
 	}
 
+	/// <summary>STP 100: a hundred hands, the deal evaluated before it is dealt (STP100Hand, STP100EvalManager)
+	/// to cap the multiplier, hand 0 with the STP labels and the small hands coloured, and the win list.</summary>
 	[Scene("STP100_Root")]
 	static void Hundred()
 	{
 		StdGame g = New(G.STP100, "STP100_Credits");
 		g.Hands = 100;
 		g.Family = GT.Jacks;
+		g.GameState = typeof(VP100_GameStateManagerBehaviour);
 		g.Eval = typeof(STP100EvalManager);
 		g.Dealing = typeof(STP100DealingSystem);
 		g.Hand = typeof(STP100Hand);
 		g.HandUi = typeof(VP100HandInterface);
 		g.Audio = typeof(STP100AudioManager);
 		Game(g);
-		foreach (Hand h in g.Dealer.Hands) ((VP100HandInterface)h.Interface).ResultSprite = B.Add<PackedSprite>("ResultColour", h.transform);
+		VP100Scenes.HandZero(g.Dealer, typeof(STPNoSplitHandInterface));
+		Listener.mainHandInterface = Indicators(g.Dealer.Hands[0]);
 		((STP100AudioManager)Audio).looseClip = new AudioClip { name = "loose" };
-		WinList<VP100_WinIndicatorBehaviour>();
+		VP100Scenes.WinList(typeof(VP100_WinIndicatorBehaviour));
 	}
 
 	[Scene("iPhoneSTP3510_Root")]
@@ -90,12 +94,31 @@ public static class STPScenes
 
 	static readonly GT[] Families = { GT.Jacks, GT.Bonus, GT.BonusDeluxe, GT.DoubleBonus, GT.DoubleDoubleBonus, GT.Deuces };
 
-	/// <summary>The phone shell's game (iMother's STP and Double STP): the in-game menu picks hands and family.</summary>
+	static GameMenu.Tab[] Tabs(string scene, int[] hands)
+	{
+		return hands.Select(h => GameMenu.T("Hands" + h, Families.Select(f => GameMenu.V(f.ToString() + h, scene, f == GT.Jacks, h, f)).ToArray())).ToArray();
+	}
+
+	/// <summary>The tablet game and its in-game menu (More Games): tabs Hands3.., a button a family ("Bonus5"),
+	/// each loading the scene again with that hand count and family.</summary>
+	public static Action<StdGame> Menu<M>(string scene, params int[] hands) where M : GameMenuBehaviour
+	{
+		return g =>
+		{
+			g.Build();
+			g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
+			M m = GameMenu.Build<M>(g.Product, Tabs(scene, hands));
+			m.bLoadSeparateScenes = false;
+			m.AllLevelsSceneName = scene;
+		};
+	}
+
+	/// <summary>The game in the phone shell (iMother's STP, Double STP, Super Triple Play), its menu as above.</summary>
 	public static Action<StdGame> Pocket(string scene, params int[] hands)
 	{
 		return g =>
 		{
-			PocketShell s = PocketShell.Build(g, false, hands.Select(h => GameMenu.T("Hands" + h, Families.Select(f => GameMenu.V(f.ToString() + h, scene, true, h, f)).ToArray())).ToArray());
+			PocketShell s = PocketShell.Build(g, false, Tabs(scene, hands));
 			s.Menu.bLoadSeparateScenes = false;
 			s.Menu.AllLevelsSceneName = scene;
 		};
@@ -152,18 +175,9 @@ public static class STPScenes
 		bets.MultiplyMax = multiplyMax;
 		bets.bPermitPerHandMultipliers = true;
 		g.Dealer.CustomBetPreview = true;
-		var ui = (STPBettingSystemInterface)g.BetsUi;
-		ui.SelectHandsButton = B.Button("SelectHandsButton", ui.transform);
-		ui.BetPerHandButton = B.Button("BetPerHandButton", ui.transform);
-		ui.BetMaxButton = B.Button("BetMaxButton", ui.transform);
-		ui.SelectHandsLabel = B.Text("SelectHandsLabel", ui.transform);
-		ui.BetPerHandLabel = B.Text("BetPerHandLabel", ui.transform);
+		VP100Scenes.BetPanel((STPBettingSystemInterface)g.BetsUi);
 		g.Play.SpeedButton.states = new[] { "Slow", "Medium", "Fast", "Turbo" };
-		foreach (Hand h in g.Dealer.Hands)
-		{
-			var hi = h.Interface as STPNoSplitHandInterface;
-			if (hi != null) hi.HandIndicatorButtons = Enumerable.Range(1, 16).Select(i => B.Button("Indicator" + i, h.transform)).ToArray();
-		}
+		foreach (Hand h in g.Dealer.Hands) Indicators(h);
 		MakeAudio(audio);
 		Listener = MakeListener(listener ?? typeof(STPEventListener), g.Dealer.Hands[0].Interface);
 		PickScreen = (STPPickHandScreen)Std.Pick(pick ?? typeof(STPPickHandScreen));
@@ -172,6 +186,14 @@ public static class STPScenes
 		SeePays = MakeSeePays(seePays ?? typeof(STPSeePaysScreen), bets.MaximumBetPerHand);
 		Guides(Std.HandsOf(g.Tables[0]));
 		return g;
+	}
+
+	/// <summary>An STP hand's win indicators "Indicator1".."Indicator16" (a pay-table row each).</summary>
+	static HandInterfaceBehaviour Indicators(Hand h)
+	{
+		var hi = h.Interface as STPNoSplitHandInterface;
+		if (hi != null) hi.HandIndicatorButtons = Enumerable.Range(1, 16).Select(i => B.Button("Indicator" + i, h.transform)).ToArray();
+		return h.Interface;
 	}
 
 	/// <summary>"AudioManager" with the STP sounds.</summary>
@@ -184,30 +206,6 @@ public static class STPScenes
 		Audio.HandsOneClip = clip("hands1");
 		Audio.HandsOtherClip = clip("hands");
 		return Audio;
-	}
-
-	/// <summary>"WinList": the 100-hand win list, a single and a grouped indicator for each of its 16 slots.</summary>
-	public static T WinList<T>() where T : VP100_WinIndicatorBehaviour
-	{
-		T w = B.Add<T>("WinList");
-		w.SingleWinIndicators = Enumerable.Range(0, 16).Select(i =>
-		{
-			var s = B.Add<VP100_SingleWinIndicator>("SingleWin" + i, w.transform);
-			s.gameObject.AddComponent<PackedSprite>();
-			s.ResultLabel = B.Text("SingleWinResult" + i, s.transform);
-			s.WinLabel = B.Text("SingleWinPays" + i, s.transform);
-			return s;
-		}).ToArray();
-		w.DoubleWinIndicators = Enumerable.Range(0, 16).Select(i =>
-		{
-			var d = B.Add<VP100_DoubleWinIndicator>("Win" + i, w.transform);
-			d.gameObject.AddComponent<PackedSprite>();
-			d.ResultLabel = B.Text("WinResult" + i, d.transform);
-			d.NumInstancesLabel = B.Text("WinCount" + i, d.transform);
-			d.WinLabel = B.Text("WinPays" + i, d.transform);
-			return d;
-		}).ToArray();
-		return w;
 	}
 
 	/// <summary>"STPListener": the multiplier badge and its 2..10 prefabs, the background animation, the centre
@@ -290,12 +288,7 @@ public static class SuperTriplePlayScenes
 			StopLight = typeof(NoStopLightBehaviour),
 		};
 		(build ?? (x => x.Build()))(g);
-		// The 6th credit pays as the 5th a credit more (a royal 4800).
-		foreach (PayTableBehaviour t in g.PayTables)
-		{
-			Std.PayTable(t, g.Tables[Array.IndexOf(g.PayTables, t)], t.bDefault, 6);
-			(t.RoyalFlush.Length == 6 ? t.RoyalFlush : t.RoyalFlush_NoWild)[5] = 4800;
-		}
+		foreach (PayTableBehaviour t in g.PayTables) VP100Scenes.Widen(t, 6, false);
 		B.Add<BonusManager>("BonusManager");
 		var rows = Std.HandsOf(g.Tables[0]);
 		var guides = B.Add<HandGuidesInterfaceBehaviour>("HandGuides");
@@ -349,12 +342,7 @@ public static class Combo25Scenes
 			Hand = typeof(Combo25Hand), HandUi = typeof(Combo25HandInterface), PlayScreen = typeof(ComboSTP25PlayScreen),
 			SeePays = null, HandGuides = null, StopLight = typeof(NoStopLightBehaviour),
 		}.Build();
-		var ui = (BasicBetHandBettingSystemInterfaceBehaviour)g.BetsUi;
-		ui.SelectHandsButton = B.Button("SelectHandsButton", ui.transform);
-		ui.BetPerHandButton = B.Button("BetPerHandButton", ui.transform);
-		ui.BetMaxButton = B.Button("BetMaxButton", ui.transform);
-		ui.SelectHandsLabel = B.Text("SelectHandsLabel", ui.transform);
-		ui.BetPerHandLabel = B.Text("BetPerHandLabel", ui.transform);
+		VP100Scenes.BetPanel((BasicBetHandBettingSystemInterfaceBehaviour)g.BetsUi);
 		STPScenes.MakeAudio(typeof(STPAudioManager));
 		Parts(g, false);
 	}
@@ -376,7 +364,7 @@ public static class Combo25Scenes
 		foreach (Hand h in g.Dealer.Hands) ((Combo25Hand)h).isSTP = stp;
 		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
 		B.Set(B.Text("GameTitle", null).gameObject.AddComponent<Combo25GameMode>(), new { ShowSTP = stp });
-		STPScenes.WinList<ComboSTP25WinIndicator>();
+		VP100Scenes.WinList(typeof(ComboSTP25WinIndicator));
 		GameMenu.Build<GameMenuBehaviour>(G.Combo25, GameMenu.T("Play25", GameMenu.V("Combo25", "Combo25_Root", true, 25), GameMenu.V("ComboSTP25", "ComboSTP25_Root", true, 25)));
 	}
 }

@@ -1,8 +1,8 @@
-// Spin Poker ("Spin_Root", tablet; "iPhoneSpin_Root", phone) and Triple Spin ("TripleSpin_Root"): the standard
-// game's parts with, per game, three rows of five reels: a LineGame (the centre row, Hand{3g}) and two DummyHands
-// (the rows above and below, Hand{3g+1}, Hand{3g+2}), the reel spindle ("Reels{g}"), the nine pay lines' highlights
-// and pay boxes. Bet buttons: SelectLinesButton, BetPerLineButton, BetMaxButton (SelectGamesButton in Triple Spin);
-// play: DealButton, DrawButton, StopButton, DealFlashButton, TurboButton.
+// Spin Poker ("Spin_Root", tablet; "iPhoneSpin_Root", phone; "PocketSpin_Root" and "androidspin_root" in the phone
+// shell) and Triple Spin ("TripleSpin_Root"): the standard game's parts with, per game, three rows of five reels: a
+// LineGame (the centre row, Hand{3g}) and two DummyHands (the rows above and below, Hand{3g+1}, Hand{3g+2}), the reel
+// spindle ("Reels{g}"), the nine pay lines' highlights and pay boxes. Bet buttons: SelectLinesButton, BetPerLineButton,
+// BetMaxButton (SelectGamesButton in Triple Spin); play: DealButton, DrawButton, StopButton, DealFlashButton, TurboButton.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -32,6 +32,24 @@ public static class SpinScenes
 		pays.SeePaysButton = B.Button("SpinSeePaysButton", p);
 		pays.invisibleButton = B.Button("InvisibleButton", p);
 		pays.background = B.Add<PackedSprite>("MenuBackground", p);
+	}
+
+	/// <summary>Spin Poker on the phone (iMother's Spin) in the phone shell: always the maximum bet.</summary>
+	[Scene("PocketSpin_Root")]
+	static void Pocket() { InShell("PocketSpin_Root", true); }
+
+	/// <summary>The Android phone's Spin Poker: the shell without the stop light (its Android side menu).</summary>
+	[Scene("androidspin_root")]
+	static void Android() { InShell("androidspin_root", false); }
+
+	static void InShell(string scene, bool stoplight)
+	{
+		PocketShell s = PocketShell.Build(Game(1, G.iPhoneSpin, "PocketSpin_Credits", typeof(iPhoneSpinPlayInterface), typeof(iPhoneLineBetSystem)), stoplight,
+			GameMenu.T("Spin", GameMenu.V("JacksSpin", scene, true)));
+		Finish(s.Game);
+		var listener = B.Add<Iphone3510Listener>("Listener");
+		listener.gameType = G.iPhoneSpin;
+		((iPhoneLineBetSystem)s.Game.Bets).listener = listener;
 	}
 
 	static readonly Color[] LineColors = { Color.yellow, Color.red, Color.blue, Color.green, new Color(1, 0, 1), new Color(0, 1, 1), Color.white, Color.gray, Color.black };
