@@ -33,12 +33,24 @@ public class LineGame : Hand
 	{
 		base.OnEnable();
 		PublicMessenger<bool>.AddListener(PublicMessengerMessageType.FinalCardDrawn, EvaluateLines);
+		PublicMessenger<bool>.AddListener(PublicMessengerMessageType.EvaluationsBegin, EvaluateDealtLines);
 	}
 
 	protected override void OnDisable()
 	{
 		PublicMessenger<bool>.RemoveListener(PublicMessengerMessageType.FinalCardDrawn, EvaluateLines);
+		PublicMessenger<bool>.RemoveListener(PublicMessengerMessageType.EvaluationsBegin, EvaluateDealtLines);
 		base.OnDisable();
+	}
+
+	/// <summary>
+	/// A royal dealt skips the draw, so no final card is drawn: its lines are evaluated when its pay
+	/// begins (a draw begins its evaluations too, while Drawing, before any card is in).
+	/// </summary>
+	void EvaluateDealtLines(bool b)
+	{
+		if (GameStateManagerBehaviour.GetState() != GameStateBehaviour.GameStateType.Drawing)
+			EvaluateLines(b);
 	}
 
 	/// <summary>

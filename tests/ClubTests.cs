@@ -83,4 +83,27 @@ public class ClubTests
 		Assert.Equal(10, LoginSystem.GetLastPostedPoints());
 		Play.NoErrors();
 	}
+
+	[Fact]
+	public void TheTabletMenusClubPanelSignsInPostsPointsAndSlidesAside()
+	{
+		File.Delete(LoginUser.FilePath);
+		Play.Start("InitScene");
+		Shell.Wait(0.2f);
+		Shell.Load("Mother");
+		Shell.Tap("ClubSlide");
+		Shell.Tap("ClubSignIn");
+		Assert.Equal("Incorrect username/password", Pocket.Text("ClubMessage"));
+		GameObject.Find("ClubName").GetComponent<UITextField>().Text = "Eve";
+		GameObject.Find("ClubPassword").GetComponent<UITextField>().Text = "pw";
+		Shell.Tap("ClubSignIn");
+		Assert.Equal("Login success!", Pocket.Text("ClubMessage"));
+		Assert.True(GameObject.Find("ClubName") == null && PlayerPrefs.GetString("login_username") == "Eve");
+		Shell.Tap("ClubPostStats");
+		Assert.Equal("Stats posted successfully", Pocket.Text("ClubMessage"));
+		Assert.Equal("100 Eve", File.ReadAllText(LoginUser.FilePath).Trim());
+		Shell.Wait(3.5f);
+		Assert.True(GameObject.Find("ClubPanel(Clone)").transform.position.x < -12);
+		Play.NoErrors();
+	}
 }

@@ -258,4 +258,20 @@ public class SpinTests
 		Assert.Equal(GS.Dealing, State);
 		Play.NoErrors();
 	}
+
+	[Fact]
+	public void TripleSpinPaysARoyalDealtOnTheDealOnEveryLineAndReleasesTheRound()
+	{
+		Start("TripleSpin_Root");
+		Tap("SelectGamesButton", "SelectGamesButton");
+		Pick("AceSpades", "KingSpades", "QueenSpades", "JackSpades", "TenSpades");
+		DealAndStop();
+		Shell.Wait(9f);
+		Assert.Equal("3", Object.FindObjectsOfType<TripleSpinPayBox>().Single().HandCountLabel.Text);
+		Assert.Equal(10000 - 3 + 3 * 250, Cash);
+		Assert.Equal(GS.WaitingForDeal, State);
+		Deal();
+		Assert.Equal(GS.Dealing, State);
+		Play.NoErrors();
+	}
 }

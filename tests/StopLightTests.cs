@@ -39,7 +39,11 @@ public class StopLightTests
 	public void TheLockedLightLetsAPoorHoldDraw()
 	{
 		Start(false);
-		DealAcesHoldDraw();
+		Assert.False(Shown("PickButton"));
+		Tap("BetMaxButton");
+		Shell.Wait(2.5f);
+		Tap("DrawButton");
+		Shell.Wait(0.5f);
 		Assert.NotEqual(GS.WaitingForDraw, State);
 		Assert.True(Shown("LightCover"));
 		Assert.False(Shown("LightRed"));

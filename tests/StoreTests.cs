@@ -108,4 +108,27 @@ public class StoreTests
 		Assert.Contains("unlock.vp3510", PlayerPrefs.GetString("products"));
 		Assert.False(Shown("Buy"));
 	}
+
+	[Fact]
+	public void OnThePhoneALockedVariantOpensInPreviewUntilBought()
+	{
+		try
+		{
+			Pocket.Start(false, "unlock.iphonevp3510");
+			Shell.Tap("MoreGames");
+			Shell.Wait(0.1f);
+			Shell.Tap("Hands5Tab");
+			Shell.Tap("Bonus5");
+			Shell.Wait(1.5f);
+			Assert.Equal("Pocket3510_Bonus_5", Application.loadedLevelName);
+			Assert.Equal("$1.99", Text("UnlockPrice"));
+			Assert.False(Shown("PickButton"));
+			Shell.Tap("UnlockBuy");
+			Shell.Wait(0.5f);
+			Assert.Null(GameObject.Find("UnlockPanel"));
+			Assert.True(Shown("PickButton"));
+			Play.NoErrors();
+		}
+		finally { GoogleIAB.TestAddSellableSku(null, null); }
+	}
 }

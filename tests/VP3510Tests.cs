@@ -5,12 +5,16 @@ using RT = EvalManagerBehaviour.HandResultType;
 
 public class VP3510Tests
 {
+	/// <summary>The scene from the start; the tablet's game bought through the stop light's cover (Pick comes with it), the light off.</summary>
 	static void Start(string scene = "3510_Root")
 	{
 		SceneSettingsBehaviour.SetHandCount(3);
 		SceneSettingsBehaviour.SetGameType(PublicConstants.GameType.Jacks);
+		GoogleIAB.TestAddSellableSku("unlock.vp3510", "$2.99");
 		Play.Start(scene);
 		Shell.Wait(0.2f);
+		if (scene.StartsWith("3510")) Tap("LightCover", "LightOffButton");
+		GoogleIAB.TestAddSellableSku(null, null);
 	}
 	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
 	static void Pick(params string[] cards) { Tap("PickButton"); foreach (string c in cards) Tap("Pick" + c); }
@@ -240,6 +244,20 @@ public class VP3510Tests
 		PayTableBehaviour table = GameStateManagerBehaviour.GetPayTable();
 		Assert.Equal(25, table.CalculateWinnings(RT.FourOfAKind, 5));
 		Assert.Equal(0, table.CalculateWinnings(RT.FourOfAKind, 6));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void ALockedVariantFromTheMenuOpensInPreview()
+	{
+		Play.Start("3510_Root");
+		Shell.Wait(1f);
+		Assert.False(Shown("PickButton"));
+		Tap("MoreGamesButton", "Hands5Tab", "Bonus5");
+		Shell.Wait(1.5f);
+		Assert.Equal("3510_Bonus_5", Application.loadedLevelName);
+		Assert.NotNull(GameObject.Find("PreviewPanel/BuyNow"));
+		Assert.False(Play.Find<VP3510PlayScreenInterfaceBehaviour>().PayTableHelpButton.controlIsEnabled);
 		Play.NoErrors();
 	}
 

@@ -57,11 +57,14 @@ public static class GameMenu
 
 	/// <summary>The Triple/Five/Ten Play menu: tabs Hands3/Hands5/Hands10, a variant per family ("{Family}{hands}",
 	/// e.g. "Bonus5") loading "{prefix}_{Family}_{hands}" ("3510_Bonus_5"), or root for 3 hands of Jacks; Jacks is free.</summary>
-	public static M Vp3510<M>(G game, string root) where M : GameMenuBehaviour
+	public static M Vp3510<M>(G game, string root) where M : GameMenuBehaviour { return Build<M>(game, Tabs3510(root)); }
+
+	/// <summary>The tabs of Vp3510's menu (for a menu built elsewhere, e.g. the phone shell's).</summary>
+	public static Tab[] Tabs3510(string root)
 	{
 		string prefix = root.Replace("_Root", "");
-		return Build<M>(game, new[] { 3, 5, 10 }.Select(h => T("Hands" + h, System.Enum.GetValues(typeof(GT)).Cast<GT>()
-			.Select(f => V(f.ToString() + h, h == 3 && f == GT.Jacks ? root : prefix + "_" + f + "_" + h, f == GT.Jacks, h, f)).ToArray())).ToArray());
+		return new[] { 3, 5, 10 }.Select(h => T("Hands" + h, System.Enum.GetValues(typeof(GT)).Cast<GT>()
+			.Select(f => V(f.ToString() + h, h == 3 && f == GT.Jacks ? root : prefix + "_" + f + "_" + h, f == GT.Jacks, h, f)).ToArray())).ToArray();
 	}
 
 	/// <summary>"GameMenu" of a scene opened from the compilation selector: opening it goes back to the selector.</summary>

@@ -16,8 +16,9 @@ public static class MenuScenes
 		G.iPhoneSuperTriplePlay, G.iPhoneTripleSpin, G.iPhoneSpinFever, G.iPhoneWheelPoker, G.iPhoneQuickQuads, G.iPhoneUltimate4K,
 		G.iPhoneDoubleSTP, G.iPhoneBuildAWheel, G.iPhoneExtraDrawFrenzy, G.iPhoneBlackJack, G.iPhoneKeno, G.iPhoneSingleHand, G.iPhoneExtraAction };
 
+	// The tablet menu holds the players' club panel of Login.cs (the phone menus have their own club login).
 	[Scene("Mother")]
-	static void Mother() { MotherMenu<MotherAppMenu>(MotherGames); }
+	static void Mother() { MotherMenu<MotherAppMenu>(MotherGames); Club.Panel(); }
 
 	[Scene("iMotherAndroid")]
 	static void MotherAndroid()

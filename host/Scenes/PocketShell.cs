@@ -2,7 +2,8 @@
 // (PocketPokerGameMenuBehaviour), the side menu (PocketPokerSideMenuInterface or the NoStoplight/Android pair)
 // and every screen it opens (pay tables and credits, about the game with the help pages, about the club,
 // player points, why buy, the club's login screen, stop-light stats), the banner ads (PocketPokerAdController,
-// AdMobMgr), the camera and its zoom, and the hiders around the hands. "Pocket3510_Root" is built on it.
+// AdMobMgr), the camera and its zoom, the hiders around the hands, and the preview of a locked variant
+// (PocketPokerPreviewMode, its hider on the side menu). "Pocket3510_Root" and its variant scenes are built on it.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -57,7 +58,26 @@ public class PocketShell
 		Screen<PocketPokerPlayerPointsInterface>("Points", "learnMoreButton", "signInButton", "webImage", "logOffButton", "closeButton");
 		Screen<PocketPokerWhyBuyInterface>("WhyBuy", "RetrieveButton", "BuyButton", "image", "priceLabel", "closeButton");
 		LoginScreen();
+		Preview(game);
+		s.Side.gameObject.AddComponent<PocketPokerPreviewModeHider>().MoreGamesButton = s.Side.moreGameAndroidButton;
 		return s;
+	}
+
+	/// <summary>"UnlockPreview" (PocketPokerPreviewMode): a locked game's variant that the menu does not give in demo opens on it:
+	/// "UnlockPanel" (UnlockBuy, UnlockPrice), UnlockMoreGames, the toggles UnlockGame, UnlockAboutGame, UnlockAboutPaytable,
+	/// UnlockWhyBuy, UnlockBlank and the pay tables' place UnlockPaytables.</summary>
+	static void Preview(StdGame g)
+	{
+		PocketPokerPreviewMode p = B.Add<PocketPokerPreviewMode>("UnlockPreview");
+		Transform t = p.transform;
+		UIPanel panel = B.Add<UIPanel>("UnlockPanel", t);
+		B.Set(p, new
+		{
+			PreviewPanel = panel, BuyButton = B.Button("UnlockBuy", panel.transform), PriceLabel = B.Text("UnlockPrice", panel.transform),
+			MoreGamesButton = B.Button("UnlockMoreGames", t), PayTableHelpButton = g.Play.PayTableHelpButton, paytablePlaceHolder = B.Add<PackedSprite>("UnlockPaytables", t),
+			unlockGameButton = Std.Toggle("UnlockGame", t, "Off", "On"), aboutGameButton = Std.Toggle("UnlockAboutGame", t, "Off", "On"),
+			aboutPaytableButton = Std.Toggle("UnlockAboutPaytable", t, "Off", "On"), whyBuyButton = Std.Toggle("UnlockWhyBuy", t, "Off", "On"), blankButton = B.Button("UnlockBlank", t)
+		});
 	}
 
 	static string Cap(string field) { return char.ToUpper(field[0]) + field.Substring(1); }
@@ -212,21 +232,28 @@ public class PocketShell
 
 public static class PocketScenes
 {
-	static readonly GT[] Families = { GT.Jacks, GT.Bonus, GT.BonusDeluxe, GT.DoubleBonus, GT.DoubleDoubleBonus, GT.TripleDoubleBonus, GT.Deuces, GT.DeucesWildBonus, GT.TripleBonus };
-
 	/// <summary>Triple/Five/Ten Play on the phone (iMother's VP 3510): the maximum on every hand; the in-game menu
-	/// picks the hand count and family (tabs Hands3/Hands5/Hands10, buttons Jacks3, Bonus3...).</summary>
+	/// picks the hand count and family (tabs Hands3/Hands5/Hands10, buttons Jacks3, Bonus3...), each its own scene
+	/// "Pocket3510_{Family}_{hands}" (3 hands of Jacks is the root); Jacks is free, the rest open in preview until bought.</summary>
 	[Scene("Pocket3510_Root")]
 	static void Pocket3510()
 	{
 		PocketShell s = PocketShell.Build(new StdGame
 		{
-			Hands = SceneSettingsBehaviour.GetHandCount(), Family = SceneSettingsBehaviour.GetGameType(), CreditsKey = "Pocket3510_Credits", Product = G.iPhoneVP3510,
+			Hands = VP3510Scenes.Settings().Hands, Family = VP3510Scenes.Settings().Family, CreditsKey = "Pocket3510_Credits", Product = G.iPhoneVP3510,
 			Betting = typeof(iPhoneComplexBettingSystem), BettingUi = typeof(Iphone3510BettingSystemInterfaceBehaviour),
 			PlayScreen = typeof(Pocket3510PlayScreen), Pick = typeof(iPhone3510PickScreenBehaviour)
-		}, true, new[] { 3, 5, 10 }.Select(h => GameMenu.T("Hands" + h, Families.Select(f => GameMenu.V(f.ToString() + h, "Pocket3510_Root", true, h, f)).ToArray())).ToArray());
-		s.Menu.bLoadSeparateScenes = false;
-		s.Menu.AllLevelsSceneName = "Pocket3510_Root";
+		}, true, GameMenu.Tabs3510("Pocket3510_Root"));
 		((Pocket3510PlayScreen)s.Game.Play).gameNameText = B.Text("GameName", s.Game.Play.transform, "Triple Five Ten Play").gameObject;
 	}
+
+	[Scene("Pocket3510_Jacks_5")] static void J5() { Pocket3510(); } [Scene("Pocket3510_Jacks_10")] static void J10() { Pocket3510(); }
+	[Scene("Pocket3510_Bonus_3")] static void B3() { Pocket3510(); } [Scene("Pocket3510_Bonus_5")] static void B5() { Pocket3510(); } [Scene("Pocket3510_Bonus_10")] static void B10() { Pocket3510(); }
+	[Scene("Pocket3510_BonusDeluxe_3")] static void BD3() { Pocket3510(); } [Scene("Pocket3510_BonusDeluxe_5")] static void BD5() { Pocket3510(); } [Scene("Pocket3510_BonusDeluxe_10")] static void BD10() { Pocket3510(); }
+	[Scene("Pocket3510_DoubleBonus_3")] static void DB3() { Pocket3510(); } [Scene("Pocket3510_DoubleBonus_5")] static void DB5() { Pocket3510(); } [Scene("Pocket3510_DoubleBonus_10")] static void DB10() { Pocket3510(); }
+	[Scene("Pocket3510_DoubleDoubleBonus_3")] static void DDB3() { Pocket3510(); } [Scene("Pocket3510_DoubleDoubleBonus_5")] static void DDB5() { Pocket3510(); } [Scene("Pocket3510_DoubleDoubleBonus_10")] static void DDB10() { Pocket3510(); }
+	[Scene("Pocket3510_TripleDoubleBonus_3")] static void TDB3() { Pocket3510(); } [Scene("Pocket3510_TripleDoubleBonus_5")] static void TDB5() { Pocket3510(); } [Scene("Pocket3510_TripleDoubleBonus_10")] static void TDB10() { Pocket3510(); }
+	[Scene("Pocket3510_Deuces_3")] static void D3() { Pocket3510(); } [Scene("Pocket3510_Deuces_5")] static void D5() { Pocket3510(); } [Scene("Pocket3510_Deuces_10")] static void D10() { Pocket3510(); }
+	[Scene("Pocket3510_DeucesWildBonus_3")] static void DWB3() { Pocket3510(); } [Scene("Pocket3510_DeucesWildBonus_5")] static void DWB5() { Pocket3510(); } [Scene("Pocket3510_DeucesWildBonus_10")] static void DWB10() { Pocket3510(); }
+	[Scene("Pocket3510_TripleBonus_3")] static void TB3() { Pocket3510(); } [Scene("Pocket3510_TripleBonus_5")] static void TB5() { Pocket3510(); } [Scene("Pocket3510_TripleBonus_10")] static void TB10() { Pocket3510(); }
 }

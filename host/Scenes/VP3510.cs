@@ -10,7 +10,7 @@ using G = InAppPurchasingBehaviour.GamePurchaseType;
 public static class VP3510Scenes
 {
 	/// <summary>The family and hand count the loaded scene's name gives ("3510_Bonus_5"), else SceneSettingsBehaviour's.</summary>
-	static StdGame Settings()
+	public static StdGame Settings()
 	{
 		string[] w = Application.loadedLevelName.Split('_');
 		bool variant = w.Length == 3 && w[1] != "Root";
@@ -27,6 +27,7 @@ public static class VP3510Scenes
 		StdGame g = Settings().Build();
 		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
 		GameMenu.Vp3510<MenuBehaviour3510>(G.VP3510, "3510_Root");
+		GameMenu.Preview(G.VP3510, null, g.Play.PayTableHelpButton);
 	}
 
 	[Scene("iPhone3510_Root")]
