@@ -3,15 +3,11 @@ using UnityEngine;
 using Xunit;
 using GS = GameStateBehaviour.GameStateType;
 using RT = EvalManagerBehaviour.HandResultType;
+using static Play;
 
 public class BlackjackTests
 {
-	static GS State { get { return GameStateManagerBehaviour.GetState(); } }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
-	static Hand[] Hands { get { return DealingSystem.GetInstance().Hands; } }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
 	static bool On(string name) { return GameObject.Find(name) != null; }
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
 	static void Hold(params int[] cards) { foreach (int c in cards) Tap("Hand0/Card" + c); }
 
 	/// <summary>These five cards for hand 0 on the pick screen, then Bet Max, which deals.</summary>
@@ -21,7 +17,7 @@ public class BlackjackTests
 		Shell.Wait(2);
 	}
 
-	static void Start() { Play.Start("Blackjack_Root"); Shell.Wait(0.3f); }
+	static void Start() { Open("Blackjack_Root", 0.3f); }
 
 	[Fact]
 	public void BetAllHandsRaisesEveryHandToTheMaximum()

@@ -2,6 +2,7 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class ClubTests
 {
@@ -11,14 +12,14 @@ public class ClubTests
 		Pocket.Start();
 		File.WriteAllText(LoginUser.FilePath, "40 Ann\n");
 		Pocket.LogIn("Ann", "");
-		Assert.Equal("Please enter a password", Pocket.Text("LoginStatus"));
+		Assert.Equal("Please enter a password", Text("LoginStatus"));
 		GameObject.Find("LoginPassword").GetComponent<UITextField>().Text = "secret";
 		Shell.Tap("LoginButton");
-		Assert.Equal("Login Success!", Pocket.Text("LoginStatus"));
+		Assert.Equal("Login Success!", Text("LoginStatus"));
 		Shell.Wait(1.5f);
 		Assert.Null(GameObject.Find("LoginPanel"));
-		Assert.True(Pocket.Shown("PointsLoggedIn") && !Pocket.Shown("PointsLogin"));
-		Assert.Equal("40", Pocket.Text("PlayerPoints"));
+		Assert.True(Shown("PointsLoggedIn") && !Shown("PointsLogin"));
+		Assert.Equal("40", Text("PlayerPoints"));
 		Play.NoErrors();
 	}
 
@@ -29,17 +30,17 @@ public class ClubTests
 		Pocket.LogIn("Bo", "pw");
 		Shell.Wait(1.5f);
 		Pocket.Deals(9);
-		Assert.Equal("9", Pocket.Text("PlayerPoints"));
+		Assert.Equal("9", Text("PlayerPoints"));
 		Assert.Equal(0, LoginSystem.GetLastPostedPoints());
 		Pocket.Deals(1);
 		Assert.Equal(10, LoginSystem.GetLastPostedPoints());
 		Pocket.Deals(4);
 		Assert.Equal(10, LoginSystem.GetLastPostedPoints());
-		Assert.False(Pocket.Shown("PointsLocked"));
+		Assert.False(Shown("PointsLocked"));
 		Pocket.Deals(2);
 		Assert.Equal(15, LoginSystem.GetLastPostedPoints());
-		Assert.Equal("15", Pocket.Text("PlayerPoints"));
-		Assert.True(Pocket.Shown("PointsLocked"));
+		Assert.Equal("15", Text("PlayerPoints"));
+		Assert.True(Shown("PointsLocked"));
 		Play.NoErrors();
 	}
 
@@ -53,18 +54,18 @@ public class ClubTests
 		Shell.Tap("Options");
 		Shell.Tap("MenuPlayerPoints");
 		Shell.Tap("PointsLogOff");
-		Assert.True(Pocket.Shown("PointsLogin") && !LoginSystem.IsLoggedIn());
+		Assert.True(Shown("PointsLogin") && !LoginSystem.IsLoggedIn());
 		Pocket.LogIn("Cy", "pw");
 		Shell.Wait(1.5f);
-		Assert.Equal("3", Pocket.Text("PlayerPoints"));
+		Assert.Equal("3", Text("PlayerPoints"));
 		Pocket.Deals(2);
 		Application.internetReachability = NetworkReachability.NotReachable;
 		Shell.Tap("Options");
 		Shell.Tap("MenuPlayerPoints");
 		Shell.Tap("PointsLogOff");
-		Assert.EndsWith("your 2 point(s) will be lost.", Pocket.Text("LogOffStatus"));
+		Assert.EndsWith("your 2 point(s) will be lost.", Text("LogOffStatus"));
 		Shell.Tap("LogOffConfirm");
-		Assert.True(Pocket.Shown("PointsLogin") && !LoginSystem.IsLoggedIn());
+		Assert.True(Shown("PointsLogin") && !LoginSystem.IsLoggedIn());
 		Play.NoErrors();
 	}
 
@@ -77,8 +78,8 @@ public class ClubTests
 		Pocket.Deals(5);
 		File.WriteAllText(LoginUser.FilePath, "50 Di\n");
 		Pocket.Start(keep: true);
-		Assert.True(Pocket.Shown("PointsLoggedIn"));
-		Assert.Equal("55", Pocket.Text("PlayerPoints"));
+		Assert.True(Shown("PointsLoggedIn"));
+		Assert.Equal("55", Text("PlayerPoints"));
 		Pocket.Deals(5);
 		Assert.Equal(10, LoginSystem.GetLastPostedPoints());
 		Play.NoErrors();
@@ -93,14 +94,14 @@ public class ClubTests
 		Shell.Load("Mother");
 		Shell.Tap("ClubSlide");
 		Shell.Tap("ClubSignIn");
-		Assert.Equal("Incorrect username/password", Pocket.Text("ClubMessage"));
+		Assert.Equal("Incorrect username/password", Text("ClubMessage"));
 		GameObject.Find("ClubName").GetComponent<UITextField>().Text = "Eve";
 		GameObject.Find("ClubPassword").GetComponent<UITextField>().Text = "pw";
 		Shell.Tap("ClubSignIn");
-		Assert.Equal("Login success!", Pocket.Text("ClubMessage"));
+		Assert.Equal("Login success!", Text("ClubMessage"));
 		Assert.True(GameObject.Find("ClubName") == null && PlayerPrefs.GetString("login_username") == "Eve");
 		Shell.Tap("ClubPostStats");
-		Assert.Equal("Stats posted successfully", Pocket.Text("ClubMessage"));
+		Assert.Equal("Stats posted successfully", Text("ClubMessage"));
 		Assert.Equal("100 Eve", File.ReadAllText(LoginUser.FilePath).Trim());
 		Shell.Wait(3.5f);
 		Assert.True(GameObject.Find("ClubPanel(Clone)").transform.position.x < -12);

@@ -2,16 +2,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using RT = EvalManagerBehaviour.HandResultType;
+using static Play;
 
 public class DealDrawTests
 {
-	static void Start() { Play.Start("DealDraw_Root"); Shell.Wait(0.2f); }
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
+	static void Start() { Open("DealDraw_Root"); }
 	static void Deal(params string[] cards) { Tap("PickButton"); Shell.Wait(0.1f); foreach (string c in cards) Tap("Pick" + c); Tap("DealButton"); Shell.Wait(7); }
-	static Hand[] Hands { get { return Play.Find<DealingSystem>().Hands; } }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
-	static GameStateBehaviour.GameStateType State { get { return GameStateManagerBehaviour.GetState(); } }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
 	static bool Lit(string name) { return GameObject.Find(name).renderer.enabled; }
 	static int CardsShown { get { return Object.FindObjectsOfType<PackedSprite>().Count(s => s.name.EndsWith("(Clone)") && !s.IsHidden() && s.gameObject.activeInHierarchy); } }
 	static int[] Bets(bool deal) { return Enumerable.Range(0, 3).Select(i => deal ? BettingSystem.GetInstance().GetCurrentDealBet(i) : BettingSystem.GetInstance().GetCurrentBet(i)).ToArray(); }
@@ -160,11 +156,7 @@ public class DealDrawTests
 	[Fact]
 	public void ThePhoneGameBetsTheMaximumDealAndDrawBetOnEveryHandAndPaysBoth()
 	{
-		GameStateManagerBehaviour.SetState(GameStateBehaviour.GameStateType.None);
-		Play.Start("InitScene");
-		Shell.Wait(0.5f);
-		Tap("iPhoneDealDrawTile", "Play");
-		Shell.Wait(1);
+		Pocket.Start(game: "iPhoneDealDraw");
 		Assert.Equal("Pocket_DealDraw_Root", Application.loadedLevelName);
 		Assert.Equal(new[] { 5, 5, 5 }, Bets(true));
 		Assert.Equal("Bet 30", Text("BetLabel"));

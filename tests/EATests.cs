@@ -2,15 +2,13 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using ST = GameStateBehaviour.GameStateType;
+using static Play;
 
 public class EATests
 {
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static void Times(int n, string name) { for (int i = 0; i < n; i++) Tap(name); }
-	static void Start(params string[] cards) { Play.Start("EA_Root"); Shell.Wait(0.3f); if (cards.Length > 0) { Tap("PickButton"); foreach (string c in cards) Tap("Pick" + c); } Tap("TurboButton"); }
+	static void Start(params string[] cards) { Open("EA_Root", 0.3f, false, cards); Tap("TurboButton"); }
 	static EA_PlayScreen Screen { get { return Play.Find<EA_PlayScreen>(); } }
 	static int Stage { get { return Play.Find<EA_BettingSystem>().getBonusIndex(); } }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
 	static string Cards(Hand h) { return string.Join(" ", h.Cards.Select(c => c == null ? "--" : c.ToString())); }
 
 	[Fact]

@@ -2,15 +2,13 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using ST = GameStateBehaviour.GameStateType;
+using static Play;
 
 public class EDFTests
 {
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static void Start(params string[] cards) { Play.Start("EDF_Root"); Shell.Wait(0.3f); if (cards.Length > 0) { Tap("PickButton"); foreach (string c in cards) Tap("Pick" + c); } Tap("TurboButton"); }
+	static void Start(params string[] cards) { Open("EDF_Root", 0.3f, false, cards); Tap("TurboButton"); }
 	static Hand[] Hands { get { return Play.Find<EDF_DealingSystem>().Hands; } }
 	static int Bet(int hand) { return BettingSystem.GetInstance().GetCurrentBetIncludingBonus(hand); }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
 	static void Until(EDF_DealingSystem.edfState s) { for (int i = 0; i < 40 && Play.Find<EDF_DealingSystem>().getEDFState() != s; i++) Shell.Wait(0.5f); }
 
 	[Fact]

@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using GS = GameStateBehaviour.GameStateType;
+using static Play;
 
 public class HyperBonusTests
 {
@@ -12,11 +13,7 @@ public class HyperBonusTests
 		Shell.Wait(0.6f);
 		Assert.Equal("HyperBonus_Root", Application.loadedLevelName);
 	}
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static void Until(GS s) { for (int i = 0; i < 200 && GameStateManagerBehaviour.GetState() != s; i++) Shell.Wait(0.1f); Assert.Equal(s, GameStateManagerBehaviour.GetState()); }
-	static Hand[] Hands { get { return Play.Find<DealingSystem>().Hands; } }
 	static int[] Mults { get { return Hands.Select(h => h.GetHandMultiplier()).ToArray(); } }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
 	static int Shown(string prefix) { return Object.FindObjectsOfType<PackedSprite>().Count(s => s.name.StartsWith(prefix) && !s.IsHidden()); }
 	static string Win(int hand) { SpriteText t = GameObject.Find("Hand" + hand + "/Win").GetComponent<SpriteText>(); return t.IsHidden() ? null : t.Text; }
 	static void Deal(string bet, params string[] cards)

@@ -3,14 +3,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using GS = GameStateBehaviour.GameStateType;
+using static Play;
 
 public class KenoTests
 {
 	static KenoManager Km { get { return Play.Find<KenoManager>(); } }
-	static GS State { get { return GameStateManagerBehaviour.GetState(); } }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
 	static void Spots(params int[] spots) { foreach (int s in spots) Tap("Spot" + s); }
 	static int Shown(string prefab) { return Object.FindObjectsOfType<PackedSprite>().Count(s => s.name == prefab + "(Clone)" && !s.IsHidden()); }
 	static string[] Balls() { return Enumerable.Range(0, 20).Select(i => GameObject.Find("BallText" + i)).Where(g => g != null).Select(g => g.GetComponent<SpriteText>().Text).ToArray(); }

@@ -2,6 +2,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class MenuTests
 {
@@ -18,8 +19,6 @@ public class MenuTests
 	}
 
 	static bool Reached(string scene) { return Application.loadedLevelName == scene || asked.Contains(scene); }
-
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
 
 	[Fact]
 	public void ThePhoneMenuShowsEachGameAndPlaysTheOneOnShowAndKeepsIt()

@@ -56,6 +56,30 @@ public static class Play
 		return UnityEngine.Object.FindObjectOfType<T>();
 	}
 
+	/// <summary>Start, time stepped by wait (the scene's first frames), then the first deal picked when cards are given.</summary>
+	public static void Open(string scene, float wait = 0.2f, bool keepPrefs = false, params string[] cards)
+	{
+		Start(scene, keepPrefs);
+		Shell.Wait(wait);
+		if (cards.Length > 0) Pick(cards);
+	}
+
+	// What the tests read and do on any game's screen.
+	/// <summary>Taps each named object, which must be on screen.</summary>
+	public static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
+	public static void Times(int n, string name) { for (int i = 0; i < n; i++) Tap(name); }
+	/// <summary>The next deal picked on the pick screen: cards ("KingSpades") and the screen's own toggles ("Multiply5").</summary>
+	public static void Pick(params string[] cards) { Tap("PickButton"); foreach (string c in cards) Tap("Pick" + c); }
+	public static Hand[] Hands { get { return Find<DealingSystem>().Hands; } }
+	public static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
+	public static GameStateBehaviour.GameStateType State { get { return GameStateManagerBehaviour.GetState(); } }
+	public static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
+	/// <summary>Whether the named sprite or control is there and not hidden.</summary>
+	public static bool Shown(string name) { GameObject go = GameObject.Find(name); return go != null && !go.GetComponent<SpriteRoot>().IsHidden(); }
+	/// <summary>Steps time until done (at most seconds), and asserts it came.</summary>
+	public static void Until(Func<bool> done, float seconds = 60) { for (float t = 0; t < seconds && !done(); t += 0.1f) Shell.Wait(0.1f); Assert.True(done()); }
+	public static void Until(GameStateBehaviour.GameStateType s) { Until(() => State == s, 30); }
+
 	public static void NoErrors()
 	{
 		Assert.True(Player.Errors.Count == 0, string.Join("\n", Player.Errors.Select(e => e.ToString())));

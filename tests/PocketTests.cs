@@ -3,12 +3,13 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public static class Pocket
 {
-	/// <summary>From the start to the phone's Triple/Five/Ten Play, with a club that keeps no points (or the
-	/// kept values of the last run, keep); the store sells nothing, or the product sold.</summary>
-	public static void Start(bool keep = false, string sold = null)
+	/// <summary>From the start to the phone's Triple/Five/Ten Play (or the game of iMother's tile "{game}Tile"), with a club
+	/// that keeps no points (or the kept values of the last run, keep); the store sells nothing, or the product sold.</summary>
+	public static void Start(bool keep = false, string sold = null, string game = "iPhoneVP3510")
 	{
 		if (!keep) File.Delete(LoginUser.FilePath);
 		GoogleIAB.TestAddSellableSku(null, null);
@@ -17,13 +18,10 @@ public static class Pocket
 		GameStateManagerBehaviour.SetState(GameStateBehaviour.GameStateType.None);
 		Play.Start("InitScene", keep);
 		Shell.Wait(0.5f);
-		Shell.Tap("iPhoneVP3510Tile");
+		Shell.Tap(game + "Tile");
 		Shell.Tap("Play");
 		Shell.Wait(1);
 	}
-
-	public static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
-	public static bool Shown(string name) { GameObject go = GameObject.Find(name); return go != null && !go.GetComponent<SpriteRoot>().IsHidden(); }
 
 	public static void Deals(int n)
 	{
@@ -34,11 +32,6 @@ public static class Pocket
 			Shell.Tap("DrawButton");
 			Until(GameStateBehaviour.GameStateType.WaitingForDeal);
 		}
-	}
-
-	static void Until(GameStateBehaviour.GameStateType s)
-	{
-		for (int i = 0; i < 100 && GameStateManagerBehaviour.GetState() != s; i++) Shell.Wait(0.1f);
 	}
 
 	/// <summary>The club's login screen from the side menu's points panel; name and password typed in.</summary>
@@ -59,16 +52,16 @@ public class PocketTests
 		Pocket.Start();
 		float z = GameObject.Find("Hand0").transform.position.z;
 		Shell.Tap("Options");
-		Assert.True(Pocket.Shown("PayTable1") && Pocket.Shown("PaytableReturn"));
+		Assert.True(Shown("PayTable1") && Shown("PaytableReturn"));
 		Assert.Equal(z + 200, GameObject.Find("Hand0").transform.position.z);
 		Shell.Tap("MenuCredits");
 		Shell.Tap("Credits100Button");
-		Assert.Equal("10100", Pocket.Text("CreditAmount"));
+		Assert.Equal("10100", Text("CreditAmount"));
 		Shell.Tap("CreditsResetButton");
-		Assert.Equal(GameStateManagerBehaviour.GetCash().ToString(), Pocket.Text("CreditAmount"));
-		Assert.NotEqual("10100", Pocket.Text("CreditAmount"));
+		Assert.Equal(GameStateManagerBehaviour.GetCash().ToString(), Text("CreditAmount"));
+		Assert.NotEqual("10100", Text("CreditAmount"));
 		Shell.Tap("MenuHelp");
-		Assert.Equal("About Jacks or Better", Pocket.Text("AboutGameTitle"));
+		Assert.Equal("About Jacks or Better", Text("AboutGameTitle"));
 		Shell.Tap("AboutGameHelp");
 		Shell.Tap("HelpNext0");
 		Assert.True(GameObject.Find("HelpPage1") != null && GameObject.Find("HelpPage0") == null);
@@ -76,18 +69,18 @@ public class PocketTests
 		Assert.NotNull(GameObject.Find("HelpPage0"));
 		Shell.Tap("HelpExit0");
 		Shell.Tap("MenuAboutVP");
-		Assert.True(Pocket.Shown("AboutClubSignUp") && !Pocket.Shown("AboutGameHelp"));
+		Assert.True(Shown("AboutClubSignUp") && !Shown("AboutGameHelp"));
 		Shell.Tap("MenuPlayerPoints");
-		Assert.True(Pocket.Shown("PointsSignIn") && !Pocket.Shown("AboutClubSignUp"));
+		Assert.True(Shown("PointsSignIn") && !Shown("AboutClubSignUp"));
 		Shell.Tap("MenuWhyBuy");
-		Assert.True(Pocket.Shown("WhyBuyBuy"));
-		Assert.Equal("Unlock Unavailable", Pocket.Text("WhyBuyPrice"));
+		Assert.True(Shown("WhyBuyBuy"));
+		Assert.Equal("Unlock Unavailable", Text("WhyBuyPrice"));
 		Shell.Tap("Stats");
 		Shell.Tap("ResetStatsYes");
 		Assert.Null(GameObject.Find("ResetStatsWindow"));
-		Assert.Equal("0", Pocket.Text("LightHandsPlayed"));
+		Assert.Equal("0", Text("LightHandsPlayed"));
 		Shell.Tap("CloseMenu");
-		Assert.False(Pocket.Shown("MenuHelp") || Pocket.Shown("WhyBuyBuy"));
+		Assert.False(Shown("MenuHelp") || Shown("WhyBuyBuy"));
 		Assert.Equal(z, GameObject.Find("Hand0").transform.position.z);
 		Play.NoErrors();
 	}
@@ -108,7 +101,7 @@ public class PocketTests
 			Shell.Tap("WhyBuyBuy");
 			int bought = AdMobAndroid.Calls.Count;
 			Shell.Wait(1);
-			Assert.False(Pocket.Shown("Unlock"));
+			Assert.False(Shown("Unlock"));
 			Shell.Tap("Options");
 			Shell.Tap("CloseMenu");
 			Assert.DoesNotContain("hideBanner False", AdMobAndroid.Calls.Skip(bought));
@@ -125,7 +118,7 @@ public class PocketTests
 		File.WriteAllText(LoginUser.FilePath, "600 Goldie\n");
 		Pocket.LogIn("Goldie", "pw");
 		Shell.Wait(1.5f);
-		Assert.True(Pocket.Shown("GoldBanner"));
+		Assert.True(Shown("GoldBanner"));
 		Shell.Tap("GoldBanner");
 		Shell.Wait(0.5f);
 		Assert.Equal(270, Camera.main.orthographicSize);

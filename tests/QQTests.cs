@@ -3,25 +3,18 @@ using UnityEngine;
 using Xunit;
 using RT = EvalManagerBehaviour.HandResultType;
 using ST = GameStateBehaviour.GameStateType;
+using static Play;
 
 public class QQTests
 {
-	static void Start(string scene) { Play.Start(scene); Shell.Wait(0.2f); }
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static void Times(int n, string name) { for (int i = 0; i < n; i++) Tap(name); }
-	static void Pick(params string[] cards) { Tap("PickButton"); foreach (string c in cards) Tap("Pick" + c); }
 	static void HoldAll() { Tap("Hand0/CardBack", "Hand0/CardBack2", "Hand0/CardBack3", "Hand0/CardBack4", "Hand0/CardBack5"); }
-	static Hand[] Hands { get { return Play.Find<DealingSystem>().Hands; } }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
-	static ST State { get { return GameStateManagerBehaviour.GetState(); } }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
 	static int Count(string name) { return Object.FindObjectsOfType<Transform>().Count(t => t.name == name + "(Clone)" && t.gameObject.activeInHierarchy); }
 	static readonly string[] QuickQuad = { "FiveSpades", "FiveHearts", "FiveClubs", "TwoDiamonds", "ThreeHearts" };
 
 	[Fact]
 	public void TheSixthCoinOfAHandShowsItsQuickQuadsModeAndKeepsItWhenEveryHandGetsIt()
 	{
-		Start("QQ_Root");
+		Open("QQ_Root");
 		Times(16, "BetOneButton");
 		Assert.Equal(new[] { true, false, false }, Play.Find<QQListeningPost>().QQHandStatus);
 		Assert.Equal(5, Count("QQCardBack"));
@@ -37,7 +30,7 @@ public class QQTests
 	[Fact]
 	public void DealGivesTheFirstHandsCardsToEveryBetHand()
 	{
-		Start("QQ_Root");
+		Open("QQ_Root");
 		Tap("BetMaxButton");
 		Shell.Wait(2.5f);
 		Assert.Equal(ST.WaitingForDraw, State);
@@ -49,7 +42,7 @@ public class QQTests
 	[Fact]
 	public void AHeldCardIsHeldInEveryHand()
 	{
-		Start("QQ_Root");
+		Open("QQ_Root");
 		Tap("BetMaxButton");
 		Shell.Wait(2.5f);
 		Tap("Hand0/CardBack3");
@@ -61,7 +54,7 @@ public class QQTests
 	[Fact]
 	public void DrawFillsEachHandFromItsOwnDeckAndEvaluatesIt()
 	{
-		Start("QQ_Root");
+		Open("QQ_Root");
 		Pick("AceSpades", "AceHearts", "TwoClubs", "FiveDiamonds", "NineHearts");
 		Tap("BetMaxButton");
 		Shell.Wait(2.5f);
@@ -76,7 +69,7 @@ public class QQTests
 	[Fact]
 	public void AQuickQuadIsPaidAsFourOfAKindWithItsBadgesAndVoice()
 	{
-		Start("QQ_Root");
+		Open("QQ_Root");
 		Pick(QuickQuad);
 		Tap("BetMaxButton");
 		Shell.Wait(2.5f);
@@ -95,7 +88,7 @@ public class QQTests
 	[Fact]
 	public void WithoutTheSixthCoinTheSameCardsArePaidByTheTableAsThreeOfAKind()
 	{
-		Start("QQ_Root");
+		Open("QQ_Root");
 		Pick(QuickQuad);
 		Times(5, "BetAllHandsButton");
 		Tap("DealButton");
@@ -112,7 +105,7 @@ public class QQTests
 	[Fact]
 	public void SeePaysShowsTheQuickQuadsColumnAtTheSixthCoin()
 	{
-		Start("QQ_Root");
+		Open("QQ_Root");
 		Tap("SeePaysButton");
 		Assert.Equal("50", Text("FourOfAKind_5ThruK_1"));
 		Assert.Equal("125", Text("FourOfAKind_5ThruK_4"));
@@ -129,7 +122,7 @@ public class QQTests
 	[Fact]
 	public void QQ100SelectsHandsAndTheSixthCoinPerHandDealsInQuickQuadsMode()
 	{
-		Start("QQ100_Root");
+		Open("QQ100_Root");
 		Times(2, "SelectHandsButton");
 		Times(4, "BetPerHandButton");
 		Assert.False(Play.Find<QQ100ListeningPost>().QQHandStatus);
@@ -147,7 +140,7 @@ public class QQTests
 	[Fact]
 	public void QQ100DealMarksADealtQuickQuadOnTheFirstHand()
 	{
-		Start("QQ100_Root");
+		Open("QQ100_Root");
 		Times(2, "SelectHandsButton");
 		Pick(QuickQuad);
 		Times(5, "BetPerHandButton");
@@ -161,7 +154,7 @@ public class QQTests
 	[Fact]
 	public void QQ100HoldingADealtQuickQuadHoldsTheDrawForItsVoice()
 	{
-		Start("QQ100_Root");
+		Open("QQ100_Root");
 		Times(2, "SelectHandsButton");
 		Pick(QuickQuad);
 		Times(5, "BetPerHandButton");
@@ -180,7 +173,7 @@ public class QQTests
 	[Fact]
 	public void QQ100DrawPausesAfterEachQuickQuad()
 	{
-		Start("QQ100_Root");
+		Open("QQ100_Root");
 		Times(99, "SelectHandsButton");
 		Pick(QuickQuad);
 		Times(5, "BetPerHandButton");
@@ -201,7 +194,7 @@ public class QQTests
 	[Fact]
 	public void QQ100WinListGroupsQuickQuadsAndTurboHoldsTheCollectForItsVoice()
 	{
-		Start("QQ100_Root");
+		Open("QQ100_Root");
 		Times(99, "SelectHandsButton");
 		Pick(QuickQuad);
 		Tap("TurboButton");
@@ -219,7 +212,7 @@ public class QQTests
 	[Fact]
 	public void QQ100SeePaysShowsTheQuickQuadsColumn()
 	{
-		Start("QQ100_Root");
+		Open("QQ100_Root");
 		Tap("SeePaysButton");
 		Assert.Equal("50", Text("FourOfAKind_1"));
 		Assert.Equal("125", Text("FourOfAKind_4"));

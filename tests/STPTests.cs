@@ -4,12 +4,14 @@ using UnityEngine;
 using Xunit;
 using RT = EvalManagerBehaviour.HandResultType;
 using ST = GameStateBehaviour.GameStateType;
+using static Play;
 
 public static class Stp
 {
-	/// <summary>The game from the menu, the deal fixed from its load on.</summary>
-	public static void Open(string game)
+	/// <summary>The game from the menu, the deal fixed from its load on; bought: first bought there (the tablet's Pick comes with it).</summary>
+	public static void Open(string game, bool bought = false)
 	{
+		if (bought) GoogleIAB.TestAddSellableSku("unlock." + game.ToLowerInvariant(), "$2.99");
 		Play.Start("InitScene");
 		SceneSettingsBehaviour.SetHandCount(3);
 		SceneSettingsBehaviour.SetGameType(PublicConstants.GameType.Jacks);
@@ -18,17 +20,12 @@ public static class Stp
 		Shell.Load("Mother");
 		Shell.Wait(0.2f);
 		Tap(game + "Button");
+		if (bought) Tap("Buy");
+		GoogleIAB.TestAddSellableSku(null, null);
 		Random.seed = 1;
 		Tap("Play");
 		Shell.Wait(0.5f);
 	}
-	public static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	public static void Times(int n, string name) { for (int i = 0; i < n; i++) Tap(name); }
-	public static void Pick(params string[] names) { Tap("PickButton"); foreach (string c in names) Tap("Pick" + c); }
-	public static Hand[] Hands { get { return Play.Find<DealingSystem>().Hands; } }
-	public static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
-	public static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
-	public static void Until(ST s) { for (int i = 0; i < 300 && GameStateManagerBehaviour.GetState() != s; i++) Shell.Wait(0.1f); Assert.Equal(s, GameStateManagerBehaviour.GetState()); }
 	public static bool Spinning { get { return Play.Find<STPBonusCardAnimationController>() != null; } }
 	public static int Pays(RT r, int bet) { return GameStateManagerBehaviour.GetPayTable().CalculateWinnings(r, bet); }
 }
@@ -39,17 +36,17 @@ public class STPTests
 	public void BetPerHandRaisesTheBetThenTheMultiplyBetSelectHandsAddsHandsAndBetMaxDealsThemAll()
 	{
 		Stp.Open("STP3510");
-		Stp.Times(4, "BetPerHandButton");
-		Assert.Equal("5", Stp.Text("BetPerHandLabel"));
-		Stp.Tap("BetPerHandButton", "SelectHandsButton");
-		Assert.Equal(new[] { "6", "2" }, new[] { Stp.Text("BetPerHandLabel"), Stp.Text("SelectHandsLabel") });
+		Times(4, "BetPerHandButton");
+		Assert.Equal("5", Text("BetPerHandLabel"));
+		Tap("BetPerHandButton", "SelectHandsButton");
+		Assert.Equal(new[] { "6", "2" }, new[] { Text("BetPerHandLabel"), Text("SelectHandsLabel") });
 		Assert.Equal(12, GameStateManagerBehaviour.GetTotalBet());
-		Stp.Tap("BetPerHandButton");
+		Tap("BetPerHandButton");
 		Assert.Equal(0, ((STPHandBettingSystem)BettingSystem.GetInstance()).GetMultiplyBet());
-		Stp.Tap("BetMaxButton");
-		Stp.Until(ST.WaitingForDraw);
-		Assert.Equal(new[] { "6", "3" }, new[] { Stp.Text("BetPerHandLabel"), Stp.Text("SelectHandsLabel") });
-		Assert.Equal(10000 - 18, Stp.Cash);
+		Tap("BetMaxButton");
+		Until(ST.WaitingForDraw);
+		Assert.Equal(new[] { "6", "3" }, new[] { Text("BetPerHandLabel"), Text("SelectHandsLabel") });
+		Assert.Equal(10000 - 18, Cash);
 		Play.NoErrors();
 	}
 
@@ -57,41 +54,41 @@ public class STPTests
 	public void TheDealStopsOnTheMultipliersCardUntilItIsShownAndTheDrawnHandIsPaidTimesIt()
 	{
 		Stp.Open("STP3510");
-		Stp.Times(5, "BetPerHandButton");
+		Times(5, "BetPerHandButton");
 		Random.seed = 62;
-		Stp.Tap("DealButton");
+		Tap("DealButton");
 		Shell.Wait(1);
 		Assert.True(Stp.Spinning);
 		Assert.Equal(ST.Dealing, GameStateManagerBehaviour.GetState());
-		Assert.Contains(null, Stp.Hands[0].Cards);
-		Stp.Until(ST.WaitingForDraw);
-		Assert.Equal(3, Stp.Hands[0].GetMultiplier());
-		Assert.Equal("3 x 5 = 15", Stp.Text("Hand0/Win"));
-		Stp.Tap("Hand0/Card0", "Hand0/Card4", "DrawButton");
-		Stp.Until(ST.WaitingForDeal);
-		Assert.Equal("Jack of Clubs", Stp.Hands[0].Cards[4].ToString());
-		Assert.Equal(3 * Stp.Pays(Stp.Hands[0].GetResult(), 5), Stp.Hands[0].GetWinnings());
-		Assert.Equal(10000 - 6 + Stp.Hands[0].GetWinnings(), Stp.Cash);
+		Assert.Contains(null, Hands[0].Cards);
+		Until(ST.WaitingForDraw);
+		Assert.Equal(3, Hands[0].GetMultiplier());
+		Assert.Equal("3 x 5 = 15", Text("Hand0/Win"));
+		Tap("Hand0/Card0", "Hand0/Card4", "DrawButton");
+		Until(ST.WaitingForDeal);
+		Assert.Equal("Jack of Clubs", Hands[0].Cards[4].ToString());
+		Assert.Equal(3 * Stp.Pays(Hands[0].GetResult(), 5), Hands[0].GetWinnings());
+		Assert.Equal(10000 - 6 + Hands[0].GetWinnings(), Cash);
 		Play.NoErrors();
 	}
 
 	[Fact]
 	public void AMultiplierPickedOnThePickScreenIsShownOnTheLastCard()
 	{
-		Stp.Open("STP3510");
-		Stp.Times(5, "BetPerHandButton");
-		Stp.Pick("Multiply5", "KingSpades", "KingHearts", "KingClubs", "TwoDiamonds", "NineHearts");
-		Stp.Tap("DealButton");
+		Stp.Open("STP3510", true);
+		Times(5, "BetPerHandButton");
+		Pick("Multiply5", "KingSpades", "KingHearts", "KingClubs", "TwoDiamonds", "NineHearts");
+		Tap("DealButton");
 		Shell.Wait(0.5f);
 		Assert.True(Stp.Spinning);
-		Assert.Null(Stp.Hands[0].Cards[4]);
-		Stp.Until(ST.WaitingForDraw);
-		Assert.Equal("5 x 15 = 75", Stp.Text("Hand0/Win"));
-		Stp.Tap("Hand0/Card0", "Hand0/Card1", "Hand0/Card2", "DrawButton");
-		Stp.Until(ST.WaitingForDeal);
-		Assert.True(Stp.Hands[0].GetWinnings() >= 75);
-		Assert.Equal(5 * Stp.Pays(Stp.Hands[0].GetResult(), 5), Stp.Hands[0].GetWinnings());
-		Assert.Equal(10000 - 6 + Stp.Hands[0].GetWinnings(), Stp.Cash);
+		Assert.Null(Hands[0].Cards[4]);
+		Until(ST.WaitingForDraw);
+		Assert.Equal("5 x 15 = 75", Text("Hand0/Win"));
+		Tap("Hand0/Card0", "Hand0/Card1", "Hand0/Card2", "DrawButton");
+		Until(ST.WaitingForDeal);
+		Assert.True(Hands[0].GetWinnings() >= 75);
+		Assert.Equal(5 * Stp.Pays(Hands[0].GetResult(), 5), Hands[0].GetWinnings());
+		Assert.Equal(10000 - 6 + Hands[0].GetWinnings(), Cash);
 		Play.NoErrors();
 	}
 
@@ -99,13 +96,47 @@ public class STPTests
 	public void SeePaysOpensFromHelpWithAColumnABet()
 	{
 		Stp.Open("STP3510");
-		Stp.Tap("SeePaysButton", "HelpPays0");
-		Assert.StartsWith("250\n50\n25\n9\n", Stp.Text("SeePaysPays1"));
-		Assert.StartsWith("4000\n", Stp.Text("SeePaysPays5"));
-		Stp.Tap("SeePaysBetUp");
-		Assert.Equal("Bet \n2", Stp.Text("SeePaysBet"));
-		Stp.Tap("SeePaysReturn");
+		Tap("SeePaysButton", "HelpPays0");
+		Assert.StartsWith("250\n50\n25\n9\n", Text("SeePaysPays1"));
+		Assert.StartsWith("4000\n", Text("SeePaysPays5"));
+		Tap("SeePaysBetUp");
+		Assert.Equal("Bet \n2", Text("SeePaysBet"));
+		Tap("SeePaysReturn");
 		Assert.Null(GameObject.Find("SeePayTablePanel"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void OnThePhoneAMultiplierForcedFromThePickScreenAppliesOnTheSecondOpeningToo()
+	{
+		Pocket.Start(game: "iPhoneSTP3510");
+		Times(5, "BetPerHandButton");
+		foreach (int m in new[] { 5, 3 })
+		{
+			Pick("Multiply", "Multiply" + m, "KingSpades", "KingHearts", "KingClubs", "TwoDiamonds", "NineHearts");
+			Tap("DealButton");
+			Until(ST.WaitingForDraw);
+			Assert.Equal(m, Hands[0].GetMultiplier());
+			Tap("DrawButton");
+			Until(ST.WaitingForDeal);
+		}
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void OnThePhoneALockedVariantOpensInItsOwnSceneInPreviewWhileJacksPlays()
+	{
+		Pocket.Start(game: "iPhoneSTP3510");
+		Assert.Equal("PocketSTP3510_Root", Application.loadedLevelName);
+		Assert.Null(GameObject.Find("UnlockPanel"));
+		Tap("MoreGames");
+		Shell.Wait(0.1f);
+		Tap("Hands5Tab", "Bonus5");
+		Shell.Wait(1.5f);
+		Assert.Equal("PocketSTP3510_Bonus_5", Application.loadedLevelName);
+		Assert.Equal(5, Hands.Length);
+		Assert.NotNull(GameObject.Find("UnlockPanel"));
+		Assert.False(Shown("PickButton"));
 		Play.NoErrors();
 	}
 
@@ -113,16 +144,16 @@ public class STPTests
 	public void Stp100CapsAPickedMultiplierOnADeadDealAndListsTheHundredHandsWins()
 	{
 		Stp.Open("STP100");
-		Stp.Times(3, "SpeedButton");
-		Stp.Pick("Multiply10", "TwoClubs", "FiveDiamonds", "NineHearts", "JackSpades", "KingClubs");
-		Stp.Tap("BetMaxButton");
-		Stp.Until(ST.WaitingForDraw);
-		Assert.All(Stp.Hands, h => Assert.Equal(2, h.GetMultiplier()));
-		Stp.Tap("Hand0/Card3", "DrawButton");
-		Stp.Until(ST.WaitingForDeal);
-		int won = Stp.Hands.Count(h => h.GetResult() != RT.Nothing);
-		Assert.Equal(won, Enumerable.Range(0, 16).Select(i => Stp.Text("WinCount" + i)).Where(t => t != "").Sum(int.Parse));
-		Assert.Equal(10000 - 600 + Stp.Hands.Sum(h => h.GetWinnings()), Stp.Cash);
+		Times(3, "SpeedButton");
+		Pick("Multiply10", "TwoClubs", "FiveDiamonds", "NineHearts", "JackSpades", "KingClubs");
+		Tap("BetMaxButton");
+		Until(ST.WaitingForDraw);
+		Assert.All(Hands, h => Assert.Equal(2, h.GetMultiplier()));
+		Tap("Hand0/Card3", "DrawButton");
+		Until(ST.WaitingForDeal);
+		int won = Hands.Count(h => h.GetResult() != RT.Nothing);
+		Assert.Equal(won, Enumerable.Range(0, 16).Select(i => Text("WinCount" + i)).Where(t => t != "").Sum(int.Parse));
+		Assert.Equal(10000 - 600 + Hands.Sum(h => h.GetWinnings()), Cash);
 		Play.NoErrors();
 	}
 
@@ -130,12 +161,12 @@ public class STPTests
 	public void SuperTriplePlaysSixthCreditLightsADealtFourOfAKind()
 	{
 		Stp.Open("SuperTriplePlay");
-		Stp.Pick("KingSpades", "KingHearts", "KingClubs", "KingDiamonds", "NineHearts");
-		Stp.Tap("BetMaxButton");
-		Stp.Until(ST.WaitingForDraw);
-		Assert.Equal("6", Stp.Text("Hand2/GoldBet/GoldBetLabel"));
+		Pick("KingSpades", "KingHearts", "KingClubs", "KingDiamonds", "NineHearts");
+		Tap("BetMaxButton");
+		Until(ST.WaitingForDraw);
+		Assert.Equal("6", Text("Hand2/GoldBet/GoldBetLabel"));
 		Assert.Equal(UIButton.CONTROL_STATE.OVER, GameObject.Find("Hand0/Indicator").GetComponent<UIButton>().controlState);
-		Assert.Equal("150", Stp.Text("Hand0/Win"));
+		Assert.Equal("150", Text("Hand0/Win"));
 		Play.NoErrors();
 	}
 
@@ -143,34 +174,34 @@ public class STPTests
 	public void Combo25PagesItsWinsInTurboAndItsMenuSwitchesToTheStpMode()
 	{
 		Stp.Open("Combo25");
-		Stp.Pick("JackSpades", "JackHearts", "TwoDiamonds", "FiveClubs", "NineHearts");
-		Stp.Tap("TurboButton");
+		Pick("JackSpades", "JackHearts", "TwoDiamonds", "FiveClubs", "NineHearts");
+		Tap("TurboButton");
 		Assert.True(GameStateManagerBehaviour.IsTurboSpeed());
 		Random.seed = 18;
-		Stp.Tap("BetMaxButton");
-		Stp.Until(ST.WaitingForDraw);
-		Stp.Tap("Hand0/Card0", "Hand0/Card1", "DrawButton");
-		Stp.Until(ST.WaitingForDeal);
+		Tap("BetMaxButton");
+		Until(ST.WaitingForDraw);
+		Tap("Hand0/Card0", "Hand0/Card1", "DrawButton");
+		Until(ST.WaitingForDeal);
 		string[] page = Page();
 		Shell.Wait(2.1f);
 		Assert.Empty(page.Intersect(Page()));
 		Assert.Equal(5, page.Union(Page()).Count());
-		Stp.Tap("MoreGamesButton", "ComboSTP25");
+		Tap("MoreGamesButton", "ComboSTP25");
 		Shell.Wait(2);
 		Assert.Equal("ComboSTP25_Root", Application.loadedLevelName);
-		Assert.Equal("STP Jacks or Better", Stp.Text("GameTitle"));
+		Assert.Equal("STP Jacks or Better", Text("GameTitle"));
 		Play.NoErrors();
 	}
 
-	static string[] Page() { return Enumerable.Range(0, 16).Where(i => !GameObject.Find("WinResult" + i).GetComponent<SpriteText>().IsHidden()).Select(i => Stp.Text("WinResult" + i)).ToArray(); }
+	static string[] Page() { return Enumerable.Range(0, 16).Where(i => !GameObject.Find("WinResult" + i).GetComponent<SpriteText>().IsHidden()).Select(i => Text("WinResult" + i)).ToArray(); }
 
 	[Fact]
 	public void BetMaxIsRefusedWhenTheCreditsCoverTheBetButNotTheMaximum()
 	{
 		Stp.Open("Combo25");
-		Stp.Tap("CreditsResetButton", "Credits100Button", "BetMaxButton");
+		Tap("CreditsResetButton", "Credits100Button", "BetMaxButton");
 		Assert.Equal(ST.WaitingForDeal, GameStateManagerBehaviour.GetState());
-		Assert.Equal(100, Stp.Cash);
+		Assert.Equal(100, Cash);
 		Play.NoErrors();
 	}
 }

@@ -2,15 +2,11 @@ using UnityEngine;
 using Xunit;
 using GS = GameStateBehaviour.GameStateType;
 using RT = EvalManagerBehaviour.HandResultType;
+using static Play;
 
 public class SingleHandTests
 {
-	static void Start() { Play.Start("SH_Root"); Shell.Wait(0.3f); }
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static GS State { get { return GameStateManagerBehaviour.GetState(); } }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
-	static bool Shown(string name) { GameObject go = GameObject.Find(name); return go != null && !go.GetComponent<SpriteRoot>().IsHidden(); }
+	static void Start() { Open("SH_Root", 0.3f); }
 	static bool RedColumn(int i) { return Shown("LittlePayTable/RedColumn" + i); }
 
 	[Fact]
@@ -78,11 +74,7 @@ public class SingleHandTests
 	[Fact]
 	public void OnThePhoneFromTheStartItDealsAtTheMaximumAndOpensTheSideMenu()
 	{
-		GoogleIAB.TestAddSellableSku(null, null);
-		Play.Start("InitScene");
-		Shell.Wait(0.5f);
-		Tap("iPhoneSingleHandTile", "Play");
-		Shell.Wait(1f);
+		Pocket.Start(game: "iPhoneSingleHand");
 		Assert.Equal("Pocket_SH_Root", Application.loadedLevelName);
 		Tap("DealButton");
 		Shell.Wait(2.5f);

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using GS = GameStateBehaviour.GameStateType;
+using static Play;
 
 public class SpinFeverTests
 {
@@ -23,24 +24,17 @@ public class SpinFeverTests
 		PlayerPrefs.SetInt(Key + "red", red); PlayerPrefs.SetInt(Key + "yellow", yellow); PlayerPrefs.SetInt(Key + "blue", blue);
 		Start(true);
 	}
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static void Pick(params string[] cards) { Tap("PickButton"); foreach (string c in cards) Tap("Pick" + c); }
 	static void Hold(params int[] cards) { foreach (int c in cards) Tap("Hand0/Card" + c); }
 	/// <summary>A round at the maximum with the bonus coin: these cards dealt, the given ones held, drawn.</summary>
 	static void Round(string[] cards, params int[] held) { Pick(cards); Tap("BetMaxButton"); Shell.Wait(3f); Hold(held); Tap("DrawButton"); }
 	static int[] Stakes(bool bonus = false) { return Enumerable.Range(0, 3).Select(i => bonus ? BettingSystem.GetInstance().GetCurrentBetIncludingBonus(i) : BettingSystem.GetInstance().GetCurrentBet(i)).ToArray(); }
-	static Hand[] Hands { get { return Play.Find<DealingSystem>().Hands; } }
 	static SpinFeverMultiplierPanel Panel { get { return Play.Find<SpinFeverMultiplierPanel>(); } }
 	static int[] Multipliers { get { return new[] { Panel.flushMultiplier, Panel.fullHouseMultiplier, Panel.fourOfKindOrBetterMultiplier }; } }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
-	static GS State { get { return GameStateManagerBehaviour.GetState(); } }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
 	static bool Shown(string name)
 	{
 		GameObject g = GameObject.Find(name);
 		return g != null && (g.GetComponent<SpriteRoot>() == null || !g.GetComponent<SpriteRoot>().IsHidden()) && (g.renderer == null || g.renderer.enabled);
 	}
-	static void Until(GS state) { for (int i = 0; i < 300 && State != state; i++) Shell.Wait(0.1f); }
 	static readonly string[] Flush = { "KingHearts", "TwoHearts", "FiveHearts", "NineHearts", "JackHearts" };
 	static readonly string[] Kings = { "KingSpades", "KingHearts", "KingClubs", "KingDiamonds", "TwoClubs" };
 

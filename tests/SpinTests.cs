@@ -3,24 +3,19 @@ using UnityEngine;
 using Xunit;
 using RT = EvalManagerBehaviour.HandResultType;
 using GS = GameStateBehaviour.GameStateType;
+using static Play;
 
 public class SpinTests
 {
 	// Player.Reset first: the last test's objects put their cards back and shuffle as they go.
-	static void Start(string scene = "Spin_Root") { Player.Reset(); Play.Start(scene); Shell.Wait(0.2f); }
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static void Pick(params string[] cards) { Tap("PickButton"); foreach (string c in cards) Tap("Pick" + c); }
+	static void Start(string scene = "Spin_Root") { Player.Reset(); Open(scene); }
 	// The Deal button takes turns with its flashing "Play 9 Lines" copy; a player taps the one on show.
 	static void Deal() { Tap(Shown("DealButton") ? "DealButton" : "DealFlashButton"); }
 	static void DealAndStop() { Deal(); Shell.Wait(1f); Tap("StopButton"); }
 	static void Hold(params int[] cards) { foreach (int c in cards) Tap("Hand0/Card" + c); }
 	static Hand Row(int h) { return Play.Find<DealingSystem>().Hands[h]; }
 	static int[] LineWins(int game = 0) { return Enumerable.Range(0, 9).Select(((LineGame)Row(3 * game)).GetWinnings).ToArray(); }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
 	static int TotalBet { get { return GameStateManagerBehaviour.GetTotalBet(); } }
-	static GS State { get { return GameStateManagerBehaviour.GetState(); } }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
-	static bool Shown(string name) { GameObject g = GameObject.Find(name); return g != null && !g.GetComponent<SpriteRoot>().IsHidden(); }
 	static bool Spinning { get { return Object.FindObjectsOfType<SpinReelController>().Any(r => r.isMoving()); } }
 	static readonly string[] Kings = { "KingSpades", "KingHearts", "TwoClubs", "KingClubs", "KingDiamonds" };
 	static readonly string[] Nothing = { "TwoClubs", "FiveDiamonds", "SevenHearts", "NineSpades", "JackClubs" };
@@ -82,12 +77,7 @@ public class SpinTests
 	[Fact]
 	public void ThePocketGameIsReachedFromThePhoneMenuAndPlays()
 	{
-		Player.Reset();
-		Play.Start("InitScene");
-		Shell.Wait(0.5f);
-		Tap("iPhoneSpinTile");
-		Shell.Tap("Play");
-		Shell.Wait(1f);
+		Pocket.Start(game: "iPhoneSpin");
 		Assert.Equal("PocketSpin_Root", Application.loadedLevelName);
 		Assert.Equal(45, TotalBet);
 		DealAndStop();

@@ -2,13 +2,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using GS = GameStateBehaviour.GameStateType;
+using static Play;
 
 public class StopLightTests
 {
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static GS State { get { return GameStateManagerBehaviour.GetState(); } }
-	static bool Shown(string name) { return !GameObject.Find(name).GetComponent<SpriteRoot>().IsHidden(); }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
 	static string[] Stats { get { return new[] { Text("LightHandsPlayed"), Text("LightHandsCorrect"), Text("LightPercent") }; } }
 
 	/// <summary>Triple Play (the tablet's, or the phone's) from the boot scene, the stop light bought through its cover when buy is set.</summary>

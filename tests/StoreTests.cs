@@ -2,6 +2,7 @@
 // prices, and the preview of a locked variant.
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class StoreTests
 {
@@ -12,14 +13,6 @@ public class StoreTests
 		Shell.Load(menu);
 		Shell.Wait(0.7f);
 	}
-
-	static bool Shown(string name)
-	{
-		GameObject go = GameObject.Find(name);
-		return go != null && !go.GetComponent<SpriteRoot>().IsHidden();
-	}
-
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
 
 	static bool Unlocked() { return InAppPurchasingBehaviour.GetInstance().IsGameUnlocked(InAppPurchasingBehaviour.GamePurchaseType.VP3510); }
 

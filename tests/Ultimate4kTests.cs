@@ -5,6 +5,7 @@ using Object = UnityEngine.Object;
 using UnityEngine;
 using Xunit;
 using GS = GameStateBehaviour.GameStateType;
+using static Play;
 
 public class Ultimate4kTests
 {
@@ -16,13 +17,6 @@ public class Ultimate4kTests
 		Shell.Wait(0.3f);
 		Assert.Equal("Ultimate4kMH_Root", Application.loadedLevelName);
 	}
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static void Until(Func<bool> done) { for (int i = 0; i < 600 && !done(); i++) Shell.Wait(0.1f); Assert.True(done()); }
-	static void Until(GS s) { Until(() => GameStateManagerBehaviour.GetState() == s); }
-	static Hand[] Hands { get { return Play.Find<DealingSystem>().Hands; } }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
-	static bool Visible(string name) { GameObject go = GameObject.Find(name); return go != null && !go.GetComponent<SpriteRoot>().IsHidden(); }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
 	// Five cards picked for the deal, dealt at six coins a hand (the sixth the bonus coin); the first four held.
 	static void Play4(params string[] cards)
 	{
@@ -60,7 +54,7 @@ public class Ultimate4kTests
 		bool hidden = false, shown = false;
 		for (int i = 0; i < 12; i++, Shell.Wait(0.1f)) { hidden |= picks[0].IsHidden(); shown |= !picks[0].IsHidden(); }
 		Assert.True(hidden && shown);
-		Until(() => GameStateManagerBehaviour.GetState() == GS.Custom && Visible("ShuffleDeal"));
+		Until(() => GameStateManagerBehaviour.GetState() == GS.Custom && Shown("ShuffleDeal"));
 		int cash = Cash;
 		Assert.Equal(10000 - 18 + Pays(), cash);
 		Assert.Equal("9", Text("PicksLabel"));

@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using GS = GameStateBehaviour.GameStateType;
+using static Play;
 
 public class UltimateAcesTests
 {
@@ -13,12 +14,7 @@ public class UltimateAcesTests
 		Shell.Wait(0.6f);
 		Assert.Equal("UltimateAces_Root", Application.loadedLevelName);
 	}
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static void Until(GS s) { for (int i = 0; i < 200 && GameStateManagerBehaviour.GetState() != s; i++) Shell.Wait(0.1f); }
-	static Hand[] Hands { get { return Play.Find<DealingSystem>().Hands; } }
 	static int[] Bets { get { return Hands.Select(h => BettingSystem.GetInstance().GetCurrentBet(h.HandIndex)).ToArray(); } }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
-	static bool Shown(string name) { return !GameObject.Find(name).GetComponent<PackedSprite>().IsHidden(); }
 	// Five cards picked for the top hand, dealt at the maximum with the bonus coin.
 	static void Deal(params string[] cards)
 	{

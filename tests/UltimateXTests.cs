@@ -2,6 +2,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class UltimateXTests
 {
@@ -17,13 +18,7 @@ public class UltimateXTests
 	/// <summary>From the start to the phone's Ultimate X (iMother), the store selling it at $1.99 when sold.</summary>
 	static void Phone(bool sold = false)
 	{
-		GameStateManagerBehaviour.SetState(GameStateBehaviour.GameStateType.None);
-		GoogleIAB.TestAddSellableSku(null, null);
-		if (sold) GoogleIAB.TestAddSellableSku("unlock.iphoneultimatex", "$1.99");
-		Play.Start("InitScene");
-		Shell.Wait(0.5f);
-		Tap("iPhoneUltimateXTile", "Play");
-		Shell.Wait(1f);
+		Pocket.Start(false, sold ? "unlock.iphoneultimatex" : null, "iPhoneUltimateX");
 	}
 	static void Menu(string open, string variant)
 	{
@@ -31,15 +26,10 @@ public class UltimateXTests
 		Tap(open);
 		Shell.Wait(0.6f);
 		Tap(variant);
-		Shell.Wait(1f);
+		Shell.Wait(1.5f);
 	}
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static Hand[] Hands { get { return Play.Find<DealingSystem>().Hands; } }
 	static int[] Mults { get { return Hands.Select(h => h.GetHandMultiplier()).ToArray(); } }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
 	static string[] Texts(string name) { return Object.FindObjectsOfType<SpriteText>().Where(t => t.name == name).Select(t => t.Text).ToArray(); }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
-	static void Pick(params string[] cards) { Tap("PickButton"); foreach (string c in cards) Tap("Pick" + c); }
 	// The next deal's multiplier sprites: the value's frame of each hand (frame 9 is the "next hand" label).
 	static int[] Next { get { return Object.FindObjectsOfType<PackedSprite>().Where(s => s.name.StartsWith("MultiplierPackedSprite") && s.curFrame != 9).Select(s => s.curFrame).ToArray(); } }
 
@@ -52,10 +42,6 @@ public class UltimateXTests
 		for (int c = 0; c < 5; c++) Tap("Hand0/Card" + c);
 		Tap("DrawButton");
 		Until(GameStateBehaviour.GameStateType.WaitingForDeal);
-	}
-	static void Until(GameStateBehaviour.GameStateType s)
-	{
-		for (int i = 0; i < 200 && GameStateManagerBehaviour.GetState() != s; i++) Shell.Wait(0.1f);
 	}
 	static readonly string[] Flush = { "TwoHearts", "FiveHearts", "NineHearts", "JackHearts", "KingHearts" };
 
@@ -183,8 +169,8 @@ public class UltimateXTests
 		Assert.Equal(10000 - 30 + 3 * 30, Cash);
 		Assert.Equal(new[] { 7, 7, 7 }, Next);
 		Menu("MoreGames", "TripleDoubleBonus3");
-		Assert.Equal("$1.99", Text("PreviewPrice"));
-		Tap("BuyNow");
+		Assert.Equal("$1.99", Text("UnlockPrice"));
+		Tap("UnlockBuy");
 		Assert.True(InAppPurchasingBehaviour.GetInstance().IsGameUnlocked(InAppPurchasingBehaviour.GamePurchaseType.iPhoneUltimateX));
 		GoogleIAB.TestAddSellableSku(null, null);
 		Play.NoErrors();

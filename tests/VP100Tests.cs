@@ -3,18 +3,11 @@ using UnityEngine;
 using Xunit;
 using RT = EvalManagerBehaviour.HandResultType;
 using ST = GameStateBehaviour.GameStateType;
+using static Play;
 
 public class VP100Tests
 {
-	static void Start(string scene = "VP100_Root", bool keep = false) { Play.Start(scene, keep); Shell.Wait(0.2f); }
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static void Times(int n, string name) { for (int i = 0; i < n; i++) Tap(name); }
-	static void Pick(params string[] cards) { Tap("PickButton"); foreach (string c in cards) Tap("Pick" + c); }
-	static Hand[] Hands { get { return Play.Find<DealingSystem>().Hands; } }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
-	static ST State { get { return GameStateManagerBehaviour.GetState(); } }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
-	static bool Shown(string name) { GameObject go = GameObject.Find(name); return go != null && !go.GetComponent<SpriteRoot>().IsHidden(); }
+	static void Start(string scene = "VP100_Root", bool keep = false) { Open(scene, 0.2f, keep); }
 	static bool Hidden(SpriteText t) { return t.IsHidden(); }
 	/// <summary>Bets hands at bet per hand (from 1 hand at 1), deals the picked cards and waits for the draw.</summary>
 	static void Deal(int hands, int bet, params string[] cards)

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using RT = EvalManagerBehaviour.HandResultType;
+using static Play;
 
 public class VP3510Tests
 {
@@ -16,14 +17,7 @@ public class VP3510Tests
 		if (scene.StartsWith("3510")) Tap("LightCover", "LightOffButton");
 		GoogleIAB.TestAddSellableSku(null, null);
 	}
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static void Pick(params string[] cards) { Tap("PickButton"); foreach (string c in cards) Tap("Pick" + c); }
-	static Hand[] Hands { get { return Play.Find<DealingSystem>().Hands; } }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
 	static int Bet(int hand) { return BettingSystem.GetInstance().GetCurrentBet(hand); }
-	static GameStateBehaviour.GameStateType State { get { return GameStateManagerBehaviour.GetState(); } }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
-	static bool Shown(string name) { return !GameObject.Find(name).GetComponent<SpriteRoot>().IsHidden(); }
 	static void Hold(params int[] cards) { foreach (int c in cards) Tap("Hand0/Card" + c); }
 
 	[Fact]

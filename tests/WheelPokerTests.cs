@@ -2,25 +2,18 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class WheelPokerTests
 {
-	static void Start(string scene) { Play.Start(scene); Shell.Wait(0.2f); }
-	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
-	static void Pick(params string[] cards) { Tap("PickButton"); foreach (string c in cards) Tap("Pick" + c); }
-	static Hand[] Hands { get { return Play.Find<DealingSystem>().Hands; } }
-	static int Cash { get { return GameStateManagerBehaviour.GetCash(); } }
-	static GameStateBehaviour.GameStateType State { get { return GameStateManagerBehaviour.GetState(); } }
-	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
 	static bool Lit(string name) { GameObject go = GameObject.Find(name); return go != null && go.renderer.enabled; }
 	static int[] Bets() { return Enumerable.Range(0, 3).Select(i => BettingSystem.GetInstance().GetCurrentBetIncludingBonus(i)).ToArray(); }
 	static void Hold(params int[] cards) { foreach (int c in cards) Tap("Hand0/Card" + c); }
-	static void Until(Func<bool> done, float seconds = 20) { for (float t = 0; t < seconds && !done(); t += 0.1f) Shell.Wait(0.1f); Assert.True(done()); }
 
 	[Fact]
 	public void WheelPokerBetsOneAllHandsAndMaxWithTheWheelCredit()
 	{
-		Start("WheelPoker_Root");
+		Open("WheelPoker_Root");
 		Tap("BetOneButton", "BetOneButton");
 		Assert.Equal(new[] { 1, 1, 0 }, Bets());
 		Tap("BetAllHandsButton");
@@ -37,7 +30,7 @@ public class WheelPokerTests
 	[Fact]
 	public void WheelPokerDealsTheFirstHandAndShowsItsResult()
 	{
-		Start("WheelPoker_Root");
+		Open("WheelPoker_Root");
 		Tap("BetAllHandsButton");
 		Pick("QueenSpades", "QueenHearts", "TwoClubs", "FiveDiamonds", "NineHearts");
 		Tap("DealButton");
@@ -52,7 +45,7 @@ public class WheelPokerTests
 	[Fact]
 	public void WheelPokerHoldsTheFirstHandsCardsInEveryBetHand()
 	{
-		Start("WheelPoker_Root");
+		Open("WheelPoker_Root");
 		Tap("BetAllHandsButton");
 		Pick("QueenSpades", "QueenHearts", "TwoClubs", "FiveDiamonds", "NineHearts");
 		Tap("DealButton");
@@ -66,7 +59,7 @@ public class WheelPokerTests
 	[Fact]
 	public void WheelPokerDrawsEveryHandAndPaysItsWins()
 	{
-		Start("WheelPoker_Root");
+		Open("WheelPoker_Root");
 		Tap("BetAllHandsButton");
 		Pick("QueenSpades", "QueenHearts", "QueenClubs", "FiveDiamonds", "NineHearts");
 		Tap("DealButton");
@@ -83,7 +76,7 @@ public class WheelPokerTests
 	[Fact]
 	public void FourOfAKindAtABetOfSixStopsTheDrawUntilTheWheelIsSpunAndPaid()
 	{
-		Start("WheelPoker_Root");
+		Open("WheelPoker_Root");
 		Pick("KingSpades", "KingHearts", "KingClubs", "KingDiamonds", "TwoHearts");
 		Tap("BetMaxButton");
 		Shell.Wait(2.5f);
@@ -116,7 +109,7 @@ public class WheelPokerTests
 	{
 		string[] texts = new[] { "Root", "BonusDeluxe", "DoubleBonus", "DoubleDoubleBonus", "TripleDoubleBonus", "Deuces", "DeucesWildBonus" }.Select(f =>
 		{
-			Start("WheelPoker_" + f);
+			Open("WheelPoker_" + f);
 			Tap("PayTableHelpButton");
 			return Text("PayTableHelpText");
 		}).ToArray();
@@ -127,7 +120,7 @@ public class WheelPokerTests
 
 	static void BuildAWheel(params string[] cards)
 	{
-		Start("BuildAWheel_Root");
+		Open("BuildAWheel_Root");
 		Pick(cards);
 		Tap("BetMaxButton");
 		Shell.Wait(6);
@@ -136,7 +129,7 @@ public class WheelPokerTests
 	[Fact]
 	public void BuildAWheelChargesTheBonusCoinsOnceThroughBetAllHandsAndBetMax()
 	{
-		Start("BuildAWheel_Root");
+		Open("BuildAWheel_Root");
 		for (int i = 0; i < 5; i++) Tap("BetAllHandsButton");
 		Assert.Equal("Bet 15", Text("BetLabel"));
 		Tap("BetAllHandsButton");
@@ -166,7 +159,7 @@ public class WheelPokerTests
 	[Fact]
 	public void TheWheelButtonBringsTheWheelDownAndBackUp()
 	{
-		Start("BuildAWheel_Root");
+		Open("BuildAWheel_Root");
 		Vector3 up = GameObject.Find("BuildAWheelWheel").transform.position;
 		Tap("WheelButton");
 		Shell.Wait(1);

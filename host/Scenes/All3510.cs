@@ -68,9 +68,7 @@ public static class All3510Scene
 		m.StopLights = parts.Select(p => prefab(p.Light)).ToArray();
 		m.StopLightPanels = parts.Select(p => prefab(p.Light.Interface)).ToArray();
 
-		GameMenuBehaviour menu = GameMenu.Vp3510<GameMenuBehaviour>(G.VP3510, "3510_All");
-		menu.bLoadSeparateScenes = false;
-		menu.AllLevelsSceneName = "3510_All";
+		GameMenu.Vp3510<GameMenuBehaviour>(G.VP3510, "3510_All", null, null, false);
 		GameMenu.Preview(G.VP3510);
 	}
 }

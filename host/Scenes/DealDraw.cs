@@ -57,6 +57,8 @@ public static class DealDrawScenes
 		play.DrawPaysText = Std.Drawn<SpriteText>("DrawPaysTotal", p);
 		play.DealContainers = Enumerable.Range(0, 5).Select(i => Container("DealRow" + i, play.DealPaysImage.transform)).ToArray();
 		play.DrawContainers = Enumerable.Range(0, 5).Select(i => Container("DrawRow" + i, play.DrawPaysImage.transform)).ToArray();
+		// The Bet Max prompt blinks a second on, a second off between hands until every deal and draw bet is at the maximum.
+		B.Set(Std.Drawn<PackedSprite>("BetMaxPrompt", p).gameObject.AddComponent<OneSecondBlinkBehaviour>(), new { BetSystem = g.Bets, CanWinOnDeals = true });
 
 		var pays = (DealDraw_SeePayTableInterface)Std.SeePays(Std.HandsOf(g.Tables[0]), typeof(DealDraw_SeePayTableInterface));
 		Transform sp = pays.SeePayTableInterface.transform;

@@ -2,6 +2,8 @@
 // on hand 0 with the sixth coin bet starts the frenzy: the bonus-hand set "EDF/BonusPrefabs/edf_bonus_N" (built
 // here: N-1 blank hands, the main hand being the Nth) comes in and one Draw draws them all. The hand count and
 // family are SceneSettingsBehaviour's; the in-game menu (tabs Hands3/5/10, variants "{Family}{hands}") sets them.
+// Opened by the compilation selector ("SuperStar", tab Frenzy), the game is the compilation's: AS2_EDFDealingSystem
+// pays from the compilation panel's chosen table and closes its open tab at the congratulations; the blank menu.
 using System.Linq;
 using UnityEngine;
 using GT = PublicConstants.GameType;
@@ -16,10 +18,11 @@ public static class EDFScenes
 	static void Build()
 	{
 		GT family = SceneSettingsBehaviour.GetGameType();
+		bool compilation = Reached.FromSelector();   // the selector's game: AS2's dealer paying from the compilation panel
 		StdGame g = new StdGame { Hands = SceneSettingsBehaviour.GetHandCount(), Family = family, CreditsKey = "EDF_Credits", Product = G.ExtraDrawFrenzy,
 			BonusBet = 1, GameState = typeof(EDF_GameStateManagerBehaviour), Controller = null, Audio = null,
-			Betting = typeof(EDF_BettingSystem), BettingUi = typeof(EDF_BettingSystemInterface), Dealing = typeof(EDF_DealingSystem), Hand = typeof(EDF_hand),
-			HandUi = typeof(EDF_HandInterface), Credits = typeof(EDF_paytableInterface), StopLight = typeof(NoStopLightBehaviour),
+			Betting = typeof(EDF_BettingSystem), BettingUi = typeof(EDF_BettingSystemInterface), Dealing = compilation ? typeof(AS2_EDFDealingSystem) : typeof(EDF_DealingSystem),
+			Hand = typeof(EDF_hand), HandUi = typeof(EDF_HandInterface), Credits = Reached.Panel(typeof(EDF_paytableInterface)), StopLight = typeof(NoStopLightBehaviour),
 			Tables = Std.Pays[family].Where(s => !s.StartsWith("F3SF0") && !s.StartsWith("F4SF0")).ToArray() }.Build();
 		g.Bets.IgnoreBonusInPayTables = true;
 		var audio = (EDF_AudioManager)Std.Audio(typeof(EDF_AudioManager));
@@ -32,11 +35,15 @@ public static class EDFScenes
 		foreach (Component c in new Component[] { ui.BetOneButton, ui.BetAllHandsButton, ui.BetMaxButton, g.Play.SeePaysButton, g.Play.MoreGamesButton,
 			g.Play.PickButton, hand0.HandIndicatorButton, hand0.GoldBetIndicator, hand0.GoldBetIndicator.spriteText })
 			c.gameObject.AddComponent<MeshRenderer>();
-		var pays = (EDF_paytableInterface)g.Panel;
-		pays.CreditsButton = B.Button("CreditsButton", pays.transform);
-		pays.OptionsButton = B.Button("OptionsButton", pays.transform);
-		pays.CloseButton = B.Button("CloseButton", pays.transform);
+		var pays = g.Panel as EDF_paytableInterface;
 		var d = (EDF_DealingSystem)g.Dealer;
+		if (compilation) ((AS2_EDFDealingSystem)d).AS2PaytableInterface = (CompilationCreditsAndPaytablesInterfaceBehaviour)g.Panel;
+		else
+		{
+			pays.CreditsButton = B.Button("CreditsButton", pays.transform);
+			pays.OptionsButton = B.Button("OptionsButton", pays.transform);
+			pays.CloseButton = B.Button("CloseButton", pays.transform);
+		}
 		Transform p = g.Play.transform;
 		EDF_BlinkyInfoScreen blinky = Std.Drawn<EDF_BlinkyInfoScreen>("FrenzyInfo", p);
 		B.Set(blinky, new { background = Std.Drawn<PackedSprite>("FrenzyInfoBackground", blinky.transform),
@@ -50,10 +57,8 @@ public static class EDFScenes
 			handGuideCover2 = Std.Drawn<Sprite>("HandGuideCover2", p), handGuideCover3 = Std.Drawn<Sprite>("HandGuideCover3", p),
 			gsController = B.Add<EDF_GameState_preWaitingForDeal>("GameStateController"), blinkyInfoScreen = blinky
 		});
-		GameMenuBehaviour m = GameMenu.Build<GameMenuBehaviour>(G.ExtraDrawFrenzy, new[] { 3, 5, 10 }.Select(h =>
-			GameMenu.T("Hands" + h, Families.Select(f => GameMenu.V(f.ToString() + h, "EDF_Root", f == GT.Jacks, h, f)).ToArray())).ToArray());
-		m.bLoadSeparateScenes = false;
-		m.AllLevelsSceneName = "EDF_Root";
+		if (compilation) GameMenu.Blank(G.ExtraDrawFrenzy);
+		else GameMenu.Vp3510<GameMenuBehaviour>(G.ExtraDrawFrenzy, "EDF_Root", Families, null, false);
 	}
 
 	/// <summary>The bonus-hand set of a frenzy of N hands in all: "edf_bonus_N" holding the N-1 bonus hands

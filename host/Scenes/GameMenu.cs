@@ -56,15 +56,35 @@ public static class GameMenu
 	}
 
 	/// <summary>The Triple/Five/Ten Play menu: tabs Hands3/Hands5/Hands10, a variant per family ("{Family}{hands}",
-	/// e.g. "Bonus5") loading "{prefix}_{Family}_{hands}" ("3510_Bonus_5"), or root for 3 hands of Jacks; Jacks is free.</summary>
-	public static M Vp3510<M>(G game, string root) where M : GameMenuBehaviour { return Build<M>(game, Tabs3510(root)); }
+	/// e.g. "Bonus5") loading "{prefix}_{Family}_{hands}" ("3510_Bonus_5"), or root for 3 hands of Jacks; Jacks is free.
+	/// Families, hands and separate as Tabs3510's; separate false makes root an all-in-one scene.</summary>
+	public static M Vp3510<M>(G game, string root, GT[] families = null, int[] hands = null, bool separate = true) where M : GameMenuBehaviour
+	{
+		M m = Build<M>(game, Tabs3510(root, families, hands, separate));
+		if (!separate)
+		{
+			m.bLoadSeparateScenes = false;
+			m.AllLevelsSceneName = root;
+		}
+		return m;
+	}
 
-	/// <summary>The tabs of Vp3510's menu (for a menu built elsewhere, e.g. the phone shell's).</summary>
-	public static Tab[] Tabs3510(string root)
+	/// <summary>The tabs of Vp3510's menu (for a menu built elsewhere, e.g. the phone shell's): a tab a hand count
+	/// (default 3, 5, 10), a variant a family (default every game type); separate false: every variant loads root
+	/// (an all-in-one scene, the menu setting SceneSettingsBehaviour).</summary>
+	public static Tab[] Tabs3510(string root, GT[] families = null, int[] hands = null, bool separate = true)
 	{
 		string prefix = root.Replace("_Root", "");
-		return new[] { 3, 5, 10 }.Select(h => T("Hands" + h, System.Enum.GetValues(typeof(GT)).Cast<GT>()
-			.Select(f => V(f.ToString() + h, h == 3 && f == GT.Jacks ? root : prefix + "_" + f + "_" + h, f == GT.Jacks, h, f)).ToArray())).ToArray();
+		return (hands ?? new[] { 3, 5, 10 }).Select(h => T("Hands" + h, (families ?? (GT[])System.Enum.GetValues(typeof(GT)))
+			.Select(f => V(f.ToString() + h, !separate || h == 3 && f == GT.Jacks ? root : prefix + "_" + f + "_" + h, f == GT.Jacks, h, f)).ToArray())).ToArray();
+	}
+
+	/// <summary>When the compilation selector (its menu kept) opened the scene: Blank(game), and true.</summary>
+	public static bool FromSelector(G game)
+	{
+		if (!Reached.FromSelector()) return false;
+		Blank(game);
+		return true;
 	}
 
 	/// <summary>"GameMenu" of a scene opened from the compilation selector: opening it goes back to the selector.</summary>
@@ -78,9 +98,12 @@ public static class GameMenu
 	/// <summary>"Preview": the overlay of a locked variant ("PreviewPanel": BuyNow, Price, MoreGames, PoweredByVP,
 	/// AboutThisGame), shown when DemoModeBehaviour broadcasts PreviewModeEnabled; Close and PayTableHelp are
 	/// the play screen's buttons it disables meanwhile.</summary>
-	public static CorePreviewScript Preview(G game, UIButton close = null, UIButton payTableHelp = null)
+	public static CorePreviewScript Preview(G game, UIButton close = null, UIButton payTableHelp = null) { return Preview<CorePreviewScript>(game, close, payTableHelp); }
+
+	/// <summary>Preview with the overlay's own subclass (e.g. iPhonePreviewScript).</summary>
+	public static P Preview<P>(G game, UIButton close = null, UIButton payTableHelp = null) where P : CorePreviewScript
 	{
-		CorePreviewScript s = B.Add<CorePreviewScript>("Preview");
+		P s = B.Add<P>("Preview");
 		UIPanel panel = B.Add<UIPanel>("PreviewPanel", s.transform);
 		Transform p = panel.transform;
 		return B.Set(s, new

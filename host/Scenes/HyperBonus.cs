@@ -33,9 +33,10 @@ public static class HyperBonusScenes
 		StdGame g = new StdGame
 		{
 			Family = family, CreditsKey = "HyperBonus_Credits", BonusBet = 5, Product = G.HyperBonus,
-			Tables = Std.Pays[family].Select((s, i) => Families[family][i] + s.Substring(s.IndexOf(' '))).ToArray(),
+			Tables = Std.Renamed(family, Families[family]),
 			Controller = null, HandUi = typeof(HyperBonusHandInterface),
-			PlayScreen = typeof(HyperBonusPlayScreenBehaviour), StopLight = typeof(NoStopLightBehaviour)
+			PlayScreen = typeof(HyperBonusPlayScreenBehaviour), StopLight = typeof(NoStopLightBehaviour),
+			Credits = Reached.Panel()   // the compilation's panel when the selector opened the game
 		}.Build();
 		g.Bets.IgnoreBonusInPayTables = true;
 		g.Bets.bPermitPerHandMultipliers = true;
@@ -58,8 +59,7 @@ public static class HyperBonusScenes
 		l.gameStateController.listener = l;
 		((HyperBonusPlayScreenBehaviour)g.Play).listener = l;
 
-		if (UnityEngine.Object.FindObjectOfType<CompilationGameMenuBehaviour>() != null) GameMenu.Blank(G.HyperBonus);
-		else GameMenu.Build<GameMenuBehaviour>(G.HyperBonus, GameMenu.T("Hands3", Families.Keys.Select(f =>
+		if (!GameMenu.FromSelector(G.HyperBonus)) GameMenu.Build<GameMenuBehaviour>(G.HyperBonus, GameMenu.T("Hands3", Families.Keys.Select(f =>
 			GameMenu.V(f.ToString(), f == GT.Jacks ? "HyperBonus_Root" : "HyperBonus_" + f, f == GT.Jacks, 3, f)).ToArray()));
 	}
 

@@ -27,6 +27,11 @@ public static class InitSceneBuilder
 				Name = g.ToString(),
 				Description = "Unlock " + g
 			})).ToArray();
+		store.AddComponent<GameProductTest>();   // the developers' product test hook, on the store's products
+		// The platform settings, each a Config by id (the one platform this program runs as), indexed by PlatformManager.
+		GameObject configs = B.Obj("PlatformConfigs");
+		configs.AddComponent<Config>().id = Application.platform.ToString();
+		B.Add<PlatformManager>("PlatformManager").platformConfigs = configs;
 		B.Obj("LoadingScreen").AddComponent(loadingScreen ?? typeof(LoadingScreen));
 		B.Add<LastGameLoaded>("LastGameLoaded");
 		B.Add<LevelLogger>("LevelLogger");

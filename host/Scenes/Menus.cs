@@ -18,7 +18,12 @@ public static class MenuScenes
 
 	// The tablet menu holds the players' club panel of Login.cs (the phone menus have their own club login).
 	[Scene("Mother")]
-	static void Mother() { MotherMenu<MotherAppMenu>(MotherGames); Club.Panel(); }
+	static void Mother()
+	{
+		// The tablet's game list picks up finger swipes on each game button (K_UIButtonSwipe).
+		foreach (UIButton b in MotherMenu<MotherAppMenu>(MotherGames).GameButtons) b.gameObject.AddComponent<K_UIButtonSwipe>();
+		Club.Panel();
+	}
 
 	[Scene("iMotherAndroid")]
 	static void MotherAndroid()
@@ -26,6 +31,10 @@ public static class MenuScenes
 		iPhoneMotherAppMenu menu = MotherMenu<iPhoneMotherAppMenu>(PhoneGames);
 		menu.ButtonList = B.Add<UIScrollList>("GameList");
 		foreach (UIButton b in menu.GameButtons) menu.ButtonList.AddItem((UIListItem)b);
+		// The Android app's TapIt banner (placeholder zone IDs, as the game's other ad settings hold); the in-game menus' back key hides it.
+		B.Set(B.Add<TapItAndroidPlugin>("TapIt"), new { m_bannerZoneID = "YOUR_BANNER_ZONE_ID", m_promptZoneID = "YOUR_PROMPT_ZONE_ID",
+			m_interstitialZoneID = "YOUR_INTERSTITIAL_ZONE_ID", m_bannerAlignment = TapItAndroidPlugin.AdAlignment.Bottom,
+			m_bannerAdSize = TapItAndroidPlugin.BannerAdSize.Size_320x50 });
 	}
 
 	// A game button and a description page per game; a page shows its Play and, while locked, Buy and the price.
@@ -86,6 +95,9 @@ public static class MenuScenes
 		UIButton buy = B.Button("Buy", m);
 		buy.spriteText = B.Text("BuyPrice", buy.transform);
 		UITextField user = B.Add<UITextField>("Username", l), password = B.Add<UITextField>("Password", l);
+		// The login panel's own camera, held at the phone's 3:2 aspect.
+		GameObject loginCamera = B.Obj("LoginCamera", panels.transform);
+		B.Set(loginCamera.AddComponent<ForceCameraAspect>(), new { LoginCamera = loginCamera.AddComponent<Camera>() });
 		B.Set(B.Obj("PhoneMenu").AddComponent<iPhoneNewMotherApp>(), new
 		{
 			Scroller = scroller, MiniButtons = tiles, PanelManager = panels.AddComponent<UIPanelManager>(), MotherPanel = main, LoginPanel = login,
@@ -119,7 +131,7 @@ public static class MenuScenes
 		menu.returnToGameButton = B.Button("ReturnToGame", t);
 		// Tab, then "button scene" pairs: a game's 3, 5 and 10 hands.
 		string[][] tabs = { new[] { "Aces", "UltimateAces3 UltimateAces_Root", "UltimateAces5 UltimateAces_Jacks_5", "UltimateAces10 UltimateAces_Jacks_10" },
-			new[] { "Bonus", "HyperBonus HyperBonus_Root" } };
+			new[] { "Bonus", "HyperBonus HyperBonus_Root" }, new[] { "Frenzy", "ExtraDrawFrenzy EDF_Root" } };
 		menu.Tabs = tabs.Select((tab, i) =>
 		{
 			GameObject panel = B.Obj(tab[0], t);
@@ -127,6 +139,9 @@ public static class MenuScenes
 			GameMenuTab gt = panel.AddComponent<GameMenuTab>();
 			gt.TabButton = Std.Toggle(tab[0] + "Tab", t, "Active", "Inactive");
 			gt.TabButton.defaultState = i == 0 ? 0 : 1;
+			// The tab's button with its "on" and "off" captions (GameMenuTabButton), shown as the tab is chosen.
+			gt.TabButton2 = B.Set(gt.TabButton.gameObject.AddComponent<GameMenuTabButton>(), new
+				{ Button = gt.TabButton, OnLabel = B.Text(tab[0] + "On", gt.TabButton.transform, tab[0]), OffLabel = B.Text(tab[0] + "Off", gt.TabButton.transform, tab[0]) });
 			gt.Buttons = tab.Skip(1).Select(b => B.Set(Std.Toggle(b.Split(' ')[0], panel.transform, "Active", "Inactive").gameObject.AddComponent<GameMenuButton>(),
 				new { SceneToLoad = b.Split(' ')[1] })).ToArray();
 			return gt;

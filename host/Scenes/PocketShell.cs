@@ -238,12 +238,8 @@ public static class PocketScenes
 	[Scene("Pocket3510_Root")]
 	static void Pocket3510()
 	{
-		PocketShell s = PocketShell.Build(new StdGame
-		{
-			Hands = VP3510Scenes.Settings().Hands, Family = VP3510Scenes.Settings().Family, CreditsKey = "Pocket3510_Credits", Product = G.iPhoneVP3510,
-			Betting = typeof(iPhoneComplexBettingSystem), BettingUi = typeof(Iphone3510BettingSystemInterfaceBehaviour),
-			PlayScreen = typeof(Pocket3510PlayScreen), Pick = typeof(iPhone3510PickScreenBehaviour)
-		}, true, GameMenu.Tabs3510("Pocket3510_Root"));
+		PocketShell s = PocketShell.Build(VP3510Scenes.PhoneBets(VP3510Scenes.Settings(new StdGame
+			{ CreditsKey = "Pocket3510_Credits", Product = G.iPhoneVP3510, PlayScreen = typeof(Pocket3510PlayScreen) })), true, GameMenu.Tabs3510("Pocket3510_Root"));
 		((Pocket3510PlayScreen)s.Game.Play).gameNameText = B.Text("GameName", s.Game.Play.transform, "Triple Five Ten Play").gameObject;
 	}
 

@@ -2,7 +2,8 @@
 // Super Times Pay (DSTP_Root, PocketDSTP_Root) and STP 100 (STP100_Root): the standard game with the multiply bet
 // (bet per hand, select hands, bet max), the STP dealing system, the multiplier listener with its bonus card (the
 // reel that shows the multiplier on a card), the pick screen's multiplier buttons, the hand guides scaled by the
-// multiplier and the see-pays screen. Hand count and game type are those the in-game menu chose.
+// multiplier and the see-pays screen. Hand count and game type are those the in-game menu chose (a scene a variant:
+// "STP_Bonus_5", "PocketSTP3510_Bonus_5"), a locked variant in preview.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -73,55 +74,44 @@ public static class STPScenes
 		Game(g, 1, null, typeof(iPhoneSTP3510PickHandInterface), typeof(iPhoneSTP3510SeePays));
 		var listener = B.Add<iPhoneSTP3510Listener>("Listener");
 		listener.gameType = G.iPhoneSTP3510;
-		var pays = (iPhoneSTP3510PaytableInterface)g.Panel;
-		pays.listener = listener;
-		Transform p = pays.transform;
-		pays.CreditsButton = B.Button("CreditsButton", p);
-		pays.OptionsButton = B.Button("OptionsButton", p);
-		pays.CloseButton = B.Button("CloseButton", p);
-		pays.CloseButton.Hide(true);
-		pays.CreditsButtonAds = B.Button("CreditsButtonAds", p);
-		pays.OptionsButtonAds = B.Button("OptionsButtonAds", p);
-		pays.SeePaysHelpButton = B.Button("SeePaysHelpButton", p);
-		pays.invisibleButton = B.Button("InvisibleButton", p);
-		pays.background = B.Add<PackedSprite>("MenuBackground", p);
-		((iPhoneSTP3510PickHandInterface)PickScreen).toggleMultiply = B.Button("PickMultiply", PickScreen.Panel.transform);
+		VP3510Scenes.PhonePanel((iPhoneSTP3510PaytableInterface)g.Panel, listener);
+		((iPhoneSTP3510PickHandInterface)PickScreen).toggleMultiply = PhoneToggle();
 		var blink = B.Add<iPhoneSTP3510MultiplyBlink>("MultiplyBox");
 		blink.background = B.Add<PackedSprite>("MultiplyBoxBackground", blink.transform);
 		blink.title = B.Text("MultiplyBoxTitle", blink.transform, "SUPER TIMES PAY");
 		blink.multiplyLabel = B.Text("MultiplyBoxLabel", blink.transform, "MULTIPLY");
 	}
 
-	static readonly GT[] Families = { GT.Jacks, GT.Bonus, GT.BonusDeluxe, GT.DoubleBonus, GT.DoubleDoubleBonus, GT.Deuces };
-
-	static GameMenu.Tab[] Tabs(string scene, int[] hands)
+	/// <summary>The phone pick screen's Multiply toggle "PickMultiply": the code switches it off when the screen closes and
+	/// leaves it to the panel, which deactivates all its children on dismiss, to switch it on again on bring in.</summary>
+	static UIButton PhoneToggle()
 	{
-		return hands.Select(h => GameMenu.T("Hands" + h, Families.Select(f => GameMenu.V(f.ToString() + h, scene, f == GT.Jacks, h, f)).ToArray())).ToArray();
+		PickScreen.Panel.deactivateAllOnDismiss = true;
+		return B.Button("PickMultiply", PickScreen.Panel.transform);
 	}
 
+	static readonly GT[] Families = { GT.Jacks, GT.Bonus, GT.BonusDeluxe, GT.DoubleBonus, GT.DoubleDoubleBonus, GT.Deuces };
+
 	/// <summary>The tablet game and its in-game menu (More Games): tabs Hands3.., a button a family ("Bonus5"),
-	/// each loading the scene again with that hand count and family.</summary>
+	/// each loading its own scene ("STP_Bonus_5", 3 hands of Jacks the root); Jacks is free, a locked variant opens
+	/// in the preview overlay until bought.</summary>
 	public static Action<StdGame> Menu<M>(string scene, params int[] hands) where M : GameMenuBehaviour
 	{
 		return g =>
 		{
 			g.Build();
 			g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
-			M m = GameMenu.Build<M>(g.Product, Tabs(scene, hands));
-			m.bLoadSeparateScenes = false;
-			m.AllLevelsSceneName = scene;
+			GameMenu.Vp3510<M>(g.Product, scene, Families, hands);
+			GameMenu.Preview(g.Product, null, g.Play.PayTableHelpButton);
 		};
 	}
 
-	/// <summary>The game in the phone shell (iMother's STP, Double STP, Super Triple Play), its menu as above.</summary>
-	public static Action<StdGame> Pocket(string scene, params int[] hands)
+	/// <summary>The game in the phone shell (iMother's STP, Double STP, Super Triple Play), its menu's tabs as above, a
+	/// scene each variant ("{root less _Root}_{Family}_{hands}", 3 hands of Jacks the root): Jacks is free, a locked
+	/// variant opens in the shell's preview until bought.</summary>
+	public static Action<StdGame> Pocket(string root, params int[] hands)
 	{
-		return g =>
-		{
-			PocketShell s = PocketShell.Build(g, false, Tabs(scene, hands));
-			s.Menu.bLoadSeparateScenes = false;
-			s.Menu.AllLevelsSceneName = scene;
-		};
+		return g => PocketShell.Build(g, false, GameMenu.Tabs3510(root, Families, hands));
 	}
 
 	[Scene("PocketSTP3510_Root")]
@@ -130,7 +120,7 @@ public static class STPScenes
 		StdGame g = New(G.iPhoneSTP3510, "PocketSTP3510_Credits");
 		g.PlayScreen = typeof(iPhoneSTPPlayInterface);
 		Game(g, 1, null, typeof(iPhoneSTP3510PickHandInterface), typeof(iPhoneSTP3510SeePays), Pocket("PocketSTP3510_Root", 3, 5, 10));
-		((iPhoneSTP3510PickHandInterface)PickScreen).toggleMultiply = B.Button("PickMultiply", PickScreen.Panel.transform);
+		((iPhoneSTP3510PickHandInterface)PickScreen).toggleMultiply = PhoneToggle();
 	}
 
 	[Scene("PocketDSTP_Root")]
@@ -140,11 +130,39 @@ public static class STPScenes
 		g.PlayScreen = typeof(iPhoneSTPPlayInterface);
 		Double(g, typeof(iPhoneDSTPEventListener), typeof(iPhoneDSTPPickHandScreen), typeof(iPhoneDSTPSeePays), Pocket("PocketDSTP_Root", 3, 5, 10));
 		var pick = (iPhoneDSTPPickHandScreen)PickScreen;
-		pick.toggleMultiply = B.Button("PickMultiply", pick.Panel.transform);
+		pick.toggleMultiply = PhoneToggle();
 		pick.drawMultiplyButtons = new[] { 1, 2, 3, 4, 5, 8, 10 }.Select(m => B.Button("PickDrawMultiply" + m, pick.Panel.transform)).ToArray();
 		pick.dealMultiplyLabel = B.Text("PickDealLabel", pick.Panel.transform);
 		pick.drawMultiplyLabel = B.Text("PickDrawLabel", pick.Panel.transform);
 	}
+
+	// The tablet menus' variant scenes.
+	[Scene("STP_Jacks_5")] static void TJ5() { Tablet(); } [Scene("STP_Jacks_10")] static void TJ10() { Tablet(); }
+	[Scene("STP_Bonus_3")] static void TB3() { Tablet(); } [Scene("STP_Bonus_5")] static void TB5() { Tablet(); } [Scene("STP_Bonus_10")] static void TB10() { Tablet(); }
+	[Scene("STP_BonusDeluxe_3")] static void TBD3() { Tablet(); } [Scene("STP_BonusDeluxe_5")] static void TBD5() { Tablet(); } [Scene("STP_BonusDeluxe_10")] static void TBD10() { Tablet(); }
+	[Scene("STP_DoubleBonus_3")] static void TDB3() { Tablet(); } [Scene("STP_DoubleBonus_5")] static void TDB5() { Tablet(); } [Scene("STP_DoubleBonus_10")] static void TDB10() { Tablet(); }
+	[Scene("STP_DoubleDoubleBonus_3")] static void TDDB3() { Tablet(); } [Scene("STP_DoubleDoubleBonus_5")] static void TDDB5() { Tablet(); } [Scene("STP_DoubleDoubleBonus_10")] static void TDDB10() { Tablet(); }
+	[Scene("STP_Deuces_3")] static void TD3() { Tablet(); } [Scene("STP_Deuces_5")] static void TD5() { Tablet(); } [Scene("STP_Deuces_10")] static void TD10() { Tablet(); }
+	[Scene("DSTP_Jacks_5")] static void WJ5() { Double(); } [Scene("DSTP_Jacks_10")] static void WJ10() { Double(); }
+	[Scene("DSTP_Bonus_3")] static void WB3() { Double(); } [Scene("DSTP_Bonus_5")] static void WB5() { Double(); } [Scene("DSTP_Bonus_10")] static void WB10() { Double(); }
+	[Scene("DSTP_BonusDeluxe_3")] static void WBD3() { Double(); } [Scene("DSTP_BonusDeluxe_5")] static void WBD5() { Double(); } [Scene("DSTP_BonusDeluxe_10")] static void WBD10() { Double(); }
+	[Scene("DSTP_DoubleBonus_3")] static void WDB3() { Double(); } [Scene("DSTP_DoubleBonus_5")] static void WDB5() { Double(); } [Scene("DSTP_DoubleBonus_10")] static void WDB10() { Double(); }
+	[Scene("DSTP_DoubleDoubleBonus_3")] static void WDDB3() { Double(); } [Scene("DSTP_DoubleDoubleBonus_5")] static void WDDB5() { Double(); } [Scene("DSTP_DoubleDoubleBonus_10")] static void WDDB10() { Double(); }
+	[Scene("DSTP_Deuces_3")] static void WD3() { Double(); } [Scene("DSTP_Deuces_5")] static void WD5() { Double(); } [Scene("DSTP_Deuces_10")] static void WD10() { Double(); }
+
+	// The Pocket menus' variant scenes.
+	[Scene("PocketSTP3510_Jacks_5")] static void SJ5() { PocketStp(); } [Scene("PocketSTP3510_Jacks_10")] static void SJ10() { PocketStp(); }
+	[Scene("PocketSTP3510_Bonus_3")] static void SB3() { PocketStp(); } [Scene("PocketSTP3510_Bonus_5")] static void SB5() { PocketStp(); } [Scene("PocketSTP3510_Bonus_10")] static void SB10() { PocketStp(); }
+	[Scene("PocketSTP3510_BonusDeluxe_3")] static void SBD3() { PocketStp(); } [Scene("PocketSTP3510_BonusDeluxe_5")] static void SBD5() { PocketStp(); } [Scene("PocketSTP3510_BonusDeluxe_10")] static void SBD10() { PocketStp(); }
+	[Scene("PocketSTP3510_DoubleBonus_3")] static void SDB3() { PocketStp(); } [Scene("PocketSTP3510_DoubleBonus_5")] static void SDB5() { PocketStp(); } [Scene("PocketSTP3510_DoubleBonus_10")] static void SDB10() { PocketStp(); }
+	[Scene("PocketSTP3510_DoubleDoubleBonus_3")] static void SDDB3() { PocketStp(); } [Scene("PocketSTP3510_DoubleDoubleBonus_5")] static void SDDB5() { PocketStp(); } [Scene("PocketSTP3510_DoubleDoubleBonus_10")] static void SDDB10() { PocketStp(); }
+	[Scene("PocketSTP3510_Deuces_3")] static void SD3() { PocketStp(); } [Scene("PocketSTP3510_Deuces_5")] static void SD5() { PocketStp(); } [Scene("PocketSTP3510_Deuces_10")] static void SD10() { PocketStp(); }
+	[Scene("PocketDSTP_Jacks_5")] static void DJ5() { PocketDouble(); } [Scene("PocketDSTP_Jacks_10")] static void DJ10() { PocketDouble(); }
+	[Scene("PocketDSTP_Bonus_3")] static void DB3() { PocketDouble(); } [Scene("PocketDSTP_Bonus_5")] static void DB5() { PocketDouble(); } [Scene("PocketDSTP_Bonus_10")] static void DB10() { PocketDouble(); }
+	[Scene("PocketDSTP_BonusDeluxe_3")] static void DBD3() { PocketDouble(); } [Scene("PocketDSTP_BonusDeluxe_5")] static void DBD5() { PocketDouble(); } [Scene("PocketDSTP_BonusDeluxe_10")] static void DBD10() { PocketDouble(); }
+	[Scene("PocketDSTP_DoubleBonus_3")] static void DDB3() { PocketDouble(); } [Scene("PocketDSTP_DoubleBonus_5")] static void DDB5() { PocketDouble(); } [Scene("PocketDSTP_DoubleBonus_10")] static void DDB10() { PocketDouble(); }
+	[Scene("PocketDSTP_DoubleDoubleBonus_3")] static void DDDB3() { PocketDouble(); } [Scene("PocketDSTP_DoubleDoubleBonus_5")] static void DDDB5() { PocketDouble(); } [Scene("PocketDSTP_DoubleDoubleBonus_10")] static void DDDB10() { PocketDouble(); }
+	[Scene("PocketDSTP_Deuces_3")] static void DD3() { PocketDouble(); } [Scene("PocketDSTP_Deuces_5")] static void DD5() { PocketDouble(); } [Scene("PocketDSTP_Deuces_10")] static void DD10() { PocketDouble(); }
 
 	public static STPEventListener Listener;
 	public static STPPickHandScreen PickScreen;
@@ -154,14 +172,13 @@ public static class STPScenes
 	/// <summary>The STP parts of StdGame; the hand count and family are those the menu chose.</summary>
 	public static StdGame New(G product, string credits)
 	{
-		return new StdGame
+		return VP3510Scenes.Settings(new StdGame
 		{
-			Hands = SceneSettingsBehaviour.GetHandCount(), Family = SceneSettingsBehaviour.GetGameType(), CreditsKey = credits, Product = product,
-			Audio = typeof(STPAudioManager), Betting = typeof(STPHandBettingSystem), BettingUi = typeof(STPBettingSystemInterface),
+			CreditsKey = credits, Product = product, Audio = typeof(STPAudioManager), Betting = typeof(STPHandBettingSystem), BettingUi = typeof(STPBettingSystemInterface),
 			Dealing = typeof(STPDealingSystem), Deck = typeof(STPDealingSystemInterface), Hand = typeof(STPHand),
 			HandUi = typeof(STPNoSplitHandInterface), PlayScreen = typeof(STPPlayInterfaceBehaviour),
 			SeePays = null, HandGuides = null, Pick = null, StopLight = typeof(NoStopLightBehaviour),
-		};
+		});
 	}
 
 	/// <summary>Builds the game with the multiply bet (up to multiplyMax a hand), per-hand multipliers, the
@@ -279,51 +296,34 @@ public static class SuperTriplePlayScenes
 		Game(G.iPhoneSuperTriplePlay, "PocketSuperTriplePlay_Credits", typeof(iPhoneSplitBetBettingSystem), typeof(iPhoneSuperTriplePlaySeePays), STPScenes.Pocket("PocketSuperTriplePlay_Root", 3));
 	}
 
+	// The Pocket menu's variant scenes.
+	[Scene("PocketSuperTriplePlay_Bonus_3")] static void PB3() { Pocket(); }
+	[Scene("PocketSuperTriplePlay_BonusDeluxe_3")] static void PBD3() { Pocket(); }
+	[Scene("PocketSuperTriplePlay_DoubleBonus_3")] static void PDB3() { Pocket(); }
+	[Scene("PocketSuperTriplePlay_DoubleDoubleBonus_3")] static void PDDB3() { Pocket(); }
+	[Scene("PocketSuperTriplePlay_Deuces_3")] static void PD3() { Pocket(); }
+
 	public static StdGame Game(G product, string credits, Type betting, Type seePays, Action<StdGame> build)
 	{
 		StdGame g = new StdGame
 		{
-			Family = SceneSettingsBehaviour.GetGameType(), CreditsKey = credits, MaxBet = 6, Product = product,
+			Family = VP3510Scenes.Settings().Family, CreditsKey = credits, MaxBet = 6, Product = product,
 			Betting = betting, HandUi = typeof(SuperTriplePlaySplitHandInterfaceBehaviour), SeePays = null, HandGuides = null,
 			StopLight = typeof(NoStopLightBehaviour),
 		};
 		(build ?? (x => x.Build()))(g);
 		foreach (PayTableBehaviour t in g.PayTables) VP100Scenes.Widen(t, 6, false);
 		B.Add<BonusManager>("BonusManager");
-		var rows = Std.HandsOf(g.Tables[0]);
-		var guides = B.Add<HandGuidesInterfaceBehaviour>("HandGuides");
-		guides.HandGuides = rows.Select(h =>
+		// The split-bet rows with a bonus panel each (shown at the sixth coin).
+		foreach (SuperTriplePlaySplitBetHandGuideBehaviour r in Std.HandGuides(Std.HandsOf(g.Tables[0]), null, typeof(SuperTriplePlaySplitBetHandGuideBehaviour)).HandGuides)
 		{
-			var r = B.Add<SuperTriplePlaySplitBetHandGuideBehaviour>("Guide" + h, guides.transform);
-			r.Hand = h;
-			r.HandByName = h.ToString();
-			r.EqualBG = B.Add<PackedSprite>("Equal", r.transform);
-			r.EqualLabel = B.Text("EqualPays", r.EqualBG.transform);
 			r.EqualBGBonus = B.Add<PackedSprite>("EqualBonus", r.transform);
 			r.EqualLabelBonus = B.Text("EqualBonusPays", r.EqualBGBonus.transform);
-			r.SplitBG = B.Add<PackedSprite>("Split", r.transform);
-			r.HighBetLabel = B.Text("HighPays", r.SplitBG.transform);
-			r.LowBetLabel = B.Text("LowPays", r.SplitBG.transform);
 			r.SplitBGBonus = B.Add<PackedSprite>("SplitBonus", r.transform);
 			r.HighBetLabelBonus = B.Text("HighBonusPays", r.SplitBGBonus.transform);
 			r.LowBetLabelBonus = B.Text("LowBonusPays", r.SplitBGBonus.transform);
-			return (HandGuideBehaviour)r;
-		}).ToArray();
-		GameObject go = B.Obj("SeePayTable");
-		var s = (SuperTriplePlaySeePayTableInterfaceBehaviour)go.AddComponent(seePays);
-		Transform p = (s.SeePayTableInterface = B.Obj("SeePayTablePanel", go.transform)).transform;
-		s.Row = B.Text("SeePaysRow", go.transform).gameObject;
-		s.Value = B.Text("SeePaysValue", go.transform).gameObject;
-		s.Super = B.Text("SeePaysSuper", go.transform, "SUPER").gameObject;
-		s.RedColumn = B.Add<PackedSprite>("SeePaysRed", go.transform).gameObject;
-		s.BlueColumn = B.Add<PackedSprite>("SeePaysBlue", go.transform).gameObject;
-		s.NameColumn = B.Add<PackedSprite>("SeePaysNames", p);
-		s.NameColumn.width = 300;
-		s.BetLabel = B.Text("SeePaysBet", p);
-		s.BetUpButton = B.Button("SeePaysBetUp", p, s, "BetUp");
-		s.BetDownButton = B.Button("SeePaysBetDown", p, s, "BetDown");
-		B.Button("SeePaysReturn", p, s, "Return");
-		B.Button("SeePaysHelp", p, s, "Help");
+		}
+		Std.CloningSeePays<SuperTriplePlaySeePayTableInterfaceBehaviour>(seePays);
 		return g;
 	}
 }

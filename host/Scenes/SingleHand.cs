@@ -59,32 +59,7 @@ public static class SingleHandScenes
 		play.gameMode = g.Family;
 
 		var l = (SH_LittleSeePayTableInterfaceBehaviour)B.Obj("LittlePayTable").AddComponent(little);
-		Templates(l.transform, "Little", out l.Row, out l.Value, out l.RedColumn, out l.BlueColumn);
-		l.SeePayTableInterface = l.gameObject;
-		l.NameColumn = B.Add<PackedSprite>("LittleNames", l.transform);
-		l.NameColumn.width = 300;
-
-		var s = B.Add<SH_SeePayTableInterfaceBehaviour>("SeePayTable");
-		Templates(s.transform, "SeePays", out s.Row, out s.Value, out s.RedColumn, out s.BlueColumn);
-		s.Super = B.Text("SeePaysSuper", s.transform, "SUPER").gameObject;
-		s.Super.SetActive(false);
-		Transform panel = B.Obj("SeePayTablePanel", s.transform).transform;
-		s.SeePayTableInterface = panel.gameObject;
-		s.NameColumn = B.Add<PackedSprite>("SeePaysNames", s.transform);
-		s.NameColumn.width = 300;
-		s.BetLabel = B.Text("SeePaysBet", panel);
-		s.BetUpButton = B.Button("SeePaysBetUp", panel, s, "BetUp");
-		s.BetDownButton = B.Button("SeePaysBetDown", panel, s, "BetDown");
-		B.Button("SeePaysReturn", panel, s, "Return");
-		B.Button("SeePaysHelp", panel, s, "Help");
-	}
-
-	/// <summary>The row, value and column templates that a pay table clones (named "{prefix}Row" ...).</summary>
-	static void Templates(Transform t, string prefix, out GameObject row, out GameObject value, out GameObject red, out GameObject blue)
-	{
-		row = B.Text(prefix + "Row", t).gameObject;
-		value = B.Text(prefix + "Value", t).gameObject;
-		red = B.Add<PackedSprite>(prefix + "Red", t).gameObject;
-		blue = B.Add<PackedSprite>(prefix + "Blue", t).gameObject;
+		Std.Templates(l, "Little", l.transform).SeePayTableInterface = l.gameObject;
+		Std.CloningSeePays<SH_SeePayTableInterfaceBehaviour>().Super.SetActive(false);
 	}
 }

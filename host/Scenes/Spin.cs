@@ -11,7 +11,14 @@ using G = InAppPurchasingBehaviour.GamePurchaseType;
 public static class SpinScenes
 {
 	[Scene("Spin_Root")]
-	static void Spin() { Finish(Game(1, G.VPSpin, "Spin_Credits").Build()); }
+	static void Spin()
+	{
+		Finish(Game(1, G.VPSpin, "Spin_Credits").Build());
+		// The developers' aids of the reels' game: the peek counter (the deal and draw peeks that feed the reels) and the
+		// hand analyser's check (HandAnalyzer marks a line's winning cards).
+		B.Add<TestPeekListener>("PeekTest");
+		B.Add<HandAnalyzerTester>("HandAnalyzerTest");
+	}
 
 	[Scene("TripleSpin_Root")]
 	static void TripleSpin() { Finish(Game(3, G.TripleSpin, "TripleSpin_Credits", typeof(TripleSpinPlayInterface)).Build()); }
@@ -113,7 +120,13 @@ public static class SpinScenes
 		}
 
 
-		if (games > 1) PayBoxColumn(B.Add<TripleSpinGameStateController>("GameStateController"));
+		if (games > 1)
+		{
+			var centre = (SpinHandInterfaceBehaviour)g.Dealer.Hands[0].Interface;
+			// Triple Spin's inspector test hooks on the first game's highlight, first line and the pay boxes (reset when it wakes).
+			B.Set(B.Add<SpinTestBehaviour>("SpinTest"), new { payBoxController = PayBoxColumn(B.Add<TripleSpinGameStateController>("GameStateController")),
+				cardHighlight = centre.cardHighlight, bet = centre.BetLines[0] });
+		}
 		return g;
 	}
 
@@ -192,7 +205,7 @@ public static class SpinScenes
 	}
 
 	/// <summary>Triple Spin's stacked pay boxes ("PayBoxes"): a box kind per result, cloned under the top marker.</summary>
-	static void PayBoxColumn(TripleSpinGameStateController state)
+	static TripleSpinPayBoxController PayBoxColumn(TripleSpinGameStateController state)
 	{
 		var c = B.Add<TripleSpinPayBoxController>("PayBoxes");
 		c.gameStateController = state;
@@ -206,5 +219,6 @@ public static class SpinScenes
 				typeof(TripleSpinPayBox).GetField(n + "Label").SetValue(box, B.Text(n, box.transform));
 			return box;
 		}).ToArray();
+		return c;
 	}
 }

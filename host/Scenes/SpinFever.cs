@@ -60,6 +60,7 @@ public static class SpinFeverScenes
 			PickButton = play.PickButton.gameObject,
 		});
 		panel.countDownBackground.Hide(true);
+		B.Text("SpinPrompt", s, "SPIN YOUR WINS!").gameObject.AddComponent<TextBlink>();   // blinks once a second
 
 		var win = panel.winPanel = Std.Drawn<SpinFeverWinPanel>("WheelWinPanel", null);
 		foreach (string n in new[] { "RedValueText", "RedMultiplierText", "RedTotalText", "YellowValueText", "YellowMultiplierText", "YellowTotalText",

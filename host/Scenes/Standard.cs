@@ -130,6 +130,10 @@ public static class Std
 			"F112SF2 8/5 RoyalFlush 250 StraightFlush 100 FourOfAKind_Aces 240 FourOfAKind_234 120 FourOfAKind_5ThruK 50 FullHouse 8 Flush 5 Straight 4 ThreeOfAKind 3 TwoPair 1 JacksOrBetter 1" } },
 	};
 
+	/// <summary>The family's published pays under the given pay-table names (a name a variant), for a game whose
+	/// tables are named apart.</summary>
+	public static string[] Renamed(GT family, string[] names) { return Pays[family].Select((s, i) => names[i] + s.Substring(s.IndexOf(' '))).ToArray(); }
+
 	/// <summary>The hands a pay-table spec pays, in its order.</summary>
 	public static EvalManagerBehaviour.HandResultType[] HandsOf(string spec)
 	{
@@ -197,15 +201,70 @@ public static class Std
 		return s;
 	}
 
-	/// <summary>"HandGuides": a split-bet row per hand (Equal label, or High/Low labels when the bets split), and
-	/// the split/non-split bet headers of a SplitBetBettingSystem, when one is given.</summary>
-	public static HandGuidesInterfaceBehaviour HandGuides(EvalManagerBehaviour.HandResultType[] hands, SplitBetBettingSystem split = null)
+	/// <summary>The row, value and column templates of a see-pays screen that clones them per hand and bet (the
+	/// SH_, Super Triple Play and little pay tables; fields Row, Value, RedColumn, BlueColumn, NameColumn), named
+	/// "{prefix}Row", "{prefix}Value", "{prefix}Red", "{prefix}Blue" on s, and its names column "{prefix}Names", 300 wide, under names.</summary>
+	public static T Templates<T>(T s, string prefix, Transform names) where T : MonoBehaviour
+	{
+		Transform t = s.transform;
+		return B.Set(s, new
+		{
+			Row = B.Text(prefix + "Row", t).gameObject, Value = B.Text(prefix + "Value", t).gameObject, RedColumn = B.Add<PackedSprite>(prefix + "Red", t).gameObject,
+			BlueColumn = B.Add<PackedSprite>(prefix + "Blue", t).gameObject, NameColumn = B.Set(B.Add<PackedSprite>(prefix + "Names", names), new { width = 300f })
+		});
+	}
+
+	/// <summary>"SeePayTable" of that cloning kind (type T): the "SeePays" templates and "SeePaysSuper" (the bonus column's
+	/// mark, "SUPER") on it, its panel "SeePayTablePanel" with the names column, SeePaysBet, SeePaysBetUp/Down,
+	/// SeePaysReturn and SeePaysHelp.</summary>
+	public static T CloningSeePays<T>(Type type = null) where T : MonoBehaviour
+	{
+		var s = (T)B.Obj("SeePayTable").AddComponent(type ?? typeof(T));
+		Transform panel = B.Obj("SeePayTablePanel", s.transform).transform;
+		Templates(s, "SeePays", panel);
+		B.Set(s, new
+		{
+			Super = B.Text("SeePaysSuper", s.transform, "SUPER").gameObject, SeePayTableInterface = panel.gameObject, BetLabel = B.Text("SeePaysBet", panel),
+			BetUpButton = B.Button("SeePaysBetUp", panel, s, "BetUp"), BetDownButton = B.Button("SeePaysBetDown", panel, s, "BetDown")
+		});
+		B.Button("SeePaysReturn", panel, s, "Return");
+		B.Button("SeePaysHelp", panel, s, "Help");
+		return s;
+	}
+
+	/// <summary>"SeePayTable" of a see-pays type that clones its rows, values and columns from templates (NewSeePayTableInterfaceBehaviour
+	/// and its kind): the templates, the name column, Bet up/down ("SeePaysBetUp"/"SeePaysBetDown"), "SeePaysReturn", "SeePaysHelp".</summary>
+	public static MonoBehaviour TemplateSeePays(Type type)
+	{
+		GameObject go = B.Obj("SeePayTable");
+		var s = (MonoBehaviour)go.AddComponent(type);
+		GameObject panel = B.Obj("SeePayTablePanel", go.transform);
+		PackedSprite name = B.Add<PackedSprite>("NameColumn", panel.transform);
+		name.width = 300;
+		Func<string, GameObject> column = n => { GameObject c = Prefab(n, typeof(PackedSprite)); c.GetComponent<PackedSprite>().width = 130; return c; };
+		B.Set(s, new
+		{
+			Row = Prefab("SeePaysRow", typeof(SpriteText)), Value = Prefab("SeePaysValue", typeof(SpriteText)),
+			RedColumn = column("SeePaysRed"), BlueColumn = column("SeePaysBlue"), SeePayTableInterface = panel, NameColumn = name,
+			BetLabel = B.Text("SeePaysBet", panel.transform),
+			BetUpButton = B.Button("SeePaysBetUp", panel.transform, s, "BetUp"), BetDownButton = B.Button("SeePaysBetDown", panel.transform, s, "BetDown"),
+		});
+		B.Button("SeePaysReturn", panel.transform, s, "Return");
+		B.Button("SeePaysHelp", panel.transform, s, "Help");
+		var phone = s as iPhoneSeePayTableInterfaceBehaviour;
+		if (phone != null) phone.gameFamily = B.Text("SeePaysFamily", panel.transform);   // the phone's names the table's game
+		return s;
+	}
+
+	/// <summary>"HandGuides": a split-bet row per hand (Equal label, or High/Low labels when the bets split) of type row
+	/// (default SplitBetHandGuideBehaviour), and the split/non-split bet headers of a SplitBetBettingSystem, when one is given.</summary>
+	public static HandGuidesInterfaceBehaviour HandGuides(EvalManagerBehaviour.HandResultType[] hands, SplitBetBettingSystem split = null, Type row = null)
 	{
 		GameObject go = B.Obj("HandGuides");
 		var g = go.AddComponent<HandGuidesInterfaceBehaviour>();
 		g.HandGuides = hands.Select(h =>
 		{
-			SplitBetHandGuideBehaviour r = B.Add<SplitBetHandGuideBehaviour>("Guide" + h, go.transform);
+			var r = (SplitBetHandGuideBehaviour)B.Obj("Guide" + h, go.transform).AddComponent(row ?? typeof(SplitBetHandGuideBehaviour));
 			r.Hand = h;
 			r.HandByName = h.ToString();
 			r.EqualBG = B.Add<PackedSprite>("Equal", r.transform);
@@ -323,6 +382,10 @@ public class StdGame
 	public Type StopLightUi = typeof(StopLightInterfaceBehaviour), StopLightStats = typeof(StopLightStatsBehaviour);
 	/// <summary>The pay-table specs of the panel (default: the family's, Std.Pays); the first is the default table.</summary>
 	public string[] Tables;
+	/// <summary>Optional parts of the play screen: the prompts shown between hands ("Prompts": "DealPrompt" blinking,
+	/// "BetPrompt" shown while waiting for a deal) and a label of this type naming the pay table's game ("GameMode").</summary>
+	public bool Prompts;
+	public Type GameMode;
 
 	public GameStateManagerBehaviour State;
 	public DealingSystem Dealer;
@@ -332,6 +395,7 @@ public class StdGame
 	public CreditsAndPaytablesInterfaceBehaviour Panel;
 	public PayTableBehaviour[] PayTables;
 	public StopLightBehaviour Light;
+	public HelpScreenInterfaceBehaviour HelpScreen;
 
 	public StdGame Build()
 	{
@@ -360,11 +424,12 @@ public class StdGame
 		if (PlayScreen != null) BuildPlayScreen();
 		if (Credits != null) BuildCredits();
 		EvalManagerBehaviour.HandResultType[] hands = Std.HandsOf(Tables[0]);
-		if (SeePays != null) Std.SeePays(hands, SeePays);
+		if (SeePays != null && typeof(SeePayTableInterfaceBehaviour).IsAssignableFrom(SeePays)) Std.SeePays(hands, SeePays);
+		else if (SeePays != null) Std.TemplateSeePays(SeePays);
 		if (HandGuides != null) Std.HandGuides(hands, Bets as SplitBetBettingSystem);
 		if (PayTableHelp != null) Std.PayTableHelp(Family, PayTableHelp == typeof(PayTableHelpInterfaceBehaviour) ? null : PayTableHelp);
 		if (About != null) Std.About();
-		if (Help != null) Std.Help(Help, Std.HelpPages);
+		if (Help != null) HelpScreen = Std.Help(Help, Std.HelpPages);
 		if (Pick != null) Std.Pick(Pick);
 		Light = (StopLightBehaviour)Add("StopLight", StopLight);
 		if (Light != null) Light.GameType = Product;
@@ -396,6 +461,12 @@ public class StdGame
 		Play.WinLabelLabel = B.Text("WinLabel", p);
 		Play.BetLabel = B.Text("BetLabel", p);
 		Play.gameType = Product;
+		if (GameMode != null) B.Text("GameMode", p).gameObject.AddComponent(GameMode);
+		if (!Prompts) return;
+		Transform prompts = B.Obj("Prompts", p).transform;
+		prompts.gameObject.AddComponent<DisableMe>();
+		Std.Drawn<PackedSprite>("DealPrompt", prompts).gameObject.AddComponent<BlinkBehaviour>();
+		Std.Drawn<PackedSprite>("BetPrompt", prompts).gameObject.AddComponent<OnlyShowDuringWaitForDeal>();
 	}
 
 	void BuildCredits()
@@ -418,5 +489,12 @@ public class StdGame
 			return b;
 		}).ToArray();
 		PayTables = s.PayTableButtons.Select(b => b.GetComponent<PayTableBehaviour>()).ToArray();
+		var c = s as CompilationCreditsAndPaytablesInterfaceBehaviour;
+		if (c == null) return;
+		// The compilation's panel: Credits and Paytables open their button sets over a dark cover, Close shuts them.
+		c.creditsButton = B.Button("CreditsButton", p);
+		c.paytablesButton = B.Button("PaytablesButton", p);
+		c.CloseButton = B.Button("CloseButton", p);
+		c.transparentBlack = B.Add<SimpleSprite>("TransparentBlack", p);
 	}
 }

@@ -42,6 +42,16 @@ public static class StopLightParts
 		ui.GameTypeLabels = new[] { ui.GameTypeLabel };
 		ui.MiniBacks = Enumerable.Range(0, 5).Select(i => B.Button("MiniBack" + i, p)).ToArray();
 		g.Light.Interface = ui;
+		var phone = ui as iPhoneStopLightInterfaceBehaviour;
+		if (phone != null)
+			// The phone's panel (its listener is the scene's): the logo, Purchase Now (unlocks through the listener while
+			// locked), the prompt, the backgrounds and its More Games button; it turns the light on when it wakes.
+			B.Set(phone, new
+			{
+				logo = B.Button("LightLogo", p), purchaseNow = B.Button("LightPurchaseNow", p), prompText = B.Text("LightPrompt", p),
+				background = B.Add<PackedSprite>("LightBackground", p), backgroundSmall = B.Add<PackedSprite>("LightBackgroundSmall", p),
+				MoreGamesButton = B.Button("LightMoreGames", p), stoplightBehaviour = g.Light
+			});
 		return ui;
 	}
 }

@@ -31,10 +31,10 @@ public static class UltimateAcesScenes
 		StdGame g = new StdGame
 		{
 			Hands = w.Length == 3 ? int.Parse(w[2]) : 3, Family = family, CreditsKey = "UltimateAces_Credits", BonusBet = 5, Product = G.UltimateAces,
-			Tables = Std.Pays[family].Select((s, i) => Families[family][i] + s.Substring(s.IndexOf(' '))).ToArray(),
+			Tables = Std.Renamed(family, Families[family]),
 			Controller = null, Audio = null, Betting = typeof(UltimateAcesBettingSystem), Dealing = typeof(UltimateAcesDealingSystem),
 			Hand = typeof(UltimateAcesHand), HandUi = typeof(UltimateAcesHandInterfaceBehaviour), PlayScreen = typeof(PlayScreenInterfaceBehaviour),
-			StopLight = typeof(NoStopLightBehaviour)
+			StopLight = typeof(NoStopLightBehaviour), Credits = Reached.Panel()   // the compilation's panel when the selector opened it
 		}.Build();
 		g.Bets.IgnoreBonusInPayTables = true;
 		g.Bets.bPermitPerHandMultipliers = true;
@@ -42,6 +42,12 @@ public static class UltimateAcesScenes
 		B.Button("BetOnePlayButton", p, g.Bets, "BetOne_PlayButtonClick");
 		B.Button("BetAllHandsPlayButton", p, g.Bets, "BetAllHands_PlayButtonClick");
 		g.Play.MoreGamesButton = B.Button("MoreGamesButton", p);
+		// "BET MAX" asks for the maximum until every hand has it; "MAX BET" shows at the maximum (hidden while a multiplier flies).
+		GameObject ask = Std.Drawn<PackedSprite>("BetMaxPrompt", p).gameObject, max = Std.Drawn<PackedSprite>("MaxBetSign", p).gameObject;
+		ask.AddComponent<SpriteText>().Text = "BET MAX";
+		ask.AddComponent<BetMaxToHideMe>();
+		max.AddComponent<SpriteText>().Text = "MAX BET";
+		max.AddComponent<BetMaxToShowMe>();
 
 		var audio = (UltimateAcesAudioManagerBehaviour)Std.Audio(typeof(UltimateAcesAudioManagerBehaviour));
 		Func<string, AudioClip> clip = n => new AudioClip { name = n, length = 1f };
@@ -57,9 +63,7 @@ public static class UltimateAcesScenes
 			MultiplierSprites = Enumerable.Range(1, 10).Select(i => B.Add<PackedSprite>("Multiplier" + i, c.transform)).ToArray(), AllHands = B.Add<PackedSprite>("AllHands", c.transform)
 		});
 
-		if (UnityEngine.Object.FindObjectOfType<CompilationGameMenuBehaviour>() != null) GameMenu.Blank(G.UltimateAces);
-		else GameMenu.Build<GameMenuBehaviour>(G.UltimateAces, new[] { 3, 5, 10 }.Select(h => GameMenu.T("Hands" + h, Families.Keys.Select(f =>
-			GameMenu.V(f.ToString() + h, h == 3 && f == GT.Jacks ? "UltimateAces_Root" : "UltimateAces_" + f + "_" + h, f == GT.Jacks, h, f)).ToArray())).ToArray());
+		if (!GameMenu.FromSelector(G.UltimateAces)) GameMenu.Vp3510<GameMenuBehaviour>(G.UltimateAces, "UltimateAces_Root", Families.Keys.ToArray());
 	}
 
 	[Scene("UltimateAces_Jacks_5")] static void J5() { Game(); }

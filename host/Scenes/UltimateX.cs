@@ -1,7 +1,9 @@
 // Ultimate X (issue 15): "UltimateX_Root" (the tablet's: Select Hands / Bet Per Hand / Bet Max; the bonus bet, a
 // second five coins a hand, earns each winning hand a multiplier for its next deal) and "PocketUltimateX_Root" (the
-// phone's, in the phone shell: always the maximum on every hand). Both play the hand count and family that
-// SceneSettingsBehaviour holds; the in-game menu (tabs Hands3/5/10, buttons "{Family}{hands}") sets them and reloads.
+// phone's, in the phone shell: always the maximum on every hand). The in-game menu has tabs Hands3/5/10, buttons
+// "{Family}{hands}": the tablet's sets SceneSettingsBehaviour's hand count and family and reloads its scene; the phone's
+// loads a scene a variant ("PocketUltimateX_Bonus_5"; 3 hands of Jacks is the root), a locked one in the shell's preview.
+// The Android menu opens "UltimateX_Root" too: from it the scene is the Android phone's (Reached.FromAndroidMenu).
 using System;
 using System.Linq;
 using UnityEngine;
@@ -13,49 +15,62 @@ public static class UltimateXScenes
 	// The families of the listener's multiplier table, then two it has none for (they pay without multipliers).
 	static readonly GT[] Families = { GT.Jacks, GT.Bonus, GT.BonusDeluxe, GT.DoubleBonus, GT.DoubleDoubleBonus, GT.Deuces, GT.TripleDoubleBonus, GT.DeucesWildBonus };
 
-	static GameMenu.Tab[] Tabs(string scene)
-	{
-		return new[] { 3, 5, 10 }.Select(h => GameMenu.T("Hands" + h, Families.Select(f => GameMenu.V(f.ToString() + h, scene, f == GT.Jacks, h, f)).ToArray())).ToArray();
-	}
-
 	static StdGame New(string key, G product)
 	{
-		return new StdGame { Hands = SceneSettingsBehaviour.GetHandCount(), Family = SceneSettingsBehaviour.GetGameType(), CreditsKey = key, Product = product,
+		return VP3510Scenes.Settings(new StdGame { CreditsKey = key, Product = product,
 			BonusBet = 5, Controller = null, Audio = null, Betting = typeof(ComplexBetHandBettingSystem), BettingUi = typeof(BasicBetHandBettingSystemInterfaceBehaviour),
 			Dealing = typeof(UltimateXDealingSystem), Hand = typeof(UltimateXHand), HandUi = typeof(UltimateNoSplitHandInterface),
-			PlayScreen = typeof(PlayScreenInterfaceBehaviour), SeePays = null, HandGuides = null, StopLight = typeof(NoStopLightBehaviour) };
+			PlayScreen = typeof(PlayScreenInterfaceBehaviour), SeePays = null, HandGuides = null, StopLight = typeof(NoStopLightBehaviour) });
 	}
 
 	[Scene("UltimateX_Root")]
 	static void Tablet()
 	{
+		if (Reached.FromAndroidMenu("UltimateX_Root")) { Android(); return; }
 		StdGame g = New("UltimateX_Credits", G.UltimateX).Build();
 		VP100Scenes.BetPanel((BasicBetHandBettingSystemInterfaceBehaviour)g.BetsUi);
 		Parts(g, typeof(UltmateXSeePaysScreen));
 		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
-		Menu(GameMenu.Build<GameMenuBehaviour>(G.UltimateX, Tabs("UltimateX_Root")), "UltimateX_Root");
-		Preview(G.UltimateX, g.Play);
+		GameMenu.Vp3510<GameMenuBehaviour>(G.UltimateX, "UltimateX_Root", Families, null, false);
+		Preview(g.Play);
+	}
+
+	/// <summary>"UltimateX_Root" as the Android menu opens it: the phone's play screen (iPhoneUltimateXPlayScreen) and betting (the
+	/// maximum on every hand), its pay-table bar and see pays, the listener whose Purchase Now ("PurchaseNow") buys the game
+	/// and reloads, and the Android in-game menu (All Games: iMotherAndroid).</summary>
+	static void Android()
+	{
+		StdGame g = VP3510Scenes.PhoneBets(New("iPhoneUltimateX_Credits", G.iPhoneUltimateX));
+		g.PlayScreen = typeof(iPhoneUltimateXPlayScreen);
+		g.Credits = typeof(iPhone3510PaytableInterface);
+		g.Build();
+		Parts(g, typeof(iPhoneUltimateXSeePays));
+		var listener = B.Add<iPhoneUltimateXListener>("Listener");
+		listener.gameType = G.iPhoneUltimateX;
+		listener.purchaseNow = B.Button("PurchaseNow", listener.transform);
+		VP3510Scenes.PhonePanel((iPhone3510PaytableInterface)g.Panel, listener);
+		((iPhoneUltimateXPlayScreen)g.Play).listener = listener;
+		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
+		GameMenu.Vp3510<AndroidGameMenuBehaviour>(G.iPhoneUltimateX, "UltimateX_Root", Families, null, false);
 	}
 
 	[Scene("PocketUltimateX_Root")]
 	static void Pocket()
 	{
-		StdGame g = New("PocketUltimateX_Credits", G.iPhoneUltimateX);
-		g.Betting = typeof(iPhoneComplexBettingSystem);
-		g.BettingUi = typeof(Iphone3510BettingSystemInterfaceBehaviour);
+		StdGame g = VP3510Scenes.PhoneBets(New("PocketUltimateX_Credits", G.iPhoneUltimateX));
 		g.PlayScreen = typeof(PocketPokerPlayScreenInterface);
-		g.Pick = typeof(iPhone3510PickScreenBehaviour);
-		PocketShell s = PocketShell.Build(g, true, Tabs("PocketUltimateX_Root"));
+		PocketShell.Build(g, true, GameMenu.Tabs3510("PocketUltimateX_Root", Families));
 		Parts(g, typeof(iPhoneUltimateXSeePays));
-		Menu(s.Menu, "PocketUltimateX_Root");
-		Preview(G.iPhoneUltimateX, g.Play);
 	}
 
-	static void Menu(GameMenuBehaviour m, string scene)
-	{
-		m.bLoadSeparateScenes = false;
-		m.AllLevelsSceneName = scene;
-	}
+	[Scene("PocketUltimateX_Jacks_5")] static void J5() { Pocket(); } [Scene("PocketUltimateX_Jacks_10")] static void J10() { Pocket(); }
+	[Scene("PocketUltimateX_Bonus_3")] static void B3() { Pocket(); } [Scene("PocketUltimateX_Bonus_5")] static void B5() { Pocket(); } [Scene("PocketUltimateX_Bonus_10")] static void B10() { Pocket(); }
+	[Scene("PocketUltimateX_BonusDeluxe_3")] static void BD3() { Pocket(); } [Scene("PocketUltimateX_BonusDeluxe_5")] static void BD5() { Pocket(); } [Scene("PocketUltimateX_BonusDeluxe_10")] static void BD10() { Pocket(); }
+	[Scene("PocketUltimateX_DoubleBonus_3")] static void DB3() { Pocket(); } [Scene("PocketUltimateX_DoubleBonus_5")] static void DB5() { Pocket(); } [Scene("PocketUltimateX_DoubleBonus_10")] static void DB10() { Pocket(); }
+	[Scene("PocketUltimateX_DoubleDoubleBonus_3")] static void DDB3() { Pocket(); } [Scene("PocketUltimateX_DoubleDoubleBonus_5")] static void DDB5() { Pocket(); } [Scene("PocketUltimateX_DoubleDoubleBonus_10")] static void DDB10() { Pocket(); }
+	[Scene("PocketUltimateX_Deuces_3")] static void D3() { Pocket(); } [Scene("PocketUltimateX_Deuces_5")] static void D5() { Pocket(); } [Scene("PocketUltimateX_Deuces_10")] static void D10() { Pocket(); }
+	[Scene("PocketUltimateX_TripleDoubleBonus_3")] static void TDB3() { Pocket(); } [Scene("PocketUltimateX_TripleDoubleBonus_5")] static void TDB5() { Pocket(); } [Scene("PocketUltimateX_TripleDoubleBonus_10")] static void TDB10() { Pocket(); }
+	[Scene("PocketUltimateX_DeucesWildBonus_3")] static void DWB3() { Pocket(); } [Scene("PocketUltimateX_DeucesWildBonus_5")] static void DWB5() { Pocket(); } [Scene("PocketUltimateX_DeucesWildBonus_10")] static void DWB10() { Pocket(); }
 
 	/// <summary>The Ultimate X parts of a built game: hand win indicators, the controller, the sounds, the listener
 	/// ("UltimateX", with the bonus logos "BonusOn"/"BonusOff"), the see-pays screen and the variant's name ("GameMode").</summary>
@@ -113,15 +128,15 @@ public static class UltimateXScenes
 		button("SeePaysHelp", "Help");
 	}
 
-	/// <summary>"Preview": the buy panel of a locked variant ("PreviewPanel": BuyNow, PreviewPrice, PreviewMoreGames,
-	/// PreviewPoweredByVP), selling product.</summary>
-	static void Preview(G product, PlayScreenInterfaceBehaviour play)
+	/// <summary>"Preview": the tablet's buy panel of a locked variant ("PreviewPanel": BuyNow, PreviewPrice, PreviewMoreGames,
+	/// PreviewPoweredByVP). The phone's is the shell's (PocketPokerPreviewMode).</summary>
+	static void Preview(PlayScreenInterfaceBehaviour play)
 	{
 		UltimateXPreviewScript s = B.Add<UltimateXPreviewScript>("Preview");
 		Transform p = B.Add<UIPanel>("PreviewPanel", s.transform).transform;
 		B.Set(s, new
 		{
-			GameType = product, PreviewPanel = p.GetComponent<UIPanel>(), BuyButton = B.Button("BuyNow", p), PriceLabel = B.Text("PreviewPrice", p),
+			GameType = G.UltimateX, PreviewPanel = p.GetComponent<UIPanel>(), BuyButton = B.Button("BuyNow", p), PriceLabel = B.Text("PreviewPrice", p),
 			MoreGamesButton = B.Button("PreviewMoreGames", p), PoweredByVPButton = B.Button("PreviewPoweredByVP", p), PayTableHelpButton = play.PayTableHelpButton
 		});
 	}

@@ -162,18 +162,9 @@ public static class VP100Scenes
 		((SplitBetBettingSystem)g.Bets).BonusBetCanBeAppliedSeparately = true;
 		foreach (PayTableBehaviour t in g.PayTables) Widen(t, 6, true);
 		foreach (Hand h in g.Dealer.Hands) CardBacks(h);
-		var post = B.Add<QQListeningPost>("QQManager");
-		post.dealingSystemObject = g.Dealer.gameObject;
-		post.PaytableInterface = g.Panel.gameObject;
+		var post = Post<QQListeningPost>(g, QQSpecs);
 		post.QQCardBackPrefab = Std.Prefab("QQCardBack", typeof(PackedSprite));
 		post.QQWinIndicatorPrefab = Std.Prefab("QQWinIndicator", typeof(QQWinIndicators));
-		post.QQCardBadgePrefab = Std.Prefab("QQCardBadge", typeof(PackedSprite));
-		post.QQclip = new AudioClip { name = "quickquads" };
-		post.QQAllheldClip = new AudioClip { name = "quickquadsheld" };
-		post.QQAudioSource = B.Obj("QQAudio", post.transform);
-		post.QQAudioSource.AddComponent<AudioSource>();
-		post.NormalPayTables = g.PayTables.Cast<DrawPayTableBehaviour>().ToArray();
-		post.QQPayTables = QQTables(g, QQSpecs, post.transform);
 		SeePays(typeof(QQSeePaysScreen), post.gameObject);
 	}
 
@@ -187,18 +178,11 @@ public static class VP100Scenes
 			Tables = QQ100Tables, SeePays = null };
 		Hundred(g, typeof(QQ100_WinIndicatorBehaviour1));
 		CardBacks(g.Dealer.Hands[0]);
-		var post = B.Add<QQ100ListeningPost>("QQManager");
-		post.dealingSystemObject = g.Dealer.gameObject;
-		post.PaytableInterface = g.Panel.gameObject;
+		var post = Post<QQ100ListeningPost>(g, QQ100Specs);
+		// The Quick Quads win indicator covers hand 0's own (QQ100WinIndicators hides that one's renderer when it wakes).
 		post.QQWinIndicator = B.Obj("QQWinIndicator", post.transform);
-		post.QQCardBadgePrefab = Std.Prefab("QQCardBadge", typeof(PackedSprite));
-		post.QQclip = new AudioClip { name = "quickquads" };
+		post.QQWinIndicator.AddComponent<QQ100WinIndicators>().NormalWinIndicator = g.Dealer.Hands[0].Interface.HandIndicatorButton.gameObject;
 		post.QQMaxBetclip = new AudioClip { name = "quickquadsmax" };
-		post.QQAllheldClip = new AudioClip { name = "quickquadsheld" };
-		post.QQAudioSource = B.Obj("QQAudio", post.transform);
-		post.QQAudioSource.AddComponent<AudioSource>();
-		post.NormalPayTables = g.PayTables.Cast<DrawPayTableBehaviour>().ToArray();
-		post.QQPayTables = QQTables(g, QQ100Specs, post.transform);
 		var ctrl = B.Add<QQ100GameStateController>("GameStateController");
 		ctrl.Hand0 = g.Dealer.Hands[0].gameObject;
 		ctrl.QQGameManager = post.gameObject;
@@ -206,6 +190,22 @@ public static class VP100Scenes
 	}
 
 	/// <summary>The QQ tables ("QQPayTable{i}", six coins) that the panel's tables pay at the sixth coin.</summary>
+	/// <summary>"QQManager", a Quick Quads post (QQListeningPost or QQ100ListeningPost, whose shared fields have the same
+	/// names): the dealing system and pay-table panel, the badge prefab, the sounds on "QQAudio", the normal pay tables
+	/// and the Quick Quads ones of specs.</summary>
+	static T Post<T>(StdGame g, string[] specs) where T : MonoBehaviour
+	{
+		T post = B.Add<T>("QQManager");
+		GameObject audio = B.Obj("QQAudio", post.transform);
+		audio.AddComponent<AudioSource>();
+		return B.Set(post, new
+		{
+			dealingSystemObject = g.Dealer.gameObject, PaytableInterface = g.Panel.gameObject, QQCardBadgePrefab = Std.Prefab("QQCardBadge", typeof(PackedSprite)),
+			QQclip = new AudioClip { name = "quickquads" }, QQAllheldClip = new AudioClip { name = "quickquadsheld" }, QQAudioSource = audio,
+			NormalPayTables = g.PayTables.Cast<DrawPayTableBehaviour>().ToArray(), QQPayTables = QQTables(g, specs, post.transform)
+		});
+	}
+
 	static DrawPayTableBehaviour[] QQTables(StdGame g, string[] specs, Transform parent)
 	{
 		return g.PayTables.Select((t, i) =>
@@ -228,23 +228,9 @@ public static class VP100Scenes
 		foreach (UIButton b in h.Interface.CardButtons) { b.width = 100; b.height = 140; }
 	}
 
-	/// <summary>"SeePayTable" of a Quick Quads see-pays type: row/value/column templates, Bet up/down, Return, Help.</summary>
+	/// <summary>"SeePayTable" of a Quick Quads see-pays type (Std.TemplateSeePays) with its QQ manager.</summary>
 	static void SeePays(Type type, GameObject qqManager)
 	{
-		GameObject go = B.Obj("SeePayTable");
-		var s = (MonoBehaviour)go.AddComponent(type);
-		GameObject panel = B.Obj("SeePayTablePanel", go.transform);
-		PackedSprite name = B.Add<PackedSprite>("NameColumn", panel.transform);
-		name.width = 300;
-		Func<string, GameObject> column = n => { GameObject c = Std.Prefab(n, typeof(PackedSprite)); c.GetComponent<PackedSprite>().width = 130; return c; };
-		B.Set(s, new
-		{
-			Row = Std.Prefab("SeePaysRow", typeof(SpriteText)), Value = Std.Prefab("SeePaysValue", typeof(SpriteText)),
-			RedColumn = column("SeePaysRed"), BlueColumn = column("SeePaysBlue"), SeePayTableInterface = panel, NameColumn = name,
-			BetLabel = B.Text("SeePaysBet", panel.transform), QQManager = qqManager,
-			BetUpButton = B.Button("SeePaysBetUp", panel.transform, s, "BetUp"), BetDownButton = B.Button("SeePaysBetDown", panel.transform, s, "BetDown"),
-		});
-		B.Button("SeePaysReturn", panel.transform, s, "Return");
-		B.Button("SeePaysHelp", panel.transform, s, "Help");
+		B.Set(Std.TemplateSeePays(type), new { QQManager = qqManager });
 	}
 }

@@ -9,22 +9,23 @@ using G = InAppPurchasingBehaviour.GamePurchaseType;
 
 public static class VP3510Scenes
 {
-	/// <summary>The family and hand count the loaded scene's name gives ("3510_Bonus_5"), else SceneSettingsBehaviour's.</summary>
-	public static StdGame Settings()
+	/// <summary>g (or a new game) with the family and hand count the loaded scene's name gives ("3510_Bonus_5"), else
+	/// SceneSettingsBehaviour's.</summary>
+	public static StdGame Settings(StdGame g = null)
 	{
 		string[] w = Application.loadedLevelName.Split('_');
 		bool variant = w.Length == 3 && w[1] != "Root";
-		return new StdGame
-		{
-			Family = variant ? (GT)Enum.Parse(typeof(GT), w[1]) : SceneSettingsBehaviour.GetGameType(),
-			Hands = variant ? int.Parse(w[2]) : SceneSettingsBehaviour.GetHandCount()
-		};
+		g = g ?? new StdGame();
+		g.Family = variant ? (GT)Enum.Parse(typeof(GT), w[1]) : SceneSettingsBehaviour.GetGameType();
+		g.Hands = variant ? int.Parse(w[2]) : SceneSettingsBehaviour.GetHandCount();
+		return g;
 	}
 
 	[Scene("3510_Root")]
 	static void Tablet()
 	{
-		StdGame g = Settings().Build();
+		// The tablet's play screen has the between-hands prompts and the game's name from its pay table (CoreGameModeScript).
+		StdGame g = Settings(new StdGame { Prompts = true, GameMode = typeof(CoreGameModeScript) }).Build();
 		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
 		GameMenu.Vp3510<MenuBehaviour3510>(G.VP3510, "3510_Root");
 		GameMenu.Preview(G.VP3510, null, g.Play.PayTableHelpButton);
@@ -33,21 +34,40 @@ public static class VP3510Scenes
 	[Scene("iPhone3510_Root")]
 	static void Phone()
 	{
-		StdGame g = Settings();
-		g.CreditsKey = "iPhoneVP3510_Credits";
-		g.Product = G.iPhoneVP3510;
-		g.Betting = typeof(iPhoneComplexBettingSystem);
-		g.BettingUi = typeof(Iphone3510BettingSystemInterfaceBehaviour);
-		g.PlayScreen = typeof(iPhone3510PlayScreenInterfaceBehaviour);
-		g.Credits = typeof(iPhone3510PaytableInterface);
-		g.Pick = typeof(iPhone3510PickScreenBehaviour);
-		g.Build();
+		StdGame g = PhoneBets(Settings(new StdGame { CreditsKey = "iPhoneVP3510_Credits", Product = G.iPhoneVP3510,
+			PlayScreen = typeof(iPhone3510PlayScreenInterfaceBehaviour), Credits = typeof(iPhone3510PaytableInterface),
+			SeePays = typeof(iPhoneSeePayTableInterfaceBehaviour), Help = typeof(iPhoneHelpScreen), StopLightUi = typeof(iPhoneStopLightInterfaceBehaviour) })).Build();
 		Iphone3510Listener listener = B.Add<Iphone3510Listener>("Listener");
 		var play = (iPhone3510PlayScreenInterfaceBehaviour)g.Play;
 		var pays = (iPhone3510PaytableInterface)g.Panel;
-		play.listener = pays.listener = listener;
+		play.listener = listener;
 		play.paytable = pays;
 		play.BigMoreGamesButton = B.Button("MoreGamesButton", play.transform);
+		PhonePanel(pays, listener);
+		// The phone's help pages and stop light panel answer to the listener; unpaid, the banner (PadAdsBehaviour) moves the
+		// win labels and, the panel being ad friendly, each dealt card (PadGameScreenBehaviour) as it shows and hides.
+		((iPhoneHelpScreen)g.HelpScreen).listener = listener;
+		((iPhoneStopLightInterfaceBehaviour)g.Light.Interface).listener = listener;
+		pays.bAdFriendly = true;
+		B.Add<PadAdsBehaviour>("PadAds");
+		GameMenu.Vp3510<AndroidGameMenuBehaviour>(G.iPhoneVP3510, "iPhone3510_Root");
+		GameMenu.Preview<iPhonePreviewScript>(G.iPhoneVP3510, null, g.Play.PayTableHelpButton);
+	}
+
+	/// <summary>g with the phone's betting, the maximum on every hand (iPhoneComplexBettingSystem and its interface), and its pick screen.</summary>
+	public static StdGame PhoneBets(StdGame g)
+	{
+		g.Betting = typeof(iPhoneComplexBettingSystem);
+		g.BettingUi = typeof(Iphone3510BettingSystemInterfaceBehaviour);
+		g.Pick = typeof(iPhone3510PickScreenBehaviour);
+		return g;
+	}
+
+	/// <summary>The phone's pay-table bar (iPhone3510PaytableInterface and its subclasses) with its listener: CreditsButton,
+	/// OptionsButton, CloseButton (hidden), CreditsButtonAds, OptionsButtonAds, SeePaysHelpButton, InvisibleButton, MenuBackground.</summary>
+	public static void PhonePanel(iPhone3510PaytableInterface pays, Iphone3510Listener listener)
+	{
+		pays.listener = listener;
 		Transform p = pays.transform;
 		pays.CreditsButton = B.Button("CreditsButton", p);
 		pays.OptionsButton = B.Button("OptionsButton", p);
@@ -58,7 +78,6 @@ public static class VP3510Scenes
 		pays.SeePaysHelpButton = B.Button("SeePaysHelpButton", p);
 		pays.invisibleButton = B.Button("InvisibleButton", p);
 		pays.background = B.Add<PackedSprite>("MenuBackground", p);
-		GameMenu.Vp3510<AndroidGameMenuBehaviour>(G.iPhoneVP3510, "iPhone3510_Root");
 	}
 
 	// The menu's variants: a scene per family and hand count (3 hands of Jacks is the root).

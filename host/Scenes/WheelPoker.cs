@@ -74,7 +74,8 @@ public static class WheelPokerScenes
 	static void Wheel(GT family)
 	{
 		StdGame g = Hands(new StdGame { Family = family, CreditsKey = "WheelPoker_Credits", Product = G.WheelPoker, Betting = typeof(WheelPoker_SplitBetBettingSystem),
-			Dealing = typeof(WheelPoker_DealingSystem), PlayScreen = typeof(WheelPoker_PlayScreen), PayTableHelp = Helps[Array.IndexOf(Families, family)] });
+			Dealing = typeof(WheelPoker_DealingSystem), PlayScreen = typeof(WheelPoker_PlayScreen), PayTableHelp = Helps[Array.IndexOf(Families, family)],
+			SeePays = typeof(WheelPoker_SeePayTable) });
 		var dealer = (WheelPoker_DealingSystem)g.Dealer;
 		dealer.WaitSound = Clip("wait");
 		WheelPoker_Wheel w = B.Add<WheelPoker_Wheel>("WheelPokerWheel");
@@ -125,6 +126,9 @@ public static class WheelPokerScenes
 		w.Wheel_Prompt = Std.Drawn<PackedSprite>("WheelPrompt", t);
 		w.Wheel_Prompt_All = Std.Drawn<PackedSprite>("WheelPromptAll", t);
 		w.spinButtonImage = Std.Drawn<PackedSprite>("WheelSpinImage", t);
+		// While the SPIN image shows, it flashes between its two looks and beeps.
+		B.Set(w.spinButtonImage.gameObject.AddComponent<BuildAWheel_spinButtonFlash>(), new
+			{ sprite = w.spinButtonImage, BlinkStateMaterial = new Material { name = "spinflash" }, OriginalMaterial = new Material { name = "spin" }, beepSound = Clip("beep") });
 		w.spinButton = B.Button("WheelSpinButton", t, w, "spinButtonPressed");
 		w.congratsBackground = Std.Drawn<PackedSprite>("Congrats", t);
 		w.congratsCreditsImage = Std.Drawn<SpriteText>("CongratsCredits", t);

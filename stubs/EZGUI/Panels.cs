@@ -1,11 +1,13 @@
 // Stand-in for EZ GUI's panels (UIPanelBase, UIPanel, UIPanelManager): a panel brought in is active,
-// a dismissed one is inactive (its children keep their own states); transitions end at once.
+// a dismissed one is inactive (its children keep their own states, unless the scene set deactivateAllOnDismiss:
+// then dismissing deactivates every child and bringing in activates them all); transitions end at once.
 using UnityEngine;
 
 public class UIPanelBase : MonoBehaviour
 {
-	public void BringIn() { gameObject.SetActive(true); }
-	public void Dismiss() { gameObject.SetActive(false); }
+	public bool deactivateAllOnDismiss = false;
+	public void BringIn() { if (deactivateAllOnDismiss) gameObject.SetActiveRecursively(true); else gameObject.SetActive(true); }
+	public void Dismiss() { if (deactivateAllOnDismiss) gameObject.SetActiveRecursively(false); else gameObject.SetActive(false); }
 }
 
 public class UIPanel : UIPanelBase { }
