@@ -62,7 +62,11 @@ public class Iphone3510Listener : MonoBehaviour
         Debug.Log("Purchase From Game:" + gameType);
         AudioManagerBehaviour.PlayButtonClick();
         InAppPurchasingBehaviour.GetInstance().UnlockGame(gameType);
-        Messenger<bool>.Broadcast(MessengerMessageType.SetDemoMode, false);
-        Application.LoadLevel(Application.loadedLevelName);
+        // The demo ends for a game the store unlocked; a failed purchase keeps the preview.
+        if (InAppPurchasingBehaviour.GetInstance().IsGameUnlocked(gameType))
+        {
+            Messenger<bool>.Broadcast(MessengerMessageType.SetDemoMode, false);
+            Application.LoadLevel(Application.loadedLevelName);
+        }
     }
 }

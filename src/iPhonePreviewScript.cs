@@ -6,7 +6,11 @@ public class iPhonePreviewScript : CorePreviewScript
 	{
 		AudioManagerBehaviour.PlayButtonClick();
 		InAppPurchasingBehaviour.GetInstance().UnlockGame(GameType);
-		Messenger<bool>.Broadcast(MessengerMessageType.SetDemoMode, false);
-		Application.LoadLevel(Application.loadedLevelName);
+		// The demo ends for a game the store unlocked; a failed purchase keeps the preview.
+		if (InAppPurchasingBehaviour.GetInstance().IsGameUnlocked(GameType))
+		{
+			Messenger<bool>.Broadcast(MessengerMessageType.SetDemoMode, false);
+			Application.LoadLevel(Application.loadedLevelName);
+		}
 	}
 }

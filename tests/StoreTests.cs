@@ -124,4 +124,18 @@ public class StoreTests
 		}
 		finally { GoogleIAB.TestAddSellableSku(null, null); }
 	}
+
+	[Fact]
+	public void OnThePhoneAFailedPurchaseFromTheLockedVariantKeepsItsPreview()
+	{
+		Play.Start("iPhone3510_Root");
+		Shell.Wait(1f);
+		Tap("MoreGamesButton", "Hands5Tab", "Bonus5");
+		Shell.Wait(1.5f);
+		Tap("BuyNow");
+		Shell.Wait(1.5f);
+		Assert.Equal("iPhone3510_Bonus_5", Application.loadedLevelName);
+		Assert.True(Shown("BuyNow"));
+		Play.NoErrors();
+	}
 }
