@@ -13,14 +13,9 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
-		public static float timeScale = 1f;
-		public static float fixedDeltaTime = 0.02f;
-		internal static float levelLoadTime;
-		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-		internal static void Advance(float dt) { deltaTime = dt * timeScale; time += deltaTime; realtimeSinceStartup += dt; frameCount++; }
-		internal static void Reset() { time = deltaTime = realtimeSinceStartup = levelLoadTime = 0; frameCount = 0; timeScale = 1; }
+		internal static void Advance(float dt) { deltaTime = dt; time += dt; frameCount++; }
+		internal static void Reset() { time = deltaTime = 0; frameCount = 0; }
 	}
 
 	public enum KeyCode { None, Escape, Return, Space, F1, F2, Menu }
@@ -28,10 +23,8 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	public static class Input
@@ -42,16 +35,9 @@ namespace UnityEngine
 		static int tapPhase;
 		public static Vector3 mousePosition { get; private set; }
 		public static Touch[] touches { get; private set; }
-		public static int touchCount { get { return touches.Length; } }
-		public static Touch GetTouch(int i) { return touches[i]; }
-		public static bool multiTouchEnabled = true;
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return down.Contains(k); }
-		public static bool GetKey(KeyCode k) { return down.Contains(k); }
 		public static bool anyKeyDown { get { return down.Count > 0 || tapPhase == 1; } }
-		public static bool GetMouseButtonDown(int b) { return b == 0 && tapPhase == 1; }
-		public static bool GetMouseButton(int b) { return b == 0 && tapPhase == 1; }
-		public static bool GetMouseButtonUp(int b) { return b == 0 && tapPhase == 2; }
 
 		/// <summary>The host's finger: a touch at this screen point, down for one frame and up the next.</summary>
 		public static void Tap(Vector3 screenPoint) { taps.Enqueue(screenPoint); }
@@ -64,7 +50,7 @@ namespace UnityEngine
 			if (tapPhase == 1) tapPhase = 2;
 			else if (taps.Count > 0) { tapPhase = 1; mousePosition = taps.Dequeue(); }
 			else tapPhase = 0;
-			touches = tapPhase == 0 ? new Touch[0] : new[] { new Touch { position = mousePosition, phase = tapPhase == 1 ? TouchPhase.Began : TouchPhase.Ended, tapCount = 1 } };
+			touches = tapPhase == 0 ? new Touch[0] : new[] { new Touch { position = mousePosition, phase = tapPhase == 1 ? TouchPhase.Began : TouchPhase.Ended } };
 		}
 		internal static void Reset() { queuedKeys.Clear(); down.Clear(); taps.Clear(); tapPhase = 0; touches = new Touch[0]; }
 		static Input() { Reset(); }
@@ -93,10 +79,8 @@ namespace UnityEngine
 		static string Get(string key, string type) { string[] v; return Values.TryGetValue(key, out v) && v[0] == type ? v[1] : null; }
 		static void Set(string key, string type, string value) { Values[key] = new[] { type, value }; dirty = true; }
 		public static int GetInt(string key, int defaultValue = 0) { string v = Get(key, "i"); return v == null ? defaultValue : int.Parse(v); }
-		public static float GetFloat(string key, float defaultValue = 0) { string v = Get(key, "f"); return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, "s") ?? defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, "i", value.ToString()); }
-		public static void SetFloat(string key, float value) { Set(key, "f", value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, "s", value); }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { dirty |= Values.Remove(key); }
@@ -130,7 +114,6 @@ namespace UnityEngine
 		public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
 		public static void LogError(object message) { Write("Error: ", message); }
 		public static void LogError(object message, Object context) { Write("Error: ", message); }
-		public static void LogException(Exception e) { Write("Exception: ", e); }
 		public static void Break() { Write("Break", ""); }
 	}
 
@@ -143,12 +126,9 @@ namespace UnityEngine
 		public static int loadedLevel { get; internal set; }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static bool isEditor { get { return false; } }
-		/// <summary>The addresses the game asked to open, in order.</summary>
-		public static readonly List<string> OpenedURLs = new List<string>();
 		public static void LoadLevel(string name) { Player.pendingLevel = name; }
 		public static void LoadLevel(int index) { LoadLevel(Player.Scenes.Keys.ElementAtOrDefault(index) ?? ("#" + index)); }
-		public static void OpenURL(string url) { OpenedURLs.Add(url); Console.WriteLine("open " + url); }
+		public static void OpenURL(string url) { Console.WriteLine("open " + url); }
 		public static void Quit() { Player.QuitRequested = true; }
 		static Application() { loadedLevelName = ""; loadedLevel = -1; }
 	}
@@ -159,14 +139,13 @@ namespace UnityEngine
 	{
 		public static int width = 1024, height = 768;
 		public static int sleepTimeout;
-		public static bool autorotateToLandscapeLeft, autorotateToLandscapeRight, autorotateToPortrait, autorotateToPortraitUpsideDown;
+		public static bool autorotateToLandscapeLeft, autorotateToLandscapeRight;
 	}
 
 	public static class SystemInfo
 	{
 		public static string deviceModel { get { return "PC"; } }
 		public static string deviceName { get { return Environment.MachineName; } }
-		public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
 	}
 
 	public static class Resources
@@ -186,38 +165,31 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; set; }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
 
 	public class Texture : Object { public int width, height; }
 	public class Texture2D : Texture { }
-	public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
 
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		public Shader shader;
-		public Color color = Color.white;
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Material() { }
-		public Material(Material m) { mainTexture = m.mainTexture; shader = m.shader; color = m.color; name = m.name; }
-		public void SetColor(string property, Color c) { colors[property] = c; if (property == "_Color") color = c; }
-		public Color GetColor(string property) { Color c; return colors.TryGetValue(property, out c) ? c : property == "_Color" ? color : Color.white; }
+		public Material(Material m) { mainTexture = m.mainTexture; name = m.name; }
+		public void SetColor(string property, Color c) { colors[property] = c; }
+		public Color GetColor(string property) { Color c; return colors.TryGetValue(property, out c) ? c : Color.white; }
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return new[] { material }; } set { material = value.FirstOrDefault(); } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class LineRenderer : Renderer
 	{
-		public void SetPosition(int index, Vector3 position) { }
-		public void SetVertexCount(int count) { }
 		public void SetWidth(float start, float end) { }
 		public void SetColors(Color start, Color end) { }
 	}
@@ -233,7 +205,6 @@ namespace UnityEngine
 		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(transform.lossyScale, size)); } }
 	}
 
-	public struct Ray { public Vector3 origin, direction; public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; } }
 	public struct RaycastHit { public Vector3 point; public Collider collider; public Transform transform { get { return collider == null ? null : collider.transform; } } }
 
 	public class AudioClip : Object { public float length; }
@@ -241,29 +212,20 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1;
-		public bool loop, mute, playOnAwake;
+		public float volume = 1;
+		public bool loop;
 		/// <summary>The clips asked for, in order; nothing is heard.</summary>
 		public readonly List<AudioClip> Played = new List<AudioClip>();
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = clip != null; if (clip != null) Played.Add(clip); }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
+		public void Play() { if (clip != null) Played.Add(clip); }
+		public void Stop() { }
 		public void PlayOneShot(AudioClip c) { if (c != null) Played.Add(c); }
 		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
 	}
 
-	public static class AudioListener
-	{
-		public static float volume = 1;
-		public static bool pause;
-	}
 
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 384, fieldOfView = 60, aspect = 4f / 3f;
-		public bool orthographic = true;
-		public Rect rect = new Rect(0, 0, 1, 1);
+		public float orthographicSize = 384, aspect = 4f / 3f;
 		public static Camera main { get { GameObject go = GameObject.FindWithTag("MainCamera"); return go == null ? null : go.GetComponent<Camera>(); } }
 		/// <summary>The screen is the world plane z = 0 seen straight on: a point's screen position is its world x, y.</summary>
 		public Vector3 WorldToScreenPoint(Vector3 p) { return p; }

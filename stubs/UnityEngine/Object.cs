@@ -25,7 +25,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
-		public int GetInstanceID() { return base.GetHashCode(); }
 
 		public static void Destroy(Object o) { Destroy(o, 0f); }
 		public static void Destroy(Object o, float t) { if (o != null) Player.destroyQueue.Add(new KeyValuePair<float, Object>(Time.time + t, o)); }
@@ -83,7 +82,6 @@ namespace UnityEngine
 
 		internal void Attach(Component c) { c.gameObject = this; components.Add(c); }
 
-		public bool activeSelf { get { return activeSelfValue; } }
 		public bool activeInHierarchy { get { return !destroyed && activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
@@ -140,7 +138,6 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
@@ -151,12 +148,6 @@ namespace UnityEngine
 			foreach (Component c in components.ToArray())
 				if (!c.destroyed && c is MonoBehaviour) heard |= Player.Call(c, method, value, true);
 			if (!heard && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver on " + name);
-		}
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			if (!activeInHierarchy) return;
-			SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform c in transform.children.ToArray()) c.gameObject.BroadcastMessage(method, value, options);
 		}
 
 		public static GameObject Find(string path)
@@ -173,7 +164,6 @@ namespace UnityEngine
 			return null;
 		}
 		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Player.objects.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray(); }
 	}
 
@@ -198,8 +188,6 @@ namespace UnityEngine
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return gameObject.GetComponentsInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(method, value, options); }
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.BroadcastMessage(method, value, options); }
-		public bool CompareTag(string t) { return gameObject.CompareTag(t); }
 	}
 
 	public class Behaviour : Component
@@ -219,15 +207,12 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
 		public static void print(object message) { Debug.Log(message); }
 
 		public void Invoke(string method, float time) { Player.invokes.Add(new Player.Invocation { target = this, method = method, due = Time.time + time, rate = -1 }); }
 		public void InvokeRepeating(string method, float time, float rate) { Player.invokes.Add(new Player.Invocation { target = this, method = method, due = Time.time + time, rate = rate }); }
 		public void CancelInvoke() { Player.invokes.RemoveAll(i => i.target == (object)this); }
 		public void CancelInvoke(string method) { Player.invokes.RemoveAll(i => i.target == (object)this && i.method == method); }
-		public bool IsInvoking(string method) { return Player.invokes.Any(i => i.target == (object)this && i.method == method); }
-		public bool IsInvoking() { return Player.invokes.Any(i => i.target == (object)this); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Player.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
@@ -237,7 +222,6 @@ namespace UnityEngine
 		}
 		public void StopCoroutine(string method) { Player.coroutines.RemoveAll(c => c.owner == (object)this && c.method == method); }
 		public void StopCoroutine(IEnumerator routine) { Player.coroutines.RemoveAll(c => c.owner == (object)this && c.stack.Contains(routine)); }
-		public void StopAllCoroutines() { Player.coroutines.RemoveAll(c => c.owner == (object)this); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -260,12 +244,9 @@ namespace UnityEngine
 				Player.ActivationChanged(gameObject);
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
 		public Transform root { get { return parentValue == null ? this : parentValue.root; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 
 		public Transform Find(string path)
 		{
@@ -278,7 +259,6 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform FindChild(string path) { return Find(path); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentValue) if (t == p) return true; return false; }
 
 		public Vector3 lossyScale { get { return parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale); } }
 		public Quaternion rotation
@@ -300,8 +280,5 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : q.x / s.x, s.y == 0 ? 0 : q.y / s.y, s.z == 0 ? 0 : q.z / s.z);
 		}
 		public void Translate(Vector3 v) { localPosition += v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 	}
 }

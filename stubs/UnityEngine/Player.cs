@@ -98,7 +98,6 @@ namespace UnityEngine
 			destroyQueue.RemoveAll(d => d.Value == null);
 			Application.loadedLevelName = level;
 			Application.loadedLevel = Scenes.Keys.ToList().IndexOf(level);
-			Time.levelLoadTime = Time.time;
 			build();
 			levelLoaded = true;
 		}
