@@ -17,7 +17,7 @@ public class BlackjackTests
 		Shell.Wait(2);
 	}
 
-	static void Start() { Open("Blackjack_Root", 0.3f); }
+	static void Start() { Open("Blackjack_Root", 0.3f); Buy(); }
 
 	[Fact]
 	public void BetAllHandsRaisesEveryHandToTheMaximum()

@@ -61,7 +61,27 @@ public static class Play
 	{
 		Start(scene, keepPrefs);
 		Shell.Wait(wait);
-		if (cards.Length > 0) Pick(cards);
+		if (cards.Length == 0) return;
+		Buy();
+		Pick(cards);
+	}
+
+	/// <summary>Buys the scene's game as a player does, the billing stand-in made to sell it by the test's own call: the
+	/// in-game menu (More Games) asks the store again (Retrieve Purchases) and its buy button buys; then the game is opened
+	/// again, with the features kept for buyers (Pick).</summary>
+	public static void Buy()
+	{
+		GameMenuBehaviour m = Find<GameMenuBehaviour>();
+		GoogleIAB.TestAddSellableSku("unlock." + m.GameType.ToString().ToLowerInvariant(), "$1.99");
+		try
+		{
+			Tap("MoreGamesButton");
+			Shell.Wait(0.6f);
+			Tap("RetrievePurchases", "BuyGame");
+		}
+		finally { GoogleIAB.TestAddSellableSku(null, null); }
+		Shell.Load(Application.loadedLevelName);
+		Shell.Wait(0.3f);
 	}
 
 	// What the tests read and do on any game's screen.

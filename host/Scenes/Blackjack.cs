@@ -26,6 +26,7 @@ public static class BlackjackScenes
 		bj.bugBJIndicator = Indicator("BJAllHandsIndicator", bj.transform);
 		foreach (Hand h in g.Dealer.Hands) ((BJ_SplitHandInterfaceBehaviour)h.Interface).bonusIndicator = Indicator("BJHandIndicator", h.transform);
 		GameMenu.Build<GameMenuBehaviour>(G.BlackJack, GameMenu.T("Hands3", GameMenu.V("Blackjack3", "Blackjack_Root", true, 3, GT.Bonus)));
+		GameMenu.Preview(G.BlackJack, null, g.Play.PayTableHelpButton);
 	}
 
 	/// <summary>An indicator sprite, off until the game shows it.</summary>
