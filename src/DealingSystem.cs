@@ -393,11 +393,13 @@ public class DealingSystem : MonoBehaviour {
 				//Successfully dealt using tryhand
 				Messenger<bool>.AddListener(MessengerMessageType.BeatableHandDealt, HandIsBeatable);
 					
-				//Did not deal using tryhand
+				//Did not deal using tryhand: the royal is recorded, as Deal_HandIsUnbeatable records it
+				Messenger<bool>.AddListener(MessengerMessageType.UnbeatableHandDealt, SetRoyalFlushesDealt);
 				Messenger<bool>.AddListener(MessengerMessageType.UnbeatableHandDealt, HandIsUnbeatable);	
 								
 				//Try dealing the hand	
 				Messenger<int>.Broadcast(MessengerMessageType.EvaluateDealtHands,NextHand);
+				Messenger<bool>.RemoveListener(MessengerMessageType.UnbeatableHandDealt, SetRoyalFlushesDealt);
 								
 				// After a royal flush, the hand is advanced here as well, on top of any advance
 				// done by the listener.

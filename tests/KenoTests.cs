@@ -134,10 +134,11 @@ public class KenoTests
 		Play.NoErrors();
 	}
 
-	[Fact]
-	public void ADealtRoyalDrawsAllTwentyBallsAtOnce()
+	[Theory, InlineData(false), InlineData(true)]
+	public void ADealtRoyalDrawsAllTwentyBallsAtOnce(bool turbo)
 	{
 		Open();
+		if (turbo) Tap("TurboButton");
 		Spots(1, 2);
 		Pick(new[] { 1, 2 }, "AceSpades", "KingSpades", "QueenSpades", "JackSpades", "TenSpades");
 		Tap("DealButton");

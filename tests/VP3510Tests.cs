@@ -87,10 +87,11 @@ public class VP3510Tests
 		Play.NoErrors();
 	}
 
-	[Fact]
-	public void ADealtRoyalIsPaidAtOnceInEveryBetHand()
+	[Theory, InlineData(false), InlineData(true)]
+	public void ADealtRoyalIsPaidAtOnceInEveryBetHand(bool turbo)
 	{
 		Start();
+		if (turbo) Tap("TurboButton");
 		Tap("BetAllHandsButton");
 		Pick("AceSpades", "KingSpades", "QueenSpades", "JackSpades", "TenSpades");
 		Tap("DealButton");
