@@ -6,7 +6,7 @@ using static Play;
 
 public class DealDrawTests
 {
-	static void Start() { Open("DealDraw_Root"); }
+	static void Start() { Open("DealDraw_Root"); Buy(); }
 	static void Deal(params string[] cards) { Tap("PickButton"); Shell.Wait(0.1f); foreach (string c in cards) Tap("Pick" + c); Tap("DealButton"); Shell.Wait(7); }
 	static bool Lit(string name) { return GameObject.Find(name).renderer.enabled; }
 	static int CardsShown { get { return Object.FindObjectsOfType<PackedSprite>().Count(s => s.name.EndsWith("(Clone)") && !s.IsHidden() && s.gameObject.activeInHierarchy); } }

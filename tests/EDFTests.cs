@@ -73,6 +73,21 @@ public class EDFTests
 	}
 
 	[Fact]
+	public void UnpaidPickIsHiddenAndALockedVariantFromTheMenuOpensInPreview()
+	{
+		Start();
+		Assert.False(Shown("PickButton"));
+		Tap("MoreGamesButton");
+		Shell.Wait(0.6f);
+		Tap("DoubleDoubleBonus3");
+		Shell.Wait(1.5f);
+		Assert.Equal(PublicConstants.GameFamily.F4SF1, GameStateManagerBehaviour.GetPayTable().Family);
+		Assert.NotNull(GameObject.Find("PreviewPanel/BuyNow"));
+		Assert.False(Shown("PickButton"));
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void CreditsAreAddedAndAnotherPayTableChosenFromThePanel()
 	{
 		Start();

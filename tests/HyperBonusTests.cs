@@ -12,6 +12,7 @@ public class HyperBonusTests
 		Play.Start("HyperBonusInit");
 		Shell.Wait(0.6f);
 		Assert.Equal("HyperBonus_Root", Application.loadedLevelName);
+		Buy();
 	}
 	static int[] Mults { get { return Hands.Select(h => h.GetHandMultiplier()).ToArray(); } }
 	static int Shown(string prefix) { return Object.FindObjectsOfType<PackedSprite>().Count(s => s.name.StartsWith(prefix) && !s.IsHidden()); }

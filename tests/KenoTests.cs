@@ -17,6 +17,7 @@ public class KenoTests
 	{
 		Play.Start("Keno_Root");
 		Shell.Wait(0.3f);
+		Buy();
 		for (int i = 0; i < 5; i++) Tap("BetAllHandsButton");
 		Tap("KenoBet" + kenoBet + "Button", "OpenKenoButton");
 	}

@@ -54,8 +54,7 @@ public class QQTests
 	[Fact]
 	public void DrawFillsEachHandFromItsOwnDeckAndEvaluatesIt()
 	{
-		Open("QQ_Root");
-		Pick("AceSpades", "AceHearts", "TwoClubs", "FiveDiamonds", "NineHearts");
+		Open("QQ_Root", 0.2f, false, "AceSpades", "AceHearts", "TwoClubs", "FiveDiamonds", "NineHearts");
 		Tap("BetMaxButton");
 		Shell.Wait(2.5f);
 		Tap("Hand0/CardBack", "Hand0/CardBack2", "DrawButton");
@@ -69,8 +68,7 @@ public class QQTests
 	[Fact]
 	public void AQuickQuadIsPaidAsFourOfAKindWithItsBadgesAndVoice()
 	{
-		Open("QQ_Root");
-		Pick(QuickQuad);
+		Open("QQ_Root", 0.2f, false, QuickQuad);
 		Tap("BetMaxButton");
 		Shell.Wait(2.5f);
 		HoldAll();
@@ -88,8 +86,8 @@ public class QQTests
 	[Fact]
 	public void WithoutTheSixthCoinTheSameCardsArePaidByTheTableAsThreeOfAKind()
 	{
-		Open("QQ_Root");
-		Pick(QuickQuad);
+		Open("QQ_Root", 0.2f, false, QuickQuad);
+		Tap("LightOffButton");
 		Times(5, "BetAllHandsButton");
 		Tap("DealButton");
 		Shell.Wait(2.5f);
@@ -141,6 +139,7 @@ public class QQTests
 	public void QQ100DealMarksADealtQuickQuadOnTheFirstHand()
 	{
 		Open("QQ100_Root");
+		Buy();
 		Times(2, "SelectHandsButton");
 		Pick(QuickQuad);
 		Times(5, "BetPerHandButton");
@@ -155,6 +154,7 @@ public class QQTests
 	public void QQ100HoldingADealtQuickQuadHoldsTheDrawForItsVoice()
 	{
 		Open("QQ100_Root");
+		Buy();
 		Times(2, "SelectHandsButton");
 		Pick(QuickQuad);
 		Times(5, "BetPerHandButton");
@@ -174,6 +174,8 @@ public class QQTests
 	public void QQ100DrawPausesAfterEachQuickQuad()
 	{
 		Open("QQ100_Root");
+		Buy();
+		Tap("LightOffButton");
 		Times(99, "SelectHandsButton");
 		Pick(QuickQuad);
 		Times(5, "BetPerHandButton");
@@ -195,6 +197,8 @@ public class QQTests
 	public void QQ100WinListGroupsQuickQuadsAndTurboHoldsTheCollectForItsVoice()
 	{
 		Open("QQ100_Root");
+		Buy();
+		Tap("LightOffButton");
 		Times(99, "SelectHandsButton");
 		Pick(QuickQuad);
 		Tap("TurboButton");

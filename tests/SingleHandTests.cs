@@ -39,6 +39,7 @@ public class SingleHandTests
 	public void DealHoldDrawIsPaidPerThePayTableAndTheWinningRowBlinks()
 	{
 		Start();
+		Buy();
 		Tap("BetOneButton", "BetOneButton", "BetOneButton");
 		Tap("PickButton", "PickJackSpades", "PickJackHearts", "PickJackClubs", "PickFiveDiamonds", "PickNineHearts", "DealButton");
 		Shell.Wait(2.5f);

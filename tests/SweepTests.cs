@@ -28,7 +28,9 @@ public class SweepTests
 	[Fact]
 	public void TheSelectorsFrenzyDrawsOnTheTableChosenInTheCompilationPanel()
 	{
-		Play.Start("SuperStarInit");
+		Play.Open("EDF_Root");
+		Play.Buy();   // bought in its own menu: the selector's game keeps its purchase (Pick)
+		Play.Start("SuperStarInit", true);
 		Shell.Wait(0.6f);
 		Tap("FrenzyTab", "ExtraDrawFrenzy");
 		Shell.Wait(0.3f);

@@ -16,6 +16,7 @@ public class Ultimate4kTests
 		Tap("iPhoneUltimate4KTile", "Play");
 		Shell.Wait(0.3f);
 		Assert.Equal("Ultimate4kMH_Root", Application.loadedLevelName);
+		Buy();
 	}
 	// Five cards picked for the deal, dealt at six coins a hand (the sixth the bonus coin); the first four held.
 	static void Play4(params string[] cards)

@@ -13,6 +13,7 @@ public class UltimateAcesTests
 		Play.Start("UltimateAcesInit");
 		Shell.Wait(0.6f);
 		Assert.Equal("UltimateAces_Root", Application.loadedLevelName);
+		Buy();
 	}
 	static int[] Bets { get { return Hands.Select(h => BettingSystem.GetInstance().GetCurrentBet(h.HandIndex)).ToArray(); } }
 	// Five cards picked for the top hand, dealt at the maximum with the bonus coin.

@@ -90,6 +90,7 @@ public class VP100Tests
 	public void DrawFillsAndEvaluatesEveryBetHandFromItsOwnDeck()
 	{
 		Start();
+		Buy();
 		Deal(50, 1, "JackSpades", "JackHearts", "TwoClubs", "FiveDiamonds", "NineHearts");
 		Tap("Hand0/Card0", "Hand0/Card1", "DrawButton");
 		Shell.Wait(0.5f);
@@ -106,6 +107,7 @@ public class VP100Tests
 	public void TheWinListGroupsTheResultsWithTheirCountsAndPagesThem()
 	{
 		Start("VP100_Deuces");
+		Buy();
 		Times(99, "SelectHandsButton");
 		Tap("TurboButton");
 		var groups = Hands.GroupBy(h => h.GetResult()).ToList();
@@ -134,6 +136,7 @@ public class VP100Tests
 	public void WinningsArePaidRolledUpAndSaved()
 	{
 		Start();
+		Buy();
 		Deal(10, 1, "KingSpades", "KingHearts", "KingClubs", "TwoDiamonds", "TwoHearts");
 		Tap("Hand0/Card0", "Hand0/Card1", "Hand0/Card2", "Hand0/Card3", "Hand0/Card4", "DrawButton");
 		Shell.Wait(1f);
@@ -196,6 +199,7 @@ public class VP100Tests
 	public void BetRulesFollowTheCashAndTheBonusPaysTenCoins()
 	{
 		Start();
+		Buy();
 		PlayerPrefs.SetInt("VP100_Credits", 999);
 		Start(keep: true);
 		Assert.False(GameObject.Find("BetMaxButton").GetComponent<UIButton>().controlIsEnabled);

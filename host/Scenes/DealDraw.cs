@@ -17,7 +17,12 @@ public static class DealDrawScenes
 	};
 
 	[Scene("DealDraw_Root")]
-	static void Tablet() { Parts(New(G.DealDraw, "DealDraw_Credits", typeof(DealDrawSplitBetBettingSystem), typeof(PlayScreenInterfaceBehaviour_DealDraw)).Build()); }
+	static void Tablet()
+	{
+		StdGame g = New(G.DealDraw, "DealDraw_Credits", typeof(DealDrawSplitBetBettingSystem), typeof(PlayScreenInterfaceBehaviour_DealDraw)).Build();
+		Parts(g);
+		GameMenu.Preview(G.DealDraw, null, g.Play.PayTableHelpButton);
+	}
 
 	/// <summary>The phone's: every hand at the maximum deal and draw bets, in the phone shell.</summary>
 	[Scene("Pocket_DealDraw_Root")]

@@ -35,5 +35,6 @@ public static class EAScenes
 		B.Add<EA_BonusManager>("BonusManager");
 		play.MoreGamesButton = B.Button("MoreGamesButton", play.transform);
 		GameMenu.Build<GameMenuBehaviour>(G.ExtraAction, GameMenu.T("Games", GameMenu.V("ExtraAction", "EA_Root", true, 3, GT.Bonus)));
+		GameMenu.Preview(G.ExtraAction, null, play.PayTableHelpButton);
 	}
 }

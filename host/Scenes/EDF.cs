@@ -59,6 +59,7 @@ public static class EDFScenes
 		});
 		if (compilation) GameMenu.Blank(G.ExtraDrawFrenzy);
 		else GameMenu.Vp3510<GameMenuBehaviour>(G.ExtraDrawFrenzy, "EDF_Root", Families, null, false);
+		GameMenu.Preview(G.ExtraDrawFrenzy, null, g.Play.PayTableHelpButton);   // the selector's game too: it keeps its own purchase (Pick)
 	}
 
 	/// <summary>The bonus-hand set of a frenzy of N hands in all: "edf_bonus_N" holding the N-1 bonus hands

@@ -61,6 +61,7 @@ public static class HyperBonusScenes
 
 		if (!GameMenu.FromSelector(G.HyperBonus)) GameMenu.Build<GameMenuBehaviour>(G.HyperBonus, GameMenu.T("Hands3", Families.Keys.Select(f =>
 			GameMenu.V(f.ToString(), f == GT.Jacks ? "HyperBonus_Root" : "HyperBonus_" + f, f == GT.Jacks, 3, f)).ToArray()));
+		GameMenu.Preview(G.HyperBonus, null, g.Play.PayTableHelpButton);
 	}
 
 	[Scene("HyperBonus_Bonus")] static void B1() { Game(); }

@@ -66,6 +66,7 @@ public static class KenoScenes
 			rightArrowButton = B.Button("PickBallRight", k), kenoBallButton = B.Button("PickBall", k) });
 		SeePays(km.kenoConfig.xmlPayTable.text);
 		GameMenu.Build<GameMenuBehaviour>(G.Keno, GameMenu.T("Hands3", GameMenu.V("Keno3", "Keno_Root", true, 3)));
+		GameMenu.Preview(G.Keno, null, play.PayTableHelpButton);
 	}
 
 	static GameObject Hit(string name)

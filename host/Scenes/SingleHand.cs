@@ -25,7 +25,9 @@ public static class SingleHandScenes
 	[Scene("SH_Root")]
 	static void Tablet()
 	{
-		Parts(Game("SH_Credits", G.SingleHand).Build(), typeof(SH_LittleSeePayTableInterface_StopLight));
+		StdGame g = Game("SH_Credits", G.SingleHand).Build();
+		Parts(g, typeof(SH_LittleSeePayTableInterface_StopLight));
+		GameMenu.Preview(G.SingleHand, null, g.Play.PayTableHelpButton);
 	}
 
 	[Scene("Pocket_SH_Root")]

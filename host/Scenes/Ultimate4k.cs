@@ -72,5 +72,6 @@ public static class Ultimate4kScenes
 			BetDownButton = B.Button("SeePaysBetDown", panel, sp.GetComponent<U4kMHSeePayTableInterfaceBehaviour>(), "BetDown")
 		});
 		B.Button("SeePaysReturn", panel, sp.GetComponent<U4kMHSeePayTableInterfaceBehaviour>(), "Return");
+		GameMenu.Preview(g.Product, null, g.Play.PayTableHelpButton);
 	}
 }

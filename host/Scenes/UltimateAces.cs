@@ -64,6 +64,7 @@ public static class UltimateAcesScenes
 		});
 
 		if (!GameMenu.FromSelector(G.UltimateAces)) GameMenu.Vp3510<GameMenuBehaviour>(G.UltimateAces, "UltimateAces_Root", Families.Keys.ToArray());
+		GameMenu.Preview(G.UltimateAces, null, g.Play.PayTableHelpButton);
 	}
 
 	[Scene("UltimateAces_Jacks_5")] static void J5() { Game(); }

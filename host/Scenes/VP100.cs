@@ -22,6 +22,7 @@ public static class VP100Scenes
 		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
 		GameMenu.Build<MenuBehaviourVP100>(G.VP100Draw, GameMenu.T("Games100", Families.Select(f =>
 			GameMenu.V(f + "100", f == GT.Jacks ? "VP100_Root" : "VP100_" + f, f == GT.Jacks, 100, f)).ToArray()));
+		GameMenu.Preview(G.VP100Draw, null, g.Play.PayTableHelpButton);
 	}
 
 	[Scene("VP100_Bonus")] static void Bonus() { Root(); }
@@ -166,6 +167,7 @@ public static class VP100Scenes
 		post.QQCardBackPrefab = Std.Prefab("QQCardBack", typeof(PackedSprite));
 		post.QQWinIndicatorPrefab = Std.Prefab("QQWinIndicator", typeof(QQWinIndicators));
 		SeePays(typeof(QQSeePaysScreen), post.gameObject);
+		GameMenu.Preview(G.QuickQuads, null, g.Play.PayTableHelpButton);
 	}
 
 	/// <summary>QQ 100: 100 Play with a sixth coin per hand that turns Quick Quads on for every hand.</summary>
@@ -187,6 +189,7 @@ public static class VP100Scenes
 		ctrl.Hand0 = g.Dealer.Hands[0].gameObject;
 		ctrl.QQGameManager = post.gameObject;
 		SeePays(typeof(QQ100SeePaysScreen), post.gameObject);
+		GameMenu.Preview(G.QuickQuads100, null, g.Play.PayTableHelpButton);
 	}
 
 	/// <summary>The QQ tables ("QQPayTable{i}", six coins) that the panel's tables pay at the sixth coin.</summary>
