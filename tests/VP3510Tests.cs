@@ -272,4 +272,22 @@ public class VP3510Tests
 		Assert.Equal(GameStateBehaviour.GameStateType.WaitingForDraw, State);
 		Play.NoErrors();
 	}
+
+	[Fact]
+	public void TheRootReachedAfterAVariantOfTheAllInOneScenePlaysThreeHandsOfJacks()
+	{
+		Play.Start("Mother");
+		Shell.Wait(1f);
+		Shell.Key(KeyCode.F2);
+		Shell.Wait(2f);
+		Tap("MoreGamesButton", "Hands5Tab", "Bonus5");
+		Shell.Wait(1f);
+		Tap("MoreGamesButton", "AllGames");
+		Shell.Wait(1f);
+		Tap("Play");
+		Shell.Wait(1f);
+		Assert.Equal("3510_Root", Application.loadedLevelName);
+		Assert.Equal(3, Hands.Length);
+		Assert.Equal("Jacks or Better", Text("GameMode"));
+	}
 }

@@ -337,7 +337,7 @@ public static class Combo25Scenes
 	{
 		StdGame g = new StdGame
 		{
-			Hands = 25, Family = SceneSettingsBehaviour.GetGameType(), CreditsKey = "Combo25_Credits", Product = G.Combo25,
+			Hands = 25, CreditsKey = "Combo25_Credits", Product = G.Combo25,
 			Betting = typeof(BasicBetHandBettingSystem), BettingUi = typeof(BasicBetHandBettingSystemInterfaceBehaviour), Audio = null,
 			Hand = typeof(Combo25Hand), HandUi = typeof(Combo25HandInterface), PlayScreen = typeof(ComboSTP25PlayScreen),
 			SeePays = null, HandGuides = null, StopLight = typeof(NoStopLightBehaviour),

@@ -1,7 +1,7 @@
 // Single hand: one hand, Bet One up to five coins then a bonus coin, Bet Max, the small pay table beside the
 // hand (its red column follows the bet, its winning row blinks) and the single-hand see-pays screen. The
 // tablet scene "SH_Root" carries the stop light; "Pocket_SH_Root" is the phone's, in the phone shell, always
-// at the maximum. The family is the one SceneSettingsBehaviour holds. The bonus coin is staked and shown
+// at the maximum. The family is Jacks or Better. The bonus coin is staked and shown
 // ("5+1"); the pay tables pay on the five coins (IgnoreBonusInPayTables). Bet One places the bonus coin by
 // itself (BonusBetCanBeAppliedSeparately); otherwise it calls SetInitialBet, which on the tablet starts the
 // bet again at one coin and on the phone (PocketPokerSingleHandBettingSystem) bets the maximum and the coin.
@@ -16,7 +16,7 @@ public static class SingleHandScenes
 	{
 		return new StdGame
 		{
-			Hands = 1, Family = SceneSettingsBehaviour.GetGameType(), CreditsKey = credits, BonusBet = 1, Product = product,
+			Hands = 1, CreditsKey = credits, BonusBet = 1, Product = product,
 			Betting = typeof(SH_SplitBetBettingSystem), BettingUi = typeof(SH_SplitBettingSystemInterfaceBehaviour), Dealing = typeof(SH_DealingSystem),
 			HandUi = typeof(SH_SplitHandInterfaceBehaviour), PlayScreen = typeof(SH_PlayScreenInterfaceBehaviour), SeePays = null, HandGuides = null
 		};

@@ -1,4 +1,4 @@
-// Spin Fever ("SpinFever_Root"): the standard multi-hand game (the hand count and family the menu chose) on
+// Spin Fever ("SpinFever_Root"): the standard game (3 hands of Jacks) on
 // the split bet with a bonus coin, plus the badge listener, the multiplier panel, the Spin button panel
 // ("SpinButton"), the countdown, the wheel and its win panel. Credits and win are digit sprites, as the
 // meters the wheel hides are.
@@ -13,7 +13,7 @@ public static class SpinFeverScenes
 	{
 		StdGame g = new StdGame
 		{
-			Hands = SceneSettingsBehaviour.GetHandCount(), Family = SceneSettingsBehaviour.GetGameType(), CreditsKey = "SpinFever_Credits",
+			CreditsKey = "SpinFever_Credits",
 			BonusBet = 1, Product = InAppPurchasingBehaviour.GamePurchaseType.SpinFever, Controller = null,
 			Betting = typeof(SpinFeverSplitBettingSystem), Dealing = typeof(SpinFeverDealingSystem), Hand = typeof(SpinFeverHand),
 			HandUi = typeof(SpinFeverHandInterfaceBehaviour), PlayScreen = typeof(SpinFeverPlayScreenInterfaceBehaviour),

@@ -15,19 +15,19 @@ public static class UltimateXScenes
 	// The families of the listener's multiplier table, then two it has none for (they pay without multipliers).
 	static readonly GT[] Families = { GT.Jacks, GT.Bonus, GT.BonusDeluxe, GT.DoubleBonus, GT.DoubleDoubleBonus, GT.Deuces, GT.TripleDoubleBonus, GT.DeucesWildBonus };
 
-	static StdGame New(string key, G product)
+	static StdGame New(string key, G product, bool allInOne = false)
 	{
 		return VP3510Scenes.Settings(new StdGame { CreditsKey = key, Product = product,
 			BonusBet = 5, Controller = null, Audio = null, Betting = typeof(ComplexBetHandBettingSystem), BettingUi = typeof(BasicBetHandBettingSystemInterfaceBehaviour),
 			Dealing = typeof(UltimateXDealingSystem), Hand = typeof(UltimateXHand), HandUi = typeof(UltimateNoSplitHandInterface),
-			PlayScreen = typeof(PlayScreenInterfaceBehaviour), SeePays = null, HandGuides = null, StopLight = typeof(NoStopLightBehaviour) });
+			PlayScreen = typeof(PlayScreenInterfaceBehaviour), SeePays = null, HandGuides = null, StopLight = typeof(NoStopLightBehaviour) }, allInOne);
 	}
 
 	[Scene("UltimateX_Root")]
 	static void Tablet()
 	{
 		if (Reached.FromAndroidMenu("UltimateX_Root")) { Android(); return; }
-		StdGame g = New("UltimateX_Credits", G.UltimateX).Build();
+		StdGame g = New("UltimateX_Credits", G.UltimateX, true).Build();
 		VP100Scenes.BetPanel((BasicBetHandBettingSystemInterfaceBehaviour)g.BetsUi);
 		Parts(g, typeof(UltmateXSeePaysScreen));
 		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
@@ -40,7 +40,7 @@ public static class UltimateXScenes
 	/// and reloads, and the Android in-game menu (All Games: iMotherAndroid).</summary>
 	static void Android()
 	{
-		StdGame g = VP3510Scenes.PhoneBets(New("iPhoneUltimateX_Credits", G.iPhoneUltimateX));
+		StdGame g = VP3510Scenes.PhoneBets(New("iPhoneUltimateX_Credits", G.iPhoneUltimateX, true));
 		g.PlayScreen = typeof(iPhoneUltimateXPlayScreen);
 		g.Credits = typeof(iPhone3510PaytableInterface);
 		g.Build();

@@ -1,7 +1,7 @@
 // Triple/Five/Ten Play: the tablet scene (Bet One / Bet All Hands / Bet Max) and the phone scene (always the
 // maximum on every hand), each with its in-game menu (a tab per hand count, a variant per family). A variant scene
 // "3510_{Family}_{hands}" / "iPhone3510_{Family}_{hands}" is the same game for that family and hand count; the
-// root scenes play what SceneSettingsBehaviour holds (3 hands of Jacks unless a menu set another).
+// root scenes play 3 hands of Jacks.
 using System;
 using UnityEngine;
 using GT = PublicConstants.GameType;
@@ -10,14 +10,14 @@ using G = InAppPurchasingBehaviour.GamePurchaseType;
 public static class VP3510Scenes
 {
 	/// <summary>g (or a new game) with the family and hand count the loaded scene's name gives ("3510_Bonus_5"), else
-	/// SceneSettingsBehaviour's.</summary>
-	public static StdGame Settings(StdGame g = null)
+	/// SceneSettingsBehaviour's for an all-in-one scene (allInOne: its menu chose them), else 3 hands of Jacks.</summary>
+	public static StdGame Settings(StdGame g = null, bool allInOne = false)
 	{
 		string[] w = Application.loadedLevelName.Split('_');
 		bool variant = w.Length == 3 && w[1] != "Root";
 		g = g ?? new StdGame();
-		g.Family = variant ? (GT)Enum.Parse(typeof(GT), w[1]) : SceneSettingsBehaviour.GetGameType();
-		g.Hands = variant ? int.Parse(w[2]) : SceneSettingsBehaviour.GetHandCount();
+		g.Family = variant ? (GT)Enum.Parse(typeof(GT), w[1]) : allInOne ? SceneSettingsBehaviour.GetGameType() : GT.Jacks;
+		g.Hands = variant ? int.Parse(w[2]) : allInOne ? SceneSettingsBehaviour.GetHandCount() : 3;
 		return g;
 	}
 
