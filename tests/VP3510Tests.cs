@@ -290,4 +290,19 @@ public class VP3510Tests
 		Assert.Equal(3, Hands.Length);
 		Assert.Equal("Jacks or Better", Text("GameMode"));
 	}
+
+	[Fact]
+	public void TheAllInOneSceneDealsEachFamilyOfItsMenu()
+	{
+		Open("3510_All", 1f);
+		Buy();
+		Tap("MoreGamesButton");
+		Shell.Wait(0.6f);
+		Tap("Hands5Tab", "Bonus5");
+		Shell.Wait(1f);
+		Tap("BetMaxButton");
+		Until(GameStateBehaviour.GameStateType.WaitingForDraw);
+		Assert.Equal(10000 - 25, Cash);
+		Assert.Equal("Bonus Poker", Text("LightGameType"));
+	}
 }

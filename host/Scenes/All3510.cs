@@ -48,7 +48,7 @@ public static class All3510Scene
 			return deck;
 		}).ToArray();
 		Func<Component, GameObject> prefab = c => { c.transform.parent = prefabs; return c.gameObject; };
-		m.HandGuides = types.Select(t => prefab(Std.HandGuides(Std.HandsOf(Std.Pays[t][0]), t == types[0] ? (SplitBetBettingSystem)g.Bets : null))).ToArray();
+		m.HandGuides = types.Select(t => prefab(Std.HandGuides(Std.HandsOf(Std.Pays[t][0]), (SplitBetBettingSystem)g.Bets))).ToArray();
 		m.PayTableHelps = types.Select(t => prefab(Std.PayTableHelp(t))).ToArray();
 		m.AboutScreens = types.Select(t => prefab(Std.About())).ToArray();
 		StdGame[] parts = types.Select(t => new StdGame
