@@ -204,4 +204,17 @@ public class STPTests
 		Assert.Equal(100, Cash);
 		Play.NoErrors();
 	}
+
+	[Fact]
+	public void Combo25PaysEveryWinningHandAtNormalSpeed()
+	{
+		Stp.Open("Combo25");
+		Pick("AceSpades", "AceHearts", "AceClubs", "AceDiamonds", "TwoHearts");
+		Tap("BetMaxButton");
+		Until(ST.WaitingForDraw);
+		Tap("Hand0/Card0", "Hand0/Card1", "Hand0/Card2", "Hand0/Card3", "DrawButton");
+		Until(ST.WaitingForDeal);
+		Assert.Equal(10000 - 125 + 25 * Stp.Pays(RT.FourOfAKind, 5), Cash);
+		Play.NoErrors();
+	}
 }

@@ -195,7 +195,7 @@ public static class STPScenes
 		VP100Scenes.BetPanel((STPBettingSystemInterface)g.BetsUi);
 		g.Play.SpeedButton.states = new[] { "Slow", "Medium", "Fast", "Turbo" };
 		foreach (Hand h in g.Dealer.Hands) Indicators(h);
-		MakeAudio(audio);
+		MakeAudio(audio, g.Hands);
 		Listener = MakeListener(listener ?? typeof(STPEventListener), g.Dealer.Hands[0].Interface);
 		PickScreen = (STPPickHandScreen)Std.Pick(pick ?? typeof(STPPickHandScreen));
 		PickScreen.multiplyButtons = new[] { 1, 2, 3, 4, 5, 8, 10 }.Select(m => B.Button("PickMultiply" + m, PickScreen.Panel.transform)).ToArray();
@@ -214,9 +214,9 @@ public static class STPScenes
 	}
 
 	/// <summary>"AudioManager" with the STP sounds.</summary>
-	public static STPAudioManager MakeAudio(Type type)
+	public static STPAudioManager MakeAudio(Type type, int hands)
 	{
-		Audio = (STPAudioManager)Std.Audio(type);
+		Audio = (STPAudioManager)Std.Audio(type, hands);
 		Func<string, AudioClip> clip = n => new AudioClip { name = n, length = 1f };
 		Audio.BetPerHandClips = Enumerable.Range(1, 10).Select(i => clip("bet" + i)).ToArray();
 		Audio.CategorySound = Enumerable.Range(0, 16).Select(i => clip("category" + i)).ToArray();
@@ -343,7 +343,7 @@ public static class Combo25Scenes
 			SeePays = null, HandGuides = null, StopLight = typeof(NoStopLightBehaviour),
 		}.Build();
 		VP100Scenes.BetPanel((BasicBetHandBettingSystemInterfaceBehaviour)g.BetsUi);
-		STPScenes.MakeAudio(typeof(STPAudioManager));
+		STPScenes.MakeAudio(typeof(STPAudioManager), g.Hands);
 		Parts(g, false);
 	}
 

@@ -346,8 +346,8 @@ public static class Std
 		return p;
 	}
 
-	/// <summary>"AudioManager": the shared AudioSource and a clip for every sound the code plays.</summary>
-	public static AudioManagerBehaviour Audio(Type type = null)
+	/// <summary>"AudioManager": the shared AudioSource and a clip for every sound the code plays (a win sound for each of the hands).</summary>
+	public static AudioManagerBehaviour Audio(Type type = null, int hands = 10)
 	{
 		GameObject go = B.Obj("AudioManager");
 		var a = (AudioManagerBehaviour)go.AddComponent(type ?? typeof(AudioManagerBehaviour));
@@ -356,7 +356,7 @@ public static class Std
 		a.sound_press = clip("press"); a.RollupSound = clip("rollup"); a.RoyalFlushSound = clip("royal"); a.MissSound = clip("miss");
 		a.DealWinSound = clip("dealwin"); a.RollUpEndSound = clip("rollupend"); a.DealCardSound = clip("deal"); a.CardClickSound = clip("click");
 		a.BetMaxSound = clip("betmax");
-		a.Trans = Enumerable.Range(0, 10).Select(i => clip("win" + i)).ToArray();
+		a.Trans = Enumerable.Range(0, hands).Select(i => clip("win" + i)).ToArray();
 		return a;
 	}
 }
