@@ -165,4 +165,21 @@ public class MenuTests
 		Assert.Equal(1, GameObject.Find("UltimateAces3").GetComponent<UIStateToggleBtn>().StateNum);
 		Play.NoErrors();
 	}
+
+	[Fact]
+	public void AGameOpenedFromTheCompilationSelectorPlaysWithTheSelectorsCredits()
+	{
+		Boot(null, "SuperStarInit");
+		Shell.Wait(0.6f);
+		Shell.Tap("UltimateAces3");
+		Shell.Wait(0.6f);
+		Tap("BetMaxButton");
+		Until(GameStateBehaviour.GameStateType.WaitingForDraw);
+		Tap("DrawButton");
+		int cash = Cash;
+		OpenMenu();
+		Shell.Wait(0.6f);
+		Assert.Equal(cash.ToString(), Text("Cash"));
+		Play.NoErrors();
+	}
 }

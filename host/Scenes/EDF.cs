@@ -19,7 +19,7 @@ public static class EDFScenes
 	{
 		GT family = SceneSettingsBehaviour.GetGameType();
 		bool compilation = Reached.FromSelector();   // the selector's game: AS2's dealer paying from the compilation panel
-		StdGame g = new StdGame { Hands = SceneSettingsBehaviour.GetHandCount(), Family = family, CreditsKey = "EDF_Credits", Product = G.ExtraDrawFrenzy,
+		StdGame g = new StdGame { Hands = SceneSettingsBehaviour.GetHandCount(), Family = family, CreditsKey = Reached.Credits("EDF_Credits"), Product = G.ExtraDrawFrenzy,
 			BonusBet = 1, GameState = typeof(EDF_GameStateManagerBehaviour), Controller = null, Audio = null,
 			Betting = typeof(EDF_BettingSystem), BettingUi = typeof(EDF_BettingSystemInterface), Dealing = compilation ? typeof(AS2_EDFDealingSystem) : typeof(EDF_DealingSystem),
 			Hand = typeof(EDF_hand), HandUi = typeof(EDF_HandInterface), Credits = Reached.Panel(typeof(EDF_paytableInterface)), StopLight = typeof(NoStopLightBehaviour),

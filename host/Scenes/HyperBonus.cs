@@ -32,7 +32,7 @@ public static class HyperBonusScenes
 		GT family = w[1] == "Root" ? GT.Jacks : (GT)Enum.Parse(typeof(GT), w[1]);
 		StdGame g = new StdGame
 		{
-			Family = family, CreditsKey = "HyperBonus_Credits", BonusBet = 5, Product = G.HyperBonus,
+			Family = family, CreditsKey = Reached.Credits("HyperBonus_Credits"), BonusBet = 5, Product = G.HyperBonus,
 			Tables = Std.Renamed(family, Families[family]),
 			Controller = null, HandUi = typeof(HyperBonusHandInterface),
 			PlayScreen = typeof(HyperBonusPlayScreenBehaviour), StopLight = typeof(NoStopLightBehaviour),

@@ -10,6 +10,13 @@ public static class Reached
 	/// <summary>The compilation selector opened this scene.</summary>
 	public static bool FromSelector() { return UnityEngine.Object.FindObjectOfType<CompilationGameMenuBehaviour>() != null; }
 
+	/// <summary>The credits key: the selector's when it opened the scene, else own.</summary>
+	public static string Credits(string own)
+	{
+		CompilationGameMenuBehaviour s = UnityEngine.Object.FindObjectOfType<CompilationGameMenuBehaviour>();
+		return s != null ? s.UniqueCreditsVariableName : own;
+	}
+
 	/// <summary>The credits and pay-table panel: the compilation's when the selector opened the scene, else own.</summary>
 	public static Type Panel(Type own = null)
 	{

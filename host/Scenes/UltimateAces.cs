@@ -30,7 +30,7 @@ public static class UltimateAcesScenes
 		GT family = w.Length == 3 ? (GT)Enum.Parse(typeof(GT), w[1]) : GT.Jacks;
 		StdGame g = new StdGame
 		{
-			Hands = w.Length == 3 ? int.Parse(w[2]) : 3, Family = family, CreditsKey = "UltimateAces_Credits", BonusBet = 5, Product = G.UltimateAces,
+			Hands = w.Length == 3 ? int.Parse(w[2]) : 3, Family = family, CreditsKey = Reached.Credits("UltimateAces_Credits"), BonusBet = 5, Product = G.UltimateAces,
 			Tables = Std.Renamed(family, Families[family]),
 			Controller = null, Audio = null, Betting = typeof(UltimateAcesBettingSystem), Dealing = typeof(UltimateAcesDealingSystem),
 			Hand = typeof(UltimateAcesHand), HandUi = typeof(UltimateAcesHandInterfaceBehaviour), PlayScreen = typeof(PlayScreenInterfaceBehaviour),
