@@ -86,4 +86,21 @@ public class SingleHandTests
 		Assert.False(Shown("PayTable1"));
 		Play.NoErrors();
 	}
+
+	[Fact]
+	public void ALosingHandLeavesNoWinOfTheLastOnScreen()
+	{
+		Start();
+		foreach (string[] cards in new[] { new[] { "JackSpades", "JackHearts", "TwoClubs", "FiveDiamonds", "NineHearts" }, new[] { "TwoClubs", "SevenHearts", "NineDiamonds", "JackSpades", "FourClubs" } })
+		{
+			Pick(cards);
+			Tap("BetMaxButton");
+			Until(GS.WaitingForDraw);
+			Tap("Hand0/Card0", "Hand0/Card1", "Hand0/Card2", "Hand0/Card3", "Hand0/Card4", "DrawButton");
+			Until(GS.WaitingForDeal);
+			Assert.Equal(cards[0] == "JackSpades", Shell.Show().Contains("Result: Jacks or Better"));
+		}
+		Assert.DoesNotContain("Win: ", Shell.Show());
+		Play.NoErrors();
+	}
 }

@@ -52,6 +52,8 @@ public static class SingleHandScenes
 		betsUi.BetMaxButton = B.Button("BetMaxButton", betsUi.transform);
 		var hand = (SH_SplitHandInterfaceBehaviour)g.Dealer.Hands[0].Interface;
 		hand.h = g.Dealer.Hands[0];
+		// The Win and Result labels are on the indicator, whose object the interface switches off and on.
+		hand.WinIndicatorLabel.transform.parent = hand.HandIndicatorLabel.transform.parent = hand.HandIndicatorButton.transform;
 		hand.drawSounds = Clips("draw", 2);
 		var play = (SH_PlayScreenInterfaceBehaviour)g.Play;
 		play.dealButtonSound = Clips("dealbutton", 1)[0];
