@@ -92,6 +92,8 @@ public class SingleHandTests
 	public void ALosingHandLeavesNoWinOfTheLastOnScreen()
 	{
 		Start();
+		Buy();
+		Tap("LightOffButton");
 		foreach (string[] cards in new[] { new[] { "JackSpades", "JackHearts", "TwoClubs", "FiveDiamonds", "NineHearts" }, new[] { "TwoClubs", "SevenHearts", "NineDiamonds", "JackSpades", "FourClubs" } })
 		{
 			Pick(cards);
