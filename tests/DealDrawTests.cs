@@ -173,8 +173,7 @@ public class DealDrawTests
 	[Fact]
 	public void ARoyalDealtInLineModePaysEachBetGamesLineHand()
 	{
-		Play.Start("TripleSpin_Root");
-		Shell.Wait(0.3f);
+		Stp.Open("TripleSpin", true);
 		Tap("SelectGamesButton", "PickButton");
 		foreach (string c in new[] { "AceSpades", "KingSpades", "QueenSpades", "JackSpades", "TenSpades" }) Tap("Pick" + c);
 		Tap("DealFlashButton");

@@ -13,7 +13,8 @@ public class SpinFeverTests
 		SceneSettingsBehaviour.SetHandCount(3);
 		SceneSettingsBehaviour.SetGameType(PublicConstants.GameType.Jacks);
 		Player.Reset();
-		Play.Start("SpinFever_Root", keepPrefs);
+		// Bought first through the tablet menu (the scene has no in-game menu), so that Pick shows; a restart keeps it.
+		if (keepPrefs) Play.Start("SpinFever_Root", true); else Stp.Open("SpinFever", true);
 		Shell.Wait(0.2f);
 	}
 	/// <summary>A restart with these multipliers saved by the last session.</summary>

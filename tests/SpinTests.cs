@@ -9,6 +9,8 @@ public class SpinTests
 {
 	// Player.Reset first: the last test's objects put their cards back and shuffle as they go.
 	static void Start(string scene = "Spin_Root") { Player.Reset(); Open(scene); }
+	// Bought through the tablet menu (the spin scenes have no in-game menu), so that Pick shows.
+	static void Bought(string game = "VPSpin") { Player.Reset(); Stp.Open(game, true); }
 	// The Deal button takes turns with its flashing "Play 9 Lines" copy; a player taps the one on show.
 	static void Deal() { Tap(Shown("DealButton") ? "DealButton" : "DealFlashButton"); }
 	static void DealAndStop() { Deal(); Shell.Wait(1f); Tap("StopButton"); }
@@ -142,7 +144,7 @@ public class SpinTests
 	[Fact]
 	public void EveryBetLineIsPaidAtItsBetAndShownAsItPays()
 	{
-		Start();
+		Bought();
 		Tap("SelectLinesButton", "SelectLinesButton", "BetPerLineButton");
 		Pick(Kings);
 		DealAndStop();
@@ -161,7 +163,7 @@ public class SpinTests
 	[Fact]
 	public void ALosingRoundPaysNothingAndEndsReadyToDealAgain()
 	{
-		Start();
+		Bought();
 		Pick(Nothing);
 		DealAndStop();
 		Hold(0, 1, 2, 3, 4);
@@ -214,7 +216,7 @@ public class SpinTests
 	[Fact]
 	public void TripleSpinStacksTheWinsOfEveryGameInPayBoxesWithTheirCounts()
 	{
-		Start("TripleSpin_Root");
+		Bought("TripleSpin");
 		Tap("SelectGamesButton", "SelectGamesButton", "SelectLinesButton");
 		Pick(Kings);
 		DealAndStop();
@@ -232,7 +234,7 @@ public class SpinTests
 	[Fact]
 	public void TripleSpinStartsTheNextRoundAfterAWinAndAfterALoss()
 	{
-		Start("TripleSpin_Root");
+		Bought("TripleSpin");
 		Tap("SelectGamesButton", "SelectGamesButton");
 		foreach (string[] hand in new[] { Kings, Nothing })
 		{
@@ -252,7 +254,7 @@ public class SpinTests
 	[Fact]
 	public void TripleSpinPaysARoyalDealtOnTheDealOnEveryLineAndReleasesTheRound()
 	{
-		Start("TripleSpin_Root");
+		Bought("TripleSpin");
 		Tap("SelectGamesButton", "SelectGamesButton");
 		Pick("AceSpades", "KingSpades", "QueenSpades", "JackSpades", "TenSpades");
 		DealAndStop();

@@ -13,7 +13,8 @@ public static class SpinScenes
 	[Scene("Spin_Root")]
 	static void Spin()
 	{
-		Finish(Game(1, G.VPSpin, "Spin_Credits").Build());
+		StdGame g = Finish(Game(1, G.VPSpin, "Spin_Credits").Build());
+		GameMenu.Preview(G.VPSpin, null, g.Play.PayTableHelpButton);
 		// The developers' aids of the reels' game: the peek counter (the deal and draw peeks that feed the reels) and the
 		// hand analyser's check (HandAnalyzer marks a line's winning cards).
 		B.Add<TestPeekListener>("PeekTest");
@@ -21,7 +22,11 @@ public static class SpinScenes
 	}
 
 	[Scene("TripleSpin_Root")]
-	static void TripleSpin() { Finish(Game(3, G.TripleSpin, "TripleSpin_Credits", typeof(TripleSpinPlayInterface)).Build()); }
+	static void TripleSpin()
+	{
+		StdGame g = Finish(Game(3, G.TripleSpin, "TripleSpin_Credits", typeof(TripleSpinPlayInterface)).Build());
+		GameMenu.Preview(G.TripleSpin, null, g.Play.PayTableHelpButton);
+	}
 
 	[Scene("iPhoneSpin_Root")]
 	static void Phone()
@@ -39,6 +44,7 @@ public static class SpinScenes
 		pays.SeePaysButton = B.Button("SpinSeePaysButton", p);
 		pays.invisibleButton = B.Button("InvisibleButton", p);
 		pays.background = B.Add<PackedSprite>("MenuBackground", p);
+		GameMenu.Preview<iPhonePreviewScript>(G.iPhoneSpin, null, g.Play.PayTableHelpButton);
 	}
 
 	/// <summary>Spin Poker on the phone (iMother's Spin) in the phone shell: always the maximum bet.</summary>

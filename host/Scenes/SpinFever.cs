@@ -20,6 +20,7 @@ public static class SpinFeverScenes
 			PayTableHelp = typeof(SpinFeverPayTableHelpInterfaceBehaviour),
 		}.Build();
 		g.Bets.IgnoreBonusInPayTables = true;
+		GameMenu.Preview(g.Product, null, g.Play.PayTableHelpButton);
 		var play = (SpinFeverPlayScreenInterfaceBehaviour)g.Play;
 		play.UseSpritesForNumbers = true;
 		play.NumberSprites = Enumerable.Range(0, 10).Select(i => (UnityEngine.Object)Std.Prefab("Digit" + i, typeof(PackedSprite), typeof(MeshRenderer))).ToArray();
