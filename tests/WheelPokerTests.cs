@@ -30,7 +30,7 @@ public class WheelPokerTests
 	[Fact]
 	public void WheelPokerDealsTheFirstHandAndShowsItsResult()
 	{
-		Open("WheelPoker_Root");
+		Open("WheelPoker_Root"); Buy();
 		Tap("BetAllHandsButton");
 		Pick("QueenSpades", "QueenHearts", "TwoClubs", "FiveDiamonds", "NineHearts");
 		Tap("DealButton");
@@ -45,7 +45,7 @@ public class WheelPokerTests
 	[Fact]
 	public void WheelPokerHoldsTheFirstHandsCardsInEveryBetHand()
 	{
-		Open("WheelPoker_Root");
+		Open("WheelPoker_Root"); Buy();
 		Tap("BetAllHandsButton");
 		Pick("QueenSpades", "QueenHearts", "TwoClubs", "FiveDiamonds", "NineHearts");
 		Tap("DealButton");
@@ -59,7 +59,7 @@ public class WheelPokerTests
 	[Fact]
 	public void WheelPokerDrawsEveryHandAndPaysItsWins()
 	{
-		Open("WheelPoker_Root");
+		Open("WheelPoker_Root"); Buy();
 		Tap("BetAllHandsButton");
 		Pick("QueenSpades", "QueenHearts", "QueenClubs", "FiveDiamonds", "NineHearts");
 		Tap("DealButton");
@@ -76,7 +76,7 @@ public class WheelPokerTests
 	[Fact]
 	public void FourOfAKindAtABetOfSixStopsTheDrawUntilTheWheelIsSpunAndPaid()
 	{
-		Open("WheelPoker_Root");
+		Open("WheelPoker_Root"); Buy();
 		Pick("KingSpades", "KingHearts", "KingClubs", "KingDiamonds", "TwoHearts");
 		Tap("BetMaxButton");
 		Shell.Wait(2.5f);
@@ -118,9 +118,22 @@ public class WheelPokerTests
 		Play.NoErrors();
 	}
 
+	[Fact]
+	public void UnpaidPickIsHiddenAndALockedFamilyFromTheMenuOpensInPreview()
+	{
+		Open("WheelPoker_Root", 1f);
+		Assert.False(Shown("PickButton"));
+		Tap("MoreGamesButton", "DoubleBonus");
+		Shell.Wait(1.5f);
+		Assert.Equal("WheelPoker_DoubleBonus", Application.loadedLevelName);
+		Assert.NotNull(GameObject.Find("PreviewPanel/BuyNow"));
+		Assert.False(Shown("PickButton"));
+		Play.NoErrors();
+	}
+
 	static void BuildAWheel(params string[] cards)
 	{
-		Open("BuildAWheel_Root");
+		Stp.Open("BuildAWheel", true);
 		Pick(cards);
 		Tap("BetMaxButton");
 		Shell.Wait(6);

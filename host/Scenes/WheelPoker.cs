@@ -89,6 +89,7 @@ public static class WheelPokerScenes
 		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
 		GameMenu.Build<GameMenuBehaviour>(G.WheelPoker, GameMenu.T("Families", Families.Select((f, i) =>
 			GameMenu.V(f.ToString(), i == 0 ? "WheelPoker_Root" : "WheelPoker_" + f, i == 0, 3, f)).ToArray()));
+		GameMenu.Preview(G.WheelPoker, null, g.Play.PayTableHelpButton);
 	}
 
 	[Scene("BuildAWheel_Root")]
@@ -142,5 +143,6 @@ public static class WheelPokerScenes
 		foreach (var f in typeof(BuildAWheel_Wheel).GetFields().Where(f => f.Name.StartsWith("mat_")))
 			f.SetValue(w, Std.Prefab("Prize" + f.Name.Substring(4), typeof(PackedSprite)));
 		dealer.Wheel = w;
+		GameMenu.Preview(G.BuildAWheel, null, play.PayTableHelpButton);
 	}
 }
