@@ -143,7 +143,7 @@ public class STPTests
 	[Fact]
 	public void Stp100CapsAPickedMultiplierOnADeadDealAndListsTheHundredHandsWins()
 	{
-		Stp.Open("STP100");
+		Stp.Open("STP100", true);
 		Times(3, "SpeedButton");
 		Pick("Multiply10", "TwoClubs", "FiveDiamonds", "NineHearts", "JackSpades", "KingClubs");
 		Tap("BetMaxButton");
@@ -160,7 +160,7 @@ public class STPTests
 	[Fact]
 	public void SuperTriplePlaysSixthCreditLightsADealtFourOfAKind()
 	{
-		Stp.Open("SuperTriplePlay");
+		Stp.Open("SuperTriplePlay", true);
 		Pick("KingSpades", "KingHearts", "KingClubs", "KingDiamonds", "NineHearts");
 		Tap("BetMaxButton");
 		Until(ST.WaitingForDraw);
@@ -173,7 +173,7 @@ public class STPTests
 	[Fact]
 	public void Combo25PagesItsWinsInTurboAndItsMenuSwitchesToTheStpMode()
 	{
-		Stp.Open("Combo25");
+		Stp.Open("Combo25", true);
 		Pick("JackSpades", "JackHearts", "TwoDiamonds", "FiveClubs", "NineHearts");
 		Tap("TurboButton");
 		Assert.True(GameStateManagerBehaviour.IsTurboSpeed());

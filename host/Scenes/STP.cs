@@ -56,6 +56,7 @@ public static class STPScenes
 		Listener.mainHandInterface = Indicators(g.Dealer.Hands[0]);
 		((STP100AudioManager)Audio).looseClip = new AudioClip { name = "loose" };
 		VP100Scenes.WinList(typeof(VP100_WinIndicatorBehaviour));
+		GameMenu.Preview(G.STP100, null, g.Play.PayTableHelpButton);
 	}
 
 	[Scene("iPhoneSTP3510_Root")]
@@ -80,6 +81,7 @@ public static class STPScenes
 		blink.background = B.Add<PackedSprite>("MultiplyBoxBackground", blink.transform);
 		blink.title = B.Text("MultiplyBoxTitle", blink.transform, "SUPER TIMES PAY");
 		blink.multiplyLabel = B.Text("MultiplyBoxLabel", blink.transform, "MULTIPLY");
+		GameMenu.Preview<iPhonePreviewScript>(G.iPhoneSTP3510, null, g.Play.PayTableHelpButton);
 	}
 
 	/// <summary>The phone pick screen's Multiply toggle "PickMultiply": the code switches it off when the screen closes and
@@ -287,7 +289,11 @@ public static class STPScenes
 public static class SuperTriplePlayScenes
 {
 	[Scene("SuperTriplePlay_Root")]
-	static void Tablet() { Game(G.SuperTriplePlay, "SuperTriplePlay_Credits", typeof(SplitBetBettingSystem), typeof(SuperTriplePlaySeePayTableInterfaceBehaviour), null); }
+	static void Tablet()
+	{
+		StdGame g = Game(G.SuperTriplePlay, "SuperTriplePlay_Credits", typeof(SplitBetBettingSystem), typeof(SuperTriplePlaySeePayTableInterfaceBehaviour), null);
+		GameMenu.Preview(G.SuperTriplePlay, null, g.Play.PayTableHelpButton);
+	}
 
 	/// <summary>iMother's Super Triple Play: every hand at the maximum, in the phone shell.</summary>
 	[Scene("PocketSuperTriplePlay_Root")]
@@ -366,5 +372,6 @@ public static class Combo25Scenes
 		B.Set(B.Text("GameTitle", null).gameObject.AddComponent<Combo25GameMode>(), new { ShowSTP = stp });
 		VP100Scenes.WinList(typeof(ComboSTP25WinIndicator));
 		GameMenu.Build<GameMenuBehaviour>(G.Combo25, GameMenu.T("Play25", GameMenu.V("Combo25", "Combo25_Root", true, 25), GameMenu.V("ComboSTP25", "ComboSTP25_Root", true, 25)));
+		GameMenu.Preview(G.Combo25, null, g.Play.PayTableHelpButton);
 	}
 }
