@@ -1,5 +1,5 @@
 // The start: the engine player's part. Loads the first scene (or the one named), then reads one command
-// a line from standard input: tap NAME, key KEY, wait SECONDS, show, load SCENE, scenes, quit.
+// a line from standard input: tap NAME, type NAME TEXT, key KEY, wait SECONDS, show, load SCENE, scenes, quit.
 using System;
 
 public static class Program

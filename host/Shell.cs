@@ -58,6 +58,10 @@ public static class Shell
 		switch (words.Length == 0 ? "" : words[0].ToLowerInvariant())
 		{
 			case "tap": Out.WriteLine(Tap(arg) ? "tapped " + arg : "nothing named " + arg + " on screen"); break;
+			case "type":
+				string[] field = arg.Split(new[] { ' ' }, 2);
+				Out.WriteLine(Type(field[0], field.Length > 1 ? field[1] : "") ? "typed into " + field[0] : "no text field named " + field[0] + " on screen");
+				break;
 			case "key":
 				KeyCode k;
 				if (Enum.TryParse(arg, true, out k)) { Key(k); Out.WriteLine("pressed " + k); }
@@ -71,7 +75,7 @@ public static class Shell
 			case "load": Load(arg); Out.WriteLine("scene " + Application.loadedLevelName); break;
 			case "scenes": Out.WriteLine(string.Join(" ", Player.Scenes.Keys)); break;
 			case "quit": case "exit": return false;
-			default: Out.WriteLine("commands: tap NAME | key KEY | wait SECONDS | show | load SCENE | scenes | quit"); break;
+			default: Out.WriteLine("commands: tap NAME | type NAME TEXT | key KEY | wait SECONDS | show | load SCENE | scenes | quit"); break;
 		}
 		return !Player.QuitRequested;
 	}
@@ -109,6 +113,19 @@ public static class Shell
 		foreach (ITapTarget t in go.GetComponents<ITapTarget>()) t.OnTap();
 		Player.Frame(FrameTime);
 		Player.Frame(FrameTime);
+	}
+
+	/// <summary>The device keyboard: a tap on the text field of that name (or path), then text typed into it, which
+	/// then holds text (and so does the label that shows it).</summary>
+	public static bool Type(string name, string text)
+	{
+		GameObject go = GameObject.Find(name);
+		UITextField f = go == null ? null : go.GetComponent<UITextField>();
+		if (f == null || !f.controlIsEnabled || !Visible(f)) return false;
+		Tap(go);
+		f.Text = text;
+		Player.Frame(FrameTime);
+		return true;
 	}
 
 	static bool Visible(Component c)

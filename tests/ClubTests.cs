@@ -13,13 +13,28 @@ public class ClubTests
 		File.WriteAllText(LoginUser.FilePath, "40 Ann\n");
 		Pocket.LogIn("Ann", "");
 		Assert.Equal("Please enter a password", Text("LoginStatus"));
-		GameObject.Find("LoginPassword").GetComponent<UITextField>().Text = "secret";
+		Shell.Do("type LoginPassword secret");
 		Shell.Tap("LoginButton");
 		Assert.Equal("Login Success!", Text("LoginStatus"));
 		Shell.Wait(1.5f);
 		Assert.Null(GameObject.Find("LoginPanel"));
 		Assert.True(Shown("PointsLoggedIn") && !Shown("PointsLogin"));
 		Assert.Equal("40", Text("PlayerPoints"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void ThePhoneMenusLoginTakesTheTypedNameAndPassword()
+	{
+		File.Delete(LoginUser.FilePath);
+		Play.Start("InitScene");
+		Shell.Wait(1);
+		foreach (string line in new[] { "tap LoginBanner", "type Username Ann", "type Password", "tap Login" }) Shell.Do(line);
+		Assert.Equal("Please enter email address and password!", Text("LoginStatus"));
+		foreach (string line in new[] { "type Username Ann", "type Password secret", "tap Login" }) Shell.Do(line);
+		Shell.Wait(2.5f);
+		Assert.True(Shown("LoggedInBanner") && !Shown("LoginBanner"));
+		Assert.Equal("Ann", Text("LoggedInName"));
 		Play.NoErrors();
 	}
 
@@ -95,8 +110,8 @@ public class ClubTests
 		Shell.Tap("ClubSlide");
 		Shell.Tap("ClubSignIn");
 		Assert.Equal("Incorrect username/password", Text("ClubMessage"));
-		GameObject.Find("ClubName").GetComponent<UITextField>().Text = "Eve";
-		GameObject.Find("ClubPassword").GetComponent<UITextField>().Text = "pw";
+		Shell.Do("type ClubName Eve");
+		Shell.Do("type ClubPassword pw");
 		Shell.Tap("ClubSignIn");
 		Assert.Equal("Login success!", Text("ClubMessage"));
 		Assert.True(GameObject.Find("ClubName") == null && PlayerPrefs.GetString("login_username") == "Eve");

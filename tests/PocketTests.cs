@@ -38,8 +38,8 @@ public static class Pocket
 	public static void LogIn(string name, string password)
 	{
 		Shell.Tap("PointsLogin");
-		GameObject.Find("LoginName").GetComponent<UITextField>().Text = name;
-		GameObject.Find("LoginPassword").GetComponent<UITextField>().Text = password;
+		Shell.Do("type LoginName " + name);
+		Shell.Do("type LoginPassword " + password);
 		Shell.Tap("LoginButton");
 	}
 }
