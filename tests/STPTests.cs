@@ -208,7 +208,7 @@ public class STPTests
 	[Fact]
 	public void Combo25PaysEveryWinningHandAtNormalSpeed()
 	{
-		Stp.Open("Combo25");
+		Stp.Open("Combo25", true);
 		Pick("AceSpades", "AceHearts", "AceClubs", "AceDiamonds", "TwoHearts");
 		Tap("BetMaxButton");
 		Until(ST.WaitingForDraw);
