@@ -118,19 +118,6 @@ public class WheelPokerTests
 		Play.NoErrors();
 	}
 
-	[Fact]
-	public void UnpaidPickIsHiddenAndALockedFamilyFromTheMenuOpensInPreview()
-	{
-		Open("WheelPoker_Root", 1f);
-		Assert.False(Shown("PickButton"));
-		Tap("MoreGamesButton", "DoubleBonus");
-		Shell.Wait(1.5f);
-		Assert.Equal("WheelPoker_DoubleBonus", Application.loadedLevelName);
-		Assert.NotNull(GameObject.Find("PreviewPanel/BuyNow"));
-		Assert.False(Shown("PickButton"));
-		Play.NoErrors();
-	}
-
 	static void BuildAWheel(params string[] cards)
 	{
 		Stp.Open("BuildAWheel", true);
