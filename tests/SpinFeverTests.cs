@@ -13,9 +13,9 @@ public class SpinFeverTests
 		SceneSettingsBehaviour.SetHandCount(3);
 		SceneSettingsBehaviour.SetGameType(PublicConstants.GameType.Jacks);
 		Player.Reset();
-		// Bought first through the tablet menu (the scene has no in-game menu), so that Pick shows; a restart keeps it.
-		if (keepPrefs) Play.Start("SpinFever_Root", true); else Stp.Open("SpinFever", true);
+		Play.Start("SpinFever_Root", keepPrefs);
 		Shell.Wait(0.2f);
+		if (!keepPrefs) Buy();   // a restart keeps the purchase
 	}
 	/// <summary>A restart with these multipliers saved by the last session.</summary>
 	static void Saved(int red, int yellow, int blue)

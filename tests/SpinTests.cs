@@ -9,8 +9,7 @@ public class SpinTests
 {
 	// Player.Reset first: the last test's objects put their cards back and shuffle as they go.
 	static void Start(string scene = "Spin_Root") { Player.Reset(); Open(scene); }
-	// Bought through the tablet menu (the spin scenes have no in-game menu), so that Pick shows.
-	static void Bought(string game = "VPSpin") { Player.Reset(); Stp.Open(game, true); }
+	static void Bought(string scene = "Spin_Root") { Start(scene); Buy(); }
 	// The Deal button takes turns with its flashing "Play 9 Lines" copy; a player taps the one on show.
 	static void Deal() { Tap(Shown("DealButton") ? "DealButton" : "DealFlashButton"); }
 	static void DealAndStop() { Deal(); Shell.Wait(1f); Tap("StopButton"); }
@@ -216,7 +215,7 @@ public class SpinTests
 	[Fact]
 	public void TripleSpinStacksTheWinsOfEveryGameInPayBoxesWithTheirCounts()
 	{
-		Bought("TripleSpin");
+		Bought("TripleSpin_Root");
 		Tap("SelectGamesButton", "SelectGamesButton", "SelectLinesButton");
 		Pick(Kings);
 		DealAndStop();
@@ -234,7 +233,7 @@ public class SpinTests
 	[Fact]
 	public void TripleSpinStartsTheNextRoundAfterAWinAndAfterALoss()
 	{
-		Bought("TripleSpin");
+		Bought("TripleSpin_Root");
 		Tap("SelectGamesButton", "SelectGamesButton");
 		foreach (string[] hand in new[] { Kings, Nothing })
 		{
@@ -254,7 +253,7 @@ public class SpinTests
 	[Fact]
 	public void TripleSpinPaysARoyalDealtOnTheDealOnEveryLineAndReleasesTheRound()
 	{
-		Bought("TripleSpin");
+		Bought("TripleSpin_Root");
 		Tap("SelectGamesButton", "SelectGamesButton");
 		Pick("AceSpades", "KingSpades", "QueenSpades", "JackSpades", "TenSpades");
 		DealAndStop();

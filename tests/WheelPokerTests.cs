@@ -120,7 +120,8 @@ public class WheelPokerTests
 
 	static void BuildAWheel(params string[] cards)
 	{
-		Stp.Open("BuildAWheel", true);
+		Open("BuildAWheel_Root");
+		Buy();
 		Pick(cards);
 		Tap("BetMaxButton");
 		Shell.Wait(6);
