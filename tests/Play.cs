@@ -68,21 +68,23 @@ public static class Play
 
 	/// <summary>Buys the scene's game as a player does, the billing stand-in made to sell it by the test's own call: the
 	/// in-game menu (More Games) asks the store again (Retrieve Purchases) and its buy button buys, or, in a scene with no
-	/// in-game menu, the tablet menu's ("Mother") page of the game does; then the game is opened again, with the features
-	/// kept for buyers (Pick).</summary>
+	/// in-game menu, the menu's page of the game does (the tablet menu's "Mother", or the phone menu's "iMother", which
+	/// opens at the last game played, for a phone product); then the game is opened again, with the features kept for buyers (Pick).</summary>
 	public static void Buy()
 	{
 		GameMenuBehaviour m = Find<GameMenuBehaviour>();
 		var game = m != null ? m.GameType : Find<PlayScreenInterfaceBehaviour>().gameType;
 		string scene = Application.loadedLevelName;
+		bool phone = game.ToString().StartsWith("iPhone");
 		GoogleIAB.TestAddSellableSku("unlock." + game.ToString().ToLowerInvariant(), "$1.99");
 		try
 		{
-			if (m == null) { Shell.Load("Mother"); Shell.Wait(0.2f); Tap(game + "Button", "RetrievePurchases", "Buy"); }
+			if (m == null) { Shell.Load(phone ? "iMother" : "Mother"); Shell.Wait(0.2f); if (!phone) Tap(game + "Button"); Tap("RetrievePurchases", "Buy"); }
 			else { Tap("MoreGamesButton"); Shell.Wait(0.6f); Tap("RetrievePurchases", "BuyGame"); }
 		}
 		finally { GoogleIAB.TestAddSellableSku(null, null); }
-		Shell.Load(scene);
+		if (m == null && phone) Tap("Play");
+		else Shell.Load(scene);
 		Shell.Wait(0.3f);
 	}
 

@@ -138,4 +138,22 @@ public class StoreTests
 		Assert.True(Shown("BuyNow"));
 		Play.NoErrors();
 	}
+
+	[Fact]
+	public void APhonePurchaseUnlocksTheSceneThatThePhoneMenuSharesWithTheTabletMenu()
+	{
+		GoogleIAB.TestAddSellableSku("unlock.iphonekeno", "$1.99");
+		try
+		{
+			Boot("iMother");
+			Tap("iPhoneKenoTile", "Buy");
+		}
+		finally { GoogleIAB.TestAddSellableSku(null, null); }
+		Tap("Play");
+		Shell.Wait(0.5f);
+		Assert.Equal("Keno_Root", Application.loadedLevelName);
+		Assert.True(Shown("PickButton"));
+		Assert.False(Shown("LightCover"));
+		Play.NoErrors();
+	}
 }

@@ -29,7 +29,7 @@ public static class GameMenu
 		M menu = root.AddComponent<M>();
 		UIPanel panel = B.Add<UIPanel>("GameMenuPanel", root.transform);
 		Transform p = panel.transform;
-		menu.GameType = game;
+		menu.GameType = Reached.Product(game);
 		menu.MenuInterfacePanel = panel;
 		menu.AllGamesButton = B.Button("AllGames", p);
 		B.Button("ReturnToGame", p, menu, "ReturnToGameButtonClicked");
@@ -108,7 +108,7 @@ public static class GameMenu
 		Transform p = panel.transform;
 		return B.Set(s, new
 		{
-			GameType = game, PreviewPanel = panel, BuyButton = B.Button("BuyNow", p), PriceLabel = B.Text("PreviewPrice", p),
+			GameType = Reached.Product(game), PreviewPanel = panel, BuyButton = B.Button("BuyNow", p), PriceLabel = B.Text("PreviewPrice", p),
 			MoreGamesButton = B.Button("PreviewMoreGames", p), PoweredByVPButton = B.Button("PreviewPoweredByVP", p),
 			AboutThisGameButton = B.Button("AboutThisGame", p), CloseButton = close, PayTableHelpButton = payTableHelp
 		});

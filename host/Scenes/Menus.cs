@@ -29,6 +29,7 @@ public static class MenuScenes
 	static void MotherAndroid()
 	{
 		iPhoneMotherAppMenu menu = MotherMenu<iPhoneMotherAppMenu>(PhoneGames);
+		Reached.HearPlay();
 		menu.ButtonList = B.Add<UIScrollList>("GameList");
 		foreach (UIButton b in menu.GameButtons) menu.ButtonList.AddItem((UIListItem)b);
 		// The Android app's TapIt banner (placeholder zone IDs, as the game's other ad settings hold); the in-game menus' back key hides it.
@@ -74,6 +75,7 @@ public static class MenuScenes
 	static void PhoneMother()
 	{
 		Std.Audio();
+		Reached.HearPlay();
 		// The tiles wake before the menu, which lists them in its Awake.
 		UIScrollList scroller = B.Add<UIScrollList>("Games");
 		NewMotherAppMiniButton[] tiles = PhoneGames.Select(g =>
@@ -154,9 +156,11 @@ public static class MenuScenes
 	[Scene("HyperBonus_Loading")] static void HyperBonusLoading() { LoadingScene(); }
 	[Scene("UltimateAces_Loading")] static void UltimateAcesLoading() { LoadingScene(); }
 
-	// A second later LoadingScreenScene tells the kept LoadingScreen to load the scene it was given.
+	// A second later LoadingScreenScene tells the kept LoadingScreen to load the scene it was given. Between a scene
+	// that a phone menu opened and its variant, it passes the phone's product on (Reached).
 	static void LoadingScene()
 	{
+		Reached.FromPhoneMenu();
 		GameObject go = B.Obj("Loading");
 		B.Text("LoadingLabel", go.transform, "Loading...");
 		go.AddComponent<LoadingScreenScene>();

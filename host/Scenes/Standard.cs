@@ -400,6 +400,7 @@ public class StdGame
 	public StdGame Build()
 	{
 		Tables = Tables ?? Std.Pays[Family];
+		Product = Reached.Product(Product);   // the phone's when a phone menu opened the scene
 		State = (GameStateManagerBehaviour)Add("GameStateManager", GameState);
 		if (State != null) State.UniqueCreditsVariableName = CreditsKey;
 		Add("GameStateController", Controller);

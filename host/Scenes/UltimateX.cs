@@ -3,7 +3,7 @@
 // phone's, in the phone shell: always the maximum on every hand). The in-game menu has tabs Hands3/5/10, buttons
 // "{Family}{hands}": the tablet's sets SceneSettingsBehaviour's hand count and family and reloads its scene; the phone's
 // loads a scene a variant ("PocketUltimateX_Bonus_5"; 3 hands of Jacks is the root), a locked one in the shell's preview.
-// The Android menu opens "UltimateX_Root" too: from it the scene is the Android phone's (Reached.FromAndroidMenu).
+// The Android menu opens "UltimateX_Root" too: from it the scene is the Android phone's (Reached.FromPhoneMenu).
 using System;
 using System.Linq;
 using UnityEngine;
@@ -26,7 +26,7 @@ public static class UltimateXScenes
 	[Scene("UltimateX_Root")]
 	static void Tablet()
 	{
-		if (Reached.FromAndroidMenu("UltimateX_Root")) { Android(); return; }
+		if (Reached.FromPhoneMenu()) { Android(); return; }
 		StdGame g = New("UltimateX_Credits", G.UltimateX, true).Build();
 		VP100Scenes.BetPanel((BasicBetHandBettingSystemInterfaceBehaviour)g.BetsUi);
 		Parts(g, typeof(UltmateXSeePaysScreen));
