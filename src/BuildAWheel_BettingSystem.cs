@@ -137,8 +137,8 @@ public class BuildAWheel_BettingSystem : WheelPoker_SplitBetBettingSystem
 			{
 
 				// Bet Max needs the full maximum for every hand. For example, 4 hands at 5 each
-				// needs 20. The bonus coins are not included in this check.
-				if (GameStateManagerBehaviour.GetCash() >=((GameStateManagerBehaviour.GetHandsAvailable() ) * MaximumBetPerHand ))
+				// needs 20, plus the bonus coins.
+				if (GameStateManagerBehaviour.GetCash() >=((GameStateManagerBehaviour.GetHandsAvailable() ) * MaximumBetPerHand + bonusAmount))
 				{
 					AudioManagerBehaviour.PlayButtonClick();
 					BetMax();
@@ -150,7 +150,7 @@ public class BuildAWheel_BettingSystem : WheelPoker_SplitBetBettingSystem
 			}
 			else
 			{
-				if (GameStateManagerBehaviour.GetCash() >= ((GameStateManagerBehaviour.GetHandsAvailable() ) * MaximumBetPerHand ))
+				if (GameStateManagerBehaviour.GetCash() >= ((GameStateManagerBehaviour.GetHandsAvailable() ) * MaximumBetPerHand + bonusAmount))
 				{ 
 					AudioManagerBehaviour.PlayButtonClick();
 					ZeroBet();

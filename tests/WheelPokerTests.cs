@@ -148,6 +148,18 @@ public class WheelPokerTests
 	}
 
 	[Fact]
+	public void BuildAWheelBetMaxNeedsCashForTheBonusCoinsToo()
+	{
+		Open("BuildAWheel_Root");
+		PlayerPrefs.SetInt("BuildAWheel_Credits", 18);
+		Open("BuildAWheel_Root", 0.2f, true);
+		Tap("BetMaxButton");
+		Assert.Equal(18, Cash);
+		Assert.Equal(GameStateBehaviour.GameStateType.WaitingForDeal, State);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void ADealtThreeOfAKindWithTheBonusCoinsAddsItsPrizeSegment()
 	{
 		BuildAWheel("KingSpades", "KingHearts", "KingClubs", "TwoDiamonds", "FiveHearts");
