@@ -82,13 +82,13 @@ public class BuildAWheel_DealingSystem : DealingSystem
     }
 
     /// <summary>
-    /// With no bonus bet this returns before picking, so spinRevealAmount keeps its last value from
-    /// an earlier bonus round.
+    /// With no bonus bet this returns before picking, leaving spinRevealAmount at zero for the round.
     /// </summary>
     void timeToCheckForSpin(bool na)
     {
         BuildAWheel_BettingSystem bettingSystem = (BuildAWheel_BettingSystem)BettingSystem.GetInstance();
 
+        spinRevealAmount = 0;
         if (bettingSystem.getBonusAmount() == 0)
             return;
 
