@@ -415,8 +415,9 @@ public class ComplexBetHandBettingSystem : BettingSystem
 			}
 			else
 			{
-				// BonusBets is left unchanged for hands that are not bet.
+				// BonusBets is cleared for hands that are not bet.
 				Bets[i] = 0;
+				BonusBets[i] = 0;
                 DealingSystem.GetInstance().SetHandBet( i, 0 );
 			}
 		}
