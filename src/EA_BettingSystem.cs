@@ -25,6 +25,20 @@ public class EA_BettingSystem : WheelPoker_SplitBetBettingSystem
 		return 0;
 	}
 
+	private int getNextBonusAmount() {
+		if (currentBonusIndex + 1 < bonusAmounts.Length) {
+			return bonusAmounts [currentBonusIndex + 1];
+		}
+		return 0;
+	}
+
+	private int getLastBonusAmount() {
+		if (bonusAmounts.Length > 0) {
+			return bonusAmounts [bonusAmounts.Length - 1];
+		}
+		return 0;
+	}
+
 	/// <summary>
 	/// While the extra hands are active every hand reports the bet of hand 0, so payouts are
 	/// computed from one shared per-hand bet.
@@ -66,15 +80,15 @@ public class EA_BettingSystem : WheelPoker_SplitBetBettingSystem
 						if(BonusBetCanBeAppliedSeparately)
 						{
 							// In this path BetOne buys the next bonus stage, so the cash check
-							// adds one BonusBetPerHand to the current total bet.
-							if(GameStateManagerBehaviour.GetCash() >= (BonusBetPerHand + GameStateManagerBehaviour.GetTotalBet()))
+							// adds the price of that stage to the current total bet.
+							if(GameStateManagerBehaviour.GetCash() >= (getNextBonusAmount() + GameStateManagerBehaviour.GetTotalBet()))
 							{
 								AudioManagerBehaviour.PlayButtonClick();
 								BetOne();
 								Messenger<float>.Broadcast(MessengerMessageType.UpdateBetPreviews, 0.0f);
 							}
 						}
-						else if(GameStateManagerBehaviour.GetCash() >= (BonusBetPerHand*GetNumberOfHandsAvailable() + GameStateManagerBehaviour.GetTotalBet()))
+						else if(GameStateManagerBehaviour.GetCash() >= (getNextBonusAmount() + GameStateManagerBehaviour.GetTotalBet()))
 						{
 							AudioManagerBehaviour.PlayButtonClick();
 							BetAllHands();
@@ -126,18 +140,7 @@ public class EA_BettingSystem : WheelPoker_SplitBetBettingSystem
 			{
 				if(Bets[Bets.Length-1] == MaximumBetPerHand)
 				{
-					// Starts from the available hand count and subtracts every hand whose bet is
-					// still zero, to price the bonus for hands actually in play.
-					int iNumberOfHandsStillValidToBetOn = GameStateManagerBehaviour.GetHandsAvailable();
-					for(int i=0; i<Bets.Length; ++i)
-					{
-						if(Bets[i] == 0)
-						{
-							iNumberOfHandsStillValidToBetOn--;
-						}
-					}
-					
-					if(GameStateManagerBehaviour.GetCash() >= (iNumberOfHandsStillValidToBetOn*BonusBetPerHand + GameStateManagerBehaviour.GetTotalBet()))
+					if(GameStateManagerBehaviour.GetCash() >= (getNextBonusAmount() + GameStateManagerBehaviour.GetTotalBet()))
 					{
 						AudioManagerBehaviour.PlayButtonClick();
 						BetAllHands();
@@ -184,7 +187,7 @@ public class EA_BettingSystem : WheelPoker_SplitBetBettingSystem
 		{
 			if(AnyBetButtonPressed)
 			{
-				if(GameStateManagerBehaviour.GetCash() >= GameStateManagerBehaviour.GetHandsAvailable()*MaximumBetPerHand)
+				if(GameStateManagerBehaviour.GetCash() >= GameStateManagerBehaviour.GetHandsAvailable()*MaximumBetPerHand + getLastBonusAmount())
 				{
 					AudioManagerBehaviour.PlayButtonClick();
 					BetMax();
@@ -194,7 +197,7 @@ public class EA_BettingSystem : WheelPoker_SplitBetBettingSystem
 			}
 			else
 			{
-				if(GameStateManagerBehaviour.GetCash() >= GameStateManagerBehaviour.GetHandsAvailable()*MaximumBetPerHand)
+				if(GameStateManagerBehaviour.GetCash() >= GameStateManagerBehaviour.GetHandsAvailable()*MaximumBetPerHand + getLastBonusAmount())
 				{				
 					AudioManagerBehaviour.PlayButtonClick();
 					ZeroBet();
@@ -279,6 +282,9 @@ public class EA_BettingSystem : WheelPoker_SplitBetBettingSystem
 			}
 		}
 		else {
+			if (currentBonusIndex >= bonusAmounts.Length - 1) {
+				return;
+			}
 			currentBonusIndex++;
 			// Auto-deals once the last bonus stage is bought. With 3 amounts this happens when the
 			// index reaches 2.
@@ -293,6 +299,9 @@ public class EA_BettingSystem : WheelPoker_SplitBetBettingSystem
 	override protected void BetAllHands()
 	{
 		if(Bets[Bets.Length-1] == MaximumBetPerHand) {
+			if (currentBonusIndex >= bonusAmounts.Length - 1) {
+				return;
+			}
 			currentBonusIndex++;
 			PublicMessenger<bool>.Broadcast(PublicMessengerMessageType.BonusBetChanges, true);
 

@@ -31,6 +31,22 @@ public class EATests
 	}
 
 	[Fact]
+	public void BetMaxAndTheStagesNeedCashForTheStagePrice()
+	{
+		Open("EA_Root");
+		PlayerPrefs.SetInt("EA_Credits", 30);
+		Open("EA_Root", 0.3f, true);
+		Tap("BetMaxButton");
+		Assert.Equal(30, Cash);
+		Times(16, "BetOneButton");
+		Tap("BetAllHandsButton");
+		Assert.Equal(-1, Stage);
+		Tap("DealButton");
+		Assert.Equal(30 - 15, Cash);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void FourTwosDealtPayOnTheDealWithoutADraw()
 	{
 		Start("TwoClubs", "TwoHearts", "TwoSpades", "TwoDiamonds", "KingHearts");
