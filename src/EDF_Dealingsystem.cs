@@ -884,7 +884,7 @@ public class EDF_DealingSystem : DealingSystem
             {
                 numbonusHands = 9;
             }
-            else if (rand <= 9)
+            else
             {
                 numbonusHands = 10;
             }
