@@ -14,6 +14,7 @@ public abstract class HandGuideBehaviour : MonoBehaviour {
 		// An unknown name makes Enum.Parse throw, and DoStart is then skipped.
 		if ( Hand.ToString() != HandByName && HandByName != string.Empty ) {
 			EvalManagerBehaviour.HandResultType RT = (EvalManagerBehaviour.HandResultType)Enum.Parse( typeof( EvalManagerBehaviour.HandResultType ), HandByName );
+			Hand = RT;
 		}
 
         this.DoStart();
