@@ -74,8 +74,8 @@ public class HyperBonusHandInterface : StandardSplitHandInterfaceBehaviour
 		if (WinIndicatorLabel != null)
 		{
 			HandIndicatorLabel.Hide(false);
-			// Uses the result saved by ShowStandardEvaluation, so that call must come first or the
-			// label shows a stale or default result.
+			// Uses the result saved by ShowStandardEvaluation or ShowFinalEvaluation, so one of those
+			// calls must come first or the label shows a stale or default result.
 			HandIndicatorLabel.Text = SetHandIndicatorLabel(result);
 			RedHandIndicatorButton.Hide(false);
 		}
@@ -119,6 +119,7 @@ public class HyperBonusHandInterface : StandardSplitHandInterfaceBehaviour
 
 	public override void ShowFinalEvaluation(EvalManagerBehaviour.HandResultType Result)
 	{
+		result = Result;
 		doStandardEval();
 		if (WinIndicatorLabel != null)
 		{
