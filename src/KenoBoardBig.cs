@@ -133,8 +133,7 @@ public class KenoBoardBig : MonoBehaviour
 
     /// <summary>
     /// Takes a 0-based spot. A hit spot goes back to its mark overlay, since hits are always on
-    /// marked spots. Even so, marked is set to false at the end, so a hit spot ends up with a mark
-    /// overlay while its flag says it is unmarked.
+    /// marked spots. A hit spot keeps its marked flag, so the flag agrees with its mark overlay.
     /// </summary>
     public void ClearSpot(int spot)
     {
@@ -144,6 +143,7 @@ public class KenoBoardBig : MonoBehaviour
 	        {
 	        	// Mark expects a 1-based value, so 1 is added back.
 	        	Mark(spot+1, true);
+	        	return;
 	        }
 	        else
 	        {
