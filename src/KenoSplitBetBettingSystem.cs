@@ -361,7 +361,7 @@ public class KenoSplitBetBettingSystem : SplitBetBettingSystem
             Debug.Log("Keno Spot " + kenoSpotsMarked);
             if (AnyBetButtonPressed)
             {
-                if (GameStateManagerBehaviour.GetCash() >= GameStateManagerBehaviour.GetHandsAvailable() * MaximumBetPerHand + KenoMaxBet)
+                if (GameStateManagerBehaviour.GetCash() >= GameStateManagerBehaviour.GetHandsAvailable() * (MaximumBetPerHand + BonusBetPerHand) + KenoMaxBet)
                 {
                     AudioManagerBehaviour.PlayButtonClick();
 
@@ -385,7 +385,7 @@ public class KenoSplitBetBettingSystem : SplitBetBettingSystem
             }
             else
             {
-                if (GameStateManagerBehaviour.GetCash() >= GameStateManagerBehaviour.GetHandsAvailable() * MaximumBetPerHand + KenoMaxBet)
+                if (GameStateManagerBehaviour.GetCash() >= GameStateManagerBehaviour.GetHandsAvailable() * (MaximumBetPerHand + BonusBetPerHand) + KenoMaxBet)
                 {
                     AudioManagerBehaviour.PlayButtonClick();
                     ZeroBet();
