@@ -114,6 +114,7 @@ public class NewSeePayTableInterfaceBehaviour : MonoBehaviour
 			
 			// Reset the bet
 			iBet = 0;
+			bBonus = false;
 			for (int i = 0; i < RedColumns.Length; ++i)
 			{
 				if(i == iBet)
@@ -462,7 +463,7 @@ public class NewSeePayTableInterfaceBehaviour : MonoBehaviour
 		{
 			// The highlight stays in the last column and the numbers shift so that column shows
 			// bet iBet+2.
-			PopulateNumbers( CurrentPT, NumColumns - iBet );
+			PopulateNumbers( CurrentPT, iBet - NumColumns + 2 );
 			AudioManagerBehaviour.PlayButtonClick();
 			++iBet;
 			if(bNewLineInBetText) BetLabel.Text = "Bet\n" + (iBet+1);
@@ -518,7 +519,7 @@ public class NewSeePayTableInterfaceBehaviour : MonoBehaviour
 			}else{
 				// Shifts the numbers back by one so the last column shows the bet after the
 				// decrement.
-				PopulateNumbers( CurrentPT, NumColumns - iBet);
+				PopulateNumbers( CurrentPT, iBet - NumColumns);
 				AudioManagerBehaviour.PlayButtonClick();
 				 
 				--iBet;
