@@ -194,7 +194,7 @@ public class PCat {
 			}
 
 		// Kickers are null here, so eval_card_4kind returns true as soon as the rank matches. The
-		// empty lists used in the later cases instead fall through to the kicker loop.
+		// jacks-through-kings and deuces-through-tens cases below pass null as well.
 		case PCAT_4KAces:	//4 kind - Aces Only evaluator
 			{
 				ArrayList rankok = new ArrayList(1);
@@ -241,6 +241,7 @@ public class PCat {
 			return false;
 
 		case PCAT_ST:	//Straight - in any order evaluator
+			if (!havefivecards(c)) return false;
 			if (eval_card_order(c, SORT_BEFORE_EVAL, max_win, min_win)) return true;
 			return false;
 
@@ -279,7 +280,7 @@ public class PCat {
 			{
 				
 				ArrayList rankok = new ArrayList(3);
-				ArrayList kickers = new ArrayList(0);
+				ArrayList kickers = null;
 				
 				rankok.Add( C_J );
 				rankok.Add( C_Q );
@@ -290,7 +291,7 @@ public class PCat {
 		case PCAT_4K2thruT:	//4 kind - Deuces or 2 through tens only evaluator
 			{
 				ArrayList rankok = new ArrayList(9);
-				ArrayList kickers = new ArrayList(0);
+				ArrayList kickers = null;
 				
 				for (int i3=0; i3 <= C_T ; i3++) 
 					rankok.Add(  i3 );
@@ -1214,8 +1215,7 @@ private bool eval_card_flush(int[] hand, int[] win_suit) {
 	get_card_suits(hand, card_val);
 	
 	//no nulls for flush
-	if ((card_val[0].getSuit() == -1) || (card_val[1].getSuit() == NULL_CARD) || (card_val[2].getSuit() == NULL_CARD) ||
-	   (card_val[3].getSuit() == -1) || (card_val[4].getSuit() == NULL_CARD)){
+	if (!havefivecards(hand)){
 		clearoutCardVals(card_val);
 		  card_val = null;
 		return false;
