@@ -310,7 +310,7 @@ public class PCatwithQQ
                 return(false) ;
 
             case PCAT_ST:
-                if (this.eval_card_order(c, SORT_BEFORE_EVAL,face_val,ar))
+                if (havefivecards(c) && this.eval_card_order(c, SORT_BEFORE_EVAL,face_val,ar))
                 {
                     return(true) ;
                 }
@@ -377,7 +377,7 @@ public class PCatwithQQ
                 ranks6.Add(C_J) ;
                 ranks6.Add(C_Q) ;
                 ranks6.Add(C_K) ;
-                ArrayList kickers7 = new ArrayList(0) ;
+                ArrayList kickers7 = null ;
                 return(eval_card_4kind(c, ranks6, kickers7)) ;
 
             case PCAT_4K2thruT:
@@ -386,7 +386,7 @@ public class PCatwithQQ
                     {
                         ranks8.Add(j);
                     }
-                    ArrayList kickers8 = new ArrayList(0) ;
+                    ArrayList kickers8 = null ;
                     return(eval_card_4kind(c, ranks8, kickers8)) ;
 
             case PCAT_4K234QQ:
@@ -1283,12 +1283,12 @@ public class PCatwithQQ
 		win_suit[0] = NULL_CARD;
 		win_suit_ret[0] = 0;
 		get_card_suits(hand, card_val);
-		// A NULL_CARD suit means an empty slot, and any empty slot rules out a flush.
-		if(card_val[0].getSuit()==NULL_CARD ||
-			card_val[1].getSuit()==NULL_CARD ||
-			card_val[2].getSuit()==NULL_CARD ||
-			card_val[3].getSuit()==NULL_CARD ||
-			card_val[4].getSuit()==NULL_CARD)
+		// A NULL_CARD rank means an empty slot, and any empty slot rules out a flush.
+		if(getRank(hand[0])==NULL_CARD ||
+			getRank(hand[1])==NULL_CARD ||
+			getRank(hand[2])==NULL_CARD ||
+			getRank(hand[3])==NULL_CARD ||
+			getRank(hand[4])==NULL_CARD)
 		{
 			clearoutCardVals(card_val);
                     card_val = null;
@@ -1533,10 +1533,9 @@ public class PCatwithQQ
                     for(int i = 0 ; i < 5 ; i++)
                     {
                         int curRank = getRank(hand[i]) ;
-                        // Any card that is not of the quad rank is checked as a kicker. getRank
-                        // never returns WILD_CARD, so a wild card only counts when its rank itself
-                        // is in the list.
-                        if (curRank != win_face_val[0])
+                        // Any natural card that is not of the quad rank is checked as a kicker. A
+                        // wild card is never counted as a kicker.
+                        if (curRank != win_face_val[0] && !isWildCard(hand[i]))
                         {
 							for (int j=0;j<kickers.Count;j++)
 							{
