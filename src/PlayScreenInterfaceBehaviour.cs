@@ -180,7 +180,7 @@ public class PlayScreenInterfaceBehaviour : MonoBehaviour
         }
 		
 		//Temporarily clone the DrawButton to create the JamButton
-		if(JamButton == null)
+		if(JamButton == null && DrawButton != null)
 		{
             GameObject go = (GameObject)Instantiate(DrawButton.gameObject);
 			go.name = "JamButton";
