@@ -96,9 +96,9 @@ public class QQ100_HandBettingSystem : VP100_HandBettingSystem
                 else
                 {
 
-                    // The jump to the bonus bet is checked with the same one-unit-per-hand amount,
-                    // although it adds BonusBetPerHand units per hand.
-                    if ( GameStateManagerBehaviour.GetCash() >= HandsBet + GameStateManagerBehaviour.GetTotalBet() )
+                    // The jump to the bonus bet is checked against the BonusBetPerHand units it
+                    // adds to every hand.
+                    if ( GameStateManagerBehaviour.GetCash() >= HandsBet * BonusBetPerHand + GameStateManagerBehaviour.GetTotalBet() )
                     {
                         BetPerHand = MaximumBetPerHand + BonusBetPerHand;
                         // BetPerHand already holds the bonus; adding it again played the clip of
