@@ -384,7 +384,7 @@ public class SH_SeePayTableInterfaceBehaviour : MonoBehaviour
 			{
 				// The shift is computed from iBet before it is incremented, which places the new
 				// bet in the last drawn column.
-				PopulateNumbers(CurrentPT, NumColumns - iBet);
+				PopulateNumbers(CurrentPT, iBet - NumColumns + 2);
 				AudioManagerBehaviour.PlayButtonClick();
 				iBet++;
 				BetLabel.Text = "Bet\n" + ( iBet + 1 );
@@ -404,7 +404,7 @@ public class SH_SeePayTableInterfaceBehaviour : MonoBehaviour
 			}
 			else if( iBet < NumVirtualColumns - 2 )
 			{
-				PopulateNumbers(CurrentPT, NumColumns - iBet - 1);
+				PopulateNumbers(CurrentPT, iBet - NumColumns + 3);
 				AudioManagerBehaviour.PlayButtonClick();
 				iBet++;
 				BetLabel.Text = "Bet\n" + ( iBet + 1 );
@@ -412,11 +412,11 @@ public class SH_SeePayTableInterfaceBehaviour : MonoBehaviour
 			else
 			{
 				// At the step to the maximum bet, the highlight jumps to the fixed last column.
-				// RedColumns[iBet-1] here is that column.
+				// RedColumns[NumColumns-1] here is that column.
 				AudioManagerBehaviour.PlayButtonClick();
-				RedColumns[iBet-1].Hide(true);
+				RedColumns[NumColumns-2].Hide(true);
 				iBet++;
-				RedColumns[iBet-1].Hide(false);
+				RedColumns[NumColumns-1].Hide(false);
 				BetLabel.Text = "Bet\n" + ( iBet + 1 );
 			}
 		}
@@ -448,7 +448,7 @@ public class SH_SeePayTableInterfaceBehaviour : MonoBehaviour
 				{
 					// The shift uses iBet before it is decremented, mirroring BetUp so each step
 					// moves the numbers by one.
-					PopulateNumbers(CurrentPT, NumColumns - iBet);
+					PopulateNumbers(CurrentPT, iBet - NumColumns);
 					AudioManagerBehaviour.PlayButtonClick();
 					iBet--;
 					BetLabel.Text = "Bet\n" + ( iBet + 1 );
@@ -464,12 +464,12 @@ public class SH_SeePayTableInterfaceBehaviour : MonoBehaviour
 				if( iBet == NumVirtualColumns -1 )
 				{
 					AudioManagerBehaviour.PlayButtonClick();
-					RedColumns[iBet-1].Hide(true);
+					RedColumns[NumColumns-1].Hide(true);
 					iBet--;
-					RedColumns[iBet-1].Hide(false);
+					RedColumns[NumColumns-2].Hide(false);
 					BetLabel.Text = "Bet\n" + ( iBet + 1 );
 				}
-				else if( iBet <= NumColumns - 1)
+				else if( iBet < NumColumns - 1)
 				{
 					AudioManagerBehaviour.PlayButtonClick();
 					RedColumns[iBet].Hide(true);
@@ -479,7 +479,7 @@ public class SH_SeePayTableInterfaceBehaviour : MonoBehaviour
 				}
 				else
 				{
-					PopulateNumbers(CurrentPT, NumColumns - iBet - 1);
+					PopulateNumbers(CurrentPT, iBet - NumColumns + 1);
 					AudioManagerBehaviour.PlayButtonClick();
 					iBet--;
 					BetLabel.Text = "Bet\n" + ( iBet + 1 );
