@@ -461,6 +461,7 @@ public class SpinReelSpindleController : MonoBehaviour
 		Debug.Log("Stopping spinning");
 		// stop overall start coroutine immediately
 		StopCoroutine("HideBacks");
+		StopCoroutine("SpinStartCoroutine");
 		StopCoroutine("SpinStopCoroutine");
 		
 		foreach(SpinReelController reel in reelControllers)
