@@ -120,7 +120,7 @@ public class StopLightInterfaceBehaviour : MonoBehaviour {
     }
 
     /// <summary>
-    /// Fixed at five cards. Destroy is given the PackedSprite component, not its GameObject, so the
+    /// Fixed at five cards. Destroy is given the mini card's GameObject, so the
     /// slot keeps a reference that now compares equal to null.
     /// </summary>
     public virtual void HideLights()
@@ -129,7 +129,7 @@ public class StopLightInterfaceBehaviour : MonoBehaviour {
         {
             if (MiniFronts[i] != null)
             {
-                Destroy(MiniFronts[i]);
+                Destroy(MiniFronts[i].gameObject);
             }
             // Passing false shows the back; with controlIsEnabled off it can't be pressed.
             MiniBacks[i].Hide(false);
