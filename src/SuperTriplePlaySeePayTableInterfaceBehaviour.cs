@@ -97,6 +97,7 @@ public class SuperTriplePlaySeePayTableInterfaceBehaviour : MonoBehaviour
 
         BetLabel.Text = "Bet\n" + (iBet + 1);
         BetDownButton.Hide(true);
+        BetUpButton.Hide(false);
 
         PopulateNumbers(CurrentPT, 0);
         Row.SetActive(false);
@@ -181,8 +182,8 @@ public class SuperTriplePlaySeePayTableInterfaceBehaviour : MonoBehaviour
                 }
             }
 
-            // The last two characters are dropped, so names must be at least two characters long.
-            rowSpriteText.Text = handName.Substring(0, handName.Length - 2);
+            // Padded names drop their last two characters.
+            rowSpriteText.Text = okay ? handName.Substring(0, handName.Length - 2) : handName;
             rowGo.transform.parent = SeePayTableInterface.transform;
 
             Rows[row].Labels = new SpriteText[NumColumns];
@@ -266,12 +267,13 @@ public class SuperTriplePlaySeePayTableInterfaceBehaviour : MonoBehaviour
         HidePaytable();
     }
 
-    private void DestroySupers()
+    protected void DestroySupers()
     {
         foreach (GameObject go in Supers)
         {
             Destroy(go);
         }
+        Supers.Clear();
     }
 
     private void HidePaytable()
@@ -289,6 +291,7 @@ public class SuperTriplePlaySeePayTableInterfaceBehaviour : MonoBehaviour
 
     protected virtual void PopulateNumbers(PayTableBehaviour PayTable, int iShift)
     {
+        DestroySupers();
         foreach (SeePayTableRowBehaviour row in Rows)
         {
             for (var col = 0; col < NumColumns; col++)
@@ -388,7 +391,7 @@ public class SuperTriplePlaySeePayTableInterfaceBehaviour : MonoBehaviour
             {
                 // For example with 5 columns and iBet 4 the shift is 1, so the columns show bets 2
                 // to 6.
-                PopulateNumbers(CurrentPT, NumColumns - iBet);
+                PopulateNumbers(CurrentPT, iBet - NumColumns + 2);
                 AudioManagerBehaviour.PlayButtonClick();
                 iBet++;
                 BetLabel.Text = "Bet\n" + (iBet + 1);
@@ -409,7 +412,7 @@ public class SuperTriplePlaySeePayTableInterfaceBehaviour : MonoBehaviour
             }
             else if (iBet < NumVirtualColumns - 2)
             {
-                PopulateNumbers(CurrentPT, NumColumns - iBet - 1);
+                PopulateNumbers(CurrentPT, iBet - NumColumns + 3);
                 AudioManagerBehaviour.PlayButtonClick();
                 iBet++;
                 BetLabel.Text = "Bet\n" + (iBet + 1);
@@ -418,11 +421,10 @@ public class SuperTriplePlaySeePayTableInterfaceBehaviour : MonoBehaviour
             else
             {
                 AudioManagerBehaviour.PlayButtonClick();
-                // On the last step the highlight goes to the column at iBet - 1 after the
-                // increment, which is the fixed last column.
-                RedColumns[iBet - 1].Hide(true);
+                // On the last step the highlight goes to the fixed last column.
+                RedColumns[NumColumns - 2].Hide(true);
                 iBet++;
-                RedColumns[iBet - 1].Hide(false);
+                RedColumns[NumColumns - 1].Hide(false);
                 BetLabel.Text = "Bet\n" + (iBet + 1);
             }
         }
@@ -446,7 +448,7 @@ public class SuperTriplePlaySeePayTableInterfaceBehaviour : MonoBehaviour
         {
             if (iBet > 0)
             {
-                if (iBet < NumColumns - 1)
+                if (iBet <= NumColumns - 1)
                 {
                     AudioManagerBehaviour.PlayButtonClick();
                     RedColumns[iBet].Hide(true);
@@ -456,7 +458,7 @@ public class SuperTriplePlaySeePayTableInterfaceBehaviour : MonoBehaviour
                 }
                 else
                 {
-                    PopulateNumbers(CurrentPT, NumColumns - iBet);
+                    PopulateNumbers(CurrentPT, iBet - NumColumns);
                     AudioManagerBehaviour.PlayButtonClick();
                     iBet--;
                     BetLabel.Text = "Bet\n" + (iBet + 1);
@@ -472,9 +474,9 @@ public class SuperTriplePlaySeePayTableInterfaceBehaviour : MonoBehaviour
                 if (iBet == NumVirtualColumns - 1)
                 {
                     AudioManagerBehaviour.PlayButtonClick();
-                    RedColumns[iBet - 1].Hide(true);
+                    RedColumns[NumColumns - 1].Hide(true);
                     iBet--;
-                    RedColumns[iBet - 1].Hide(false);
+                    RedColumns[NumColumns - 2].Hide(false);
                     BetLabel.Text = "Bet\n" + (iBet + 1);
                 }
                 else if (iBet < NumColumns - 1)
@@ -487,7 +489,7 @@ public class SuperTriplePlaySeePayTableInterfaceBehaviour : MonoBehaviour
                 }
                 else
                 {
-                    PopulateNumbers(CurrentPT, NumColumns - iBet - 1);
+                    PopulateNumbers(CurrentPT, iBet - NumColumns + 1);
                     AudioManagerBehaviour.PlayButtonClick();
                     iBet--;
                     BetLabel.Text = "Bet\n" + (iBet + 1);

@@ -171,6 +171,27 @@ public class STPTests
 	}
 
 	[Fact]
+	public void SuperTriplePlaysSeePaysHighlightTheBetOnTheLabelUpToSixAndBackAndReopenAtOne()
+	{
+		Stp.Open("SuperTriplePlay", true);
+		Tap("SeePaysButton");
+		Times(5, "SeePaysBetUp");
+		Assert.Equal("Bet\n6", Text("SeePaysBet"));
+		Assert.Equal(Stp.Pays(RT.RoyalFlush, 6).ToString(), Lit());
+		Tap("SeePaysBetDown", "SeePaysBetDown");
+		Assert.Equal("Bet\n4", Text("SeePaysBet"));
+		Assert.Equal(Stp.Pays(RT.RoyalFlush, 4).ToString(), Lit());
+		Times(2, "SeePaysBetUp");
+		Tap("SeePaysReturn", "SeePaysButton", "SeePaysBetUp");
+		Assert.Equal("Bet\n2", Text("SeePaysBet"));
+		Assert.Equal(Stp.Pays(RT.RoyalFlush, 2).ToString(), Lit());
+		Play.NoErrors();
+	}
+
+	/// <summary>The royal flush's pay in the see pays' one highlighted column.</summary>
+	static string Lit() { return Text("SeePayTablePanel/RoyalFlush_" + Enumerable.Range(0, 5).Single(i => Shown("SeePayTablePanel/RedColumn" + i))); }
+
+	[Fact]
 	public void Combo25PagesItsWinsInTurboAndItsMenuSwitchesToTheStpMode()
 	{
 		Stp.Open("Combo25", true);
