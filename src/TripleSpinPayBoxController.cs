@@ -35,7 +35,7 @@ public class TripleSpinPayBoxController : MonoBehaviour
 	
 	/// <summary>
 	/// Counts the hand/line pairs that carry a bet, for the no-win comparison in the state
-	/// controller. The counters are always reset. Boxes and the walk indices are cleared only when
+	/// controller. The counters and the walk indices are always reset. Boxes are cleared only when
 	/// something was queued or shown.
 	/// </summary>
 	public void Reset(bool flag)
@@ -63,6 +63,9 @@ public class TripleSpinPayBoxController : MonoBehaviour
 		
 		Debug.Log ("Reset called " + iTotalHandLinesBet);
 		
+		iCurrentHandIndex = 0;
+		iCurrentLine = 0;
+		
 		if(payBoxEvals.Count == 0 && payBoxDisplay.Count == 0)
 		{
 			return;
@@ -79,9 +82,6 @@ public class TripleSpinPayBoxController : MonoBehaviour
 		}
 		
 		payBoxDisplay.Clear();
-		
-		iCurrentHandIndex = 0;
-		iCurrentLine = 0;
 	}
 	
 	/// <summary>
