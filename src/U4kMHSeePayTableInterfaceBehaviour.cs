@@ -315,30 +315,18 @@ public class U4kMHSeePayTableInterfaceBehaviour : MonoBehaviour {
       RedColumns[iBet].Hide(false);
       BetLabel.Text = "Bet\n" + (iBet + 1);
     } else if (iBet < NumVirtualColumns - 2) { //large but shifting window
-
-      int i2MoreThanMax;
-
-      if (iBet < NumVirtualColumns - 3) {
-        i2MoreThanMax = -1;
-      } else if (iBet < NumVirtualColumns - 4) {
-        i2MoreThanMax = 0;
-      } else {
-        i2MoreThanMax = +1;
-      }
-      
       //moves the window, one at a time, until the red bet column icon is on the last visible column
-      PopulateNumbers(CurrentPT, (NumColumns - iBet) + i2MoreThanMax);     
+      PopulateNumbers(CurrentPT, (iBet - NumColumns) + 3);
       AudioManagerBehaviour.PlayButtonClick();
       iBet++;
       BetLabel.Text = "Bet\n" + (iBet + 1);
     } else { //move the red bet column icon to the last visible column
       //this will appear to stay in the same place
       AudioManagerBehaviour.PlayButtonClick();
-      // In this branch the highlighted column index is iBet-2. With 4 shown columns and a max of
-      // 10, bet 10 (iBet 9) lights column 7, so this mapping depends on the chosen column counts.
-      RedColumns[iBet - 2].Hide(true);
+      // In this branch the marker steps from column NumColumns-2 to the last column, NumColumns-1.
+      RedColumns[NumColumns - 2].Hide(true);
       iBet++;
-      RedColumns[iBet - 2].Hide(false);
+      RedColumns[NumColumns - 1].Hide(false);
       BetLabel.Text = "Bet\n" + (iBet + 1);
     }
     
@@ -357,12 +345,12 @@ public class U4kMHSeePayTableInterfaceBehaviour : MonoBehaviour {
 
     if (iBet > 0) {
       // This mirrors the last branch of BetUp: stepping down from the maximum moves the marker
-      // back one column, computed as index iBet-2.
+      // back one column, from the last column to NumColumns-2.
       if (iBet == NumVirtualColumns - 1) { //coming down from max
         AudioManagerBehaviour.PlayButtonClick();
-        RedColumns[iBet - 2].Hide(true);
+        RedColumns[NumColumns - 1].Hide(true);
         iBet--;
-        RedColumns[iBet - 2].Hide(false);
+        RedColumns[NumColumns - 2].Hide(false);
         BetLabel.Text = "Bet\n" + (iBet + 1);
       } else if(iBet < NumColumns - 1) { //regular down scroll
         AudioManagerBehaviour.PlayButtonClick();
@@ -371,18 +359,8 @@ public class U4kMHSeePayTableInterfaceBehaviour : MonoBehaviour {
         RedColumns[iBet].Hide(false);
         BetLabel.Text = "Bet\n" + (iBet + 1);
       } else { //down scroll for a big bet paytable
-        //there are two cases we need to account for
-        //and the second to last number will be off by one
-        int i2MoreThanMax;
-        // The shift is chosen so the numbers land back where BetUp had them. Per the note above,
-        // the second-to-last step would otherwise be off by one.
-        if (iBet < NumVirtualColumns - 2) {
-          i2MoreThanMax = -1;
-        } else {
-          i2MoreThanMax = +1;
-        }
-
-        PopulateNumbers(CurrentPT, (NumColumns - iBet) + i2MoreThanMax);   
+        // The shift puts the numbers back where BetUp had them.
+        PopulateNumbers(CurrentPT, (iBet - NumColumns) + 1);
         AudioManagerBehaviour.PlayButtonClick();
         iBet--;
         BetLabel.Text = "Bet\n" + (iBet + 1);       
