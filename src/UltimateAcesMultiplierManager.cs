@@ -324,12 +324,20 @@ public class UltimateAcesMultiplierManager : MonoBehaviour
                 {
                     Messenger<float>.Broadcast(MessengerMessageType.EnableDrawButton, 0.0f);
                     SetMultiplier(1);
+                    if (RoyalPending)
+                    {
+                        AnimFinished(null);
+                    }
                 }
             }
             else
             {
                 Messenger<float>.Broadcast(MessengerMessageType.EnableDrawButton, 0.0f);
                 SetMultiplier(1);
+                if (RoyalPending)
+                {
+                    AnimFinished(null);
+                }
             }
             
             HandIndex++;
