@@ -72,8 +72,8 @@ public class UltmateXSeePaysScreen : NewSeePayTableInterfaceBehaviour
             }
             else if ( iBet < NumVirtualColumns - 1 )
             {
-			// Called before iBet++, so it receives the count from the old bet.
-			PopulateNumbers( CurrentPT, NumColumns - iBet );
+			// Called before iBet++, so the last column shows bet iBet + 2, the bet it moves to.
+			PopulateNumbers( CurrentPT, iBet - NumColumns + 2 );
             AudioManagerBehaviour.PlayButtonClick();
             iBet++;            
             
@@ -171,8 +171,8 @@ public class UltmateXSeePaysScreen : NewSeePayTableInterfaceBehaviour
             }
             else 
             {                
-			// Repopulates from the current bet before decrementing, mirroring BetUp.
-			PopulateNumbers( CurrentPT, NumColumns - iBet );
+			// Repopulates before decrementing, so the last column shows bet iBet, the bet it moves to, mirroring BetUp.
+			PopulateNumbers( CurrentPT, iBet - NumColumns );
             AudioManagerBehaviour.PlayButtonClick();
             iBet--;
             
