@@ -46,6 +46,7 @@ public class WheelPoker_PlayScreen : PlayScreenInterfaceBehaviour
         }
 
         ShowWinMoneyLabel(finishCash);
+        RollingUp = false;
     }
 	
     public void ResetWinLabel()
