@@ -337,7 +337,7 @@ public class VP100_WinIndicatorBehaviour : MonoBehaviour
 		{
 			if(IndicatorsDisplayed % 3 == 1)
 			{
-				++PageIndex;
+				PageIndex = (IndicatorsDisplayed - 1) / 3;
 			}
 			SetPage(PageIndex);
 		}
