@@ -131,7 +131,7 @@ public class iPhone3510PaytableInterface : StandardCreditsAndPaytablesInterfaceB
 		CreditsButtonAds.controlIsEnabled = true;
 		OptionsButton.controlIsEnabled = true;
 		OptionsButtonAds.controlIsEnabled = true;
-		SeePaysHelpButton.controlIsEnabled = true;
+		if (SeePaysHelpButton != null) SeePaysHelpButton.controlIsEnabled = true;
 		for(int i = 0; i < PayTableButtons.Length; i++)
 		{
 			PayTableButtons[i].controlIsEnabled = true;
@@ -144,7 +144,7 @@ public class iPhone3510PaytableInterface : StandardCreditsAndPaytablesInterfaceB
 		CreditsButtonAds.controlIsEnabled = false;
 		OptionsButton.controlIsEnabled = false;
 		OptionsButtonAds.controlIsEnabled = false;
-		SeePaysHelpButton.controlIsEnabled = false;
+		if (SeePaysHelpButton != null) SeePaysHelpButton.controlIsEnabled = false;
 		for(int i = 0; i < PayTableButtons.Length; i++)
 		{
 			PayTableButtons[i].controlIsEnabled = false;
