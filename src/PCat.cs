@@ -1442,7 +1442,7 @@ private bool eval_card_4kind(int[] hand, System.Collections.ArrayList ranks, Sys
 				//look for an accepted kicker among the other cards
 				for (int i=0; i < 5; i++) { 
 					int rankvalue = getRank(hand[i]);
-					if (rankvalue != myWinRank[0]) {
+					if (rankvalue != myWinRank[0] && !isWildCard(hand[i])) {
 						for (int i2 = 0; i2 < kickers.Count; i2++) {
 							if (rankvalue == (int)kickers[i2] || rankvalue == WILD_CARD) {
 								return true;
