@@ -112,7 +112,7 @@ public class VP100_HandBettingSystem : BasicBetHandBettingSystem
 			
 				}			
 			}
-			else if(GameStateManagerBehaviour.GetCash() >= (HandsBet + GameStateManagerBehaviour.GetTotalBet()))
+			else if(GameStateManagerBehaviour.GetCash() >= (HandsBet * BonusBetPerHand + GameStateManagerBehaviour.GetTotalBet()))
 			{
 				// Example: a base maximum of 5 and a bonus of 5 move the bet from 5 straight to
 				// 10.
