@@ -89,10 +89,9 @@ public class SH_PlayScreenInterfaceBehaviour : PlayScreenInterfaceBehaviour
             DrawButton.whenToInvoke = POINTER_INFO.INPUT_EVENT.PRESS;
         }
         
-        // If JamButton is unset, one is cloned from DrawButton, so DrawButton must then be
-        // non-null. The clone sits 10 units lower in z, starts hidden and disabled, and uses a
-        // blank material.
-        if (null == JamButton)
+        // If JamButton is unset, one is cloned from DrawButton, if there is one. The clone sits
+        // 10 units lower in z, starts hidden and disabled, and uses a blank material.
+        if (null == JamButton && null != DrawButton)
         {
             GameObject NewButton = (GameObject)Instantiate(DrawButton.gameObject);
             NewButton.name = "JamButton";
