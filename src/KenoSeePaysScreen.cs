@@ -98,7 +98,7 @@ public class KenoSeePaysScreen : NewSeePayTableInterfaceBehaviour
         }
 		else if (iBet < NumVirtualColumns - 1)
         {
-            PopulateNumbers(CurrentPT, NumColumns - iBet);
+            PopulateNumbers(CurrentPT, iBet - NumColumns + 2);
 			AudioManagerBehaviour.PlayButtonClick();
             iBet++;
 			if (bNewLineInBetText) 
@@ -152,7 +152,7 @@ public class KenoSeePaysScreen : NewSeePayTableInterfaceBehaviour
             }
             else
             {
-                PopulateNumbers(CurrentPT, NumColumns - iBet);
+                PopulateNumbers(CurrentPT, iBet - NumColumns);
 				AudioManagerBehaviour.PlayButtonClick();
                 iBet--;
 				if (bNewLineInBetText) 
