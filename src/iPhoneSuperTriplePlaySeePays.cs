@@ -74,9 +74,8 @@ public class iPhoneSuperTriplePlaySeePays : SuperTriplePlaySeePayTableInterfaceB
 			}
             
 
-            // The last two characters are always cut off, whether they are padding dots or part of
-            // an unpadded name.
-            name.Text = handname.Substring(0, handname.Length-2);
+            // Padded names drop their last two characters.
+            name.Text = breaktheorder ? handname.Substring(0, handname.Length-2) : handname;
 
             obj.transform.parent = SeePayTableInterface.transform;
 
@@ -146,6 +145,7 @@ public class iPhoneSuperTriplePlaySeePays : SuperTriplePlaySeePayTableInterfaceB
     /// </summary>
     protected override void PopulateNumbers(PayTableBehaviour PayTable, int iShift)
     {
+        DestroySupers();
         int count = 0;
 
         foreach (SeePayTableRowBehaviour r in Rows)
