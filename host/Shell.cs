@@ -32,7 +32,7 @@ public static class Shell
 		foreach (var b in builders)
 		{
 			MethodInfo m = b.m;
-			Player.Scenes[b.a.Name] = () => { m.Invoke(null, null); B.Activate(); };
+			Player.Scenes[b.a.Name] = () => { m.Invoke(null, null); Builder.Activate(); };
 		}
 		Player.MissingScene = name => Out.WriteLine("scene '" + name + "' was asked for; it is not built here");
 		Player.ResourceProvider = Prefabs.Load;

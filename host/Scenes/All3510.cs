@@ -19,15 +19,15 @@ public static class All3510Scene
 		GameObject everything = Std.Prefab("EverythingElse");
 		Transform prefabs = everything.transform.parent;
 		StdGame g = new StdGame { Dealing = null, Credits = null, HandGuides = null, PayTableHelp = null, About = null, StopLight = null }.Build();
-		B.Obj("StopLightStats").AddComponent<StopLightStatsBehaviour>();
+		Builder.Obj("StopLightStats").AddComponent<StopLightStatsBehaviour>();
 		Transform play = g.Play.transform;
 		foreach (string b in new[] { "CreditsResetButton", "Credits100Button", "Credits1000Button", "Credits5000Button", "Credits10000Button" }) Std.Drawn<UIButton>(b, play);
-		foreach (string b in new[] { "CloseButton", "OptionsButton", "CreditsButton" }) B.Button(b, play);
-		g.Play.MoreGamesButton = B.Button("MoreGamesButton", play);
-		DealingSystem dealer = B.Obj("DealingSystem", everything.transform).AddComponent<DealingSystem>();
+		foreach (string b in new[] { "CloseButton", "OptionsButton", "CreditsButton" }) Builder.Button(b, play);
+		g.Play.MoreGamesButton = Builder.Button("MoreGamesButton", play);
+		DealingSystem dealer = Builder.Obj("DealingSystem", everything.transform).AddComponent<DealingSystem>();
 		foreach (Component c in new Component[] { g.Bets, g.BetsUi, g.Play }) c.transform.parent = everything.transform;
 
-		SceneManagerBehaviour m = B.Add<SceneManagerBehaviour>("SceneManager");
+		SceneManagerBehaviour m = Builder.Add<SceneManagerBehaviour>("SceneManager");
 		m.HandSizes = new[] { 3, 5, 10 };
 		m.GameTypes = types;
 		m.EverythingElse = everything;
@@ -60,9 +60,9 @@ public static class All3510Scene
 		m.CreditsAndPaytables = parts.Select(p =>
 		{
 			var c = (NewCreditsAndPaytablesInterfaceBehaviour)p.Panel;
-			c.CloseButton = B.Button("CloseButton", c.transform);
-			c.OptionsButton = B.Button("OptionsButton", c.transform);
-			c.CreditsButton = B.Button("CreditsButton", c.transform);
+			c.CloseButton = Builder.Button("CloseButton", c.transform);
+			c.OptionsButton = Builder.Button("OptionsButton", c.transform);
+			c.CreditsButton = Builder.Button("CreditsButton", c.transform);
 			return prefab(c);
 		}).ToArray();
 		m.StopLights = parts.Select(p => prefab(p.Light)).ToArray();

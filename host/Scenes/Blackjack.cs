@@ -19,9 +19,9 @@ public static class BlackjackScenes
 	{
 		StdGame g = new StdGame { Family = GT.Bonus, Tables = Pays, CreditsKey = "Blackjack_Credits", Product = G.BlackJack,
 			Controller = typeof(BJ_GameStateController), HandUi = typeof(BJ_SplitHandInterfaceBehaviour) }.Build();
-		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
-		B.Add<BonusManager>("BonusManager");
-		BJ_Bonus bj = B.Add<BJ_Bonus>("BJBonus");
+		g.Play.MoreGamesButton = Builder.Button("MoreGamesButton", g.Play.transform);
+		Builder.Add<BonusManager>("BonusManager");
+		BJ_Bonus bj = Builder.Add<BJ_Bonus>("BJBonus");
 		bj.bonusBJIndicator = Indicator("BJBigIndicator", bj.transform);
 		bj.bugBJIndicator = Indicator("BJAllHandsIndicator", bj.transform);
 		foreach (Hand h in g.Dealer.Hands) ((BJ_SplitHandInterfaceBehaviour)h.Interface).bonusIndicator = Indicator("BJHandIndicator", h.transform);

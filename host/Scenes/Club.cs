@@ -12,20 +12,20 @@ public static class Club
 		Transform t = prefab.transform;
 		Login login = prefab.GetComponent<Login>();
 		LoginPanelExpandCollapse slide = prefab.GetComponent<LoginPanelExpandCollapse>();
-		GameObject icon = B.Obj("ClubStatus", t);
+		GameObject icon = Builder.Obj("ClubStatus", t);
 		icon.AddComponent<MeshRenderer>();
-		B.Button("ClubSignIn", t, login, "PostLogin");
-		B.Button("ClubPostStats", t, login, "PostStatsUpdate");
-		B.Button("ClubSlide", t, slide, "CollapseExpandLoginPanel");
-		B.Set(slide, new { LoginPanel = prefab });
-		B.Set(login, new
+		Builder.Button("ClubSignIn", t, login, "PostLogin");
+		Builder.Button("ClubPostStats", t, login, "PostStatsUpdate");
+		Builder.Button("ClubSlide", t, slide, "CollapseExpandLoginPanel");
+		Builder.Set(slide, new { LoginPanel = prefab });
+		Builder.Set(login, new
 		{
-			LabelMessage = B.Text("ClubMessage", t), TextFieldUserName = B.Add<UITextField>("ClubName", t), TextFieldPassword = B.Add<UITextField>("ClubPassword", t),
-			LabelUsername = B.Text("ClubNameLabel", t, "Name").gameObject, LabelPassword = B.Text("ClubPasswordLabel", t, "Password").gameObject,
+			LabelMessage = Builder.Text("ClubMessage", t), TextFieldUserName = Builder.Add<UITextField>("ClubName", t), TextFieldPassword = Builder.Add<UITextField>("ClubPassword", t),
+			LabelUsername = Builder.Text("ClubNameLabel", t, "Name").gameObject, LabelPassword = Builder.Text("ClubPasswordLabel", t, "Password").gameObject,
 			LoggedInStatusIcon = icon, StatusMaterialLoggedIn = new Material { name = "LoggedIn" }, StatusMaterialNotLoggedIn = new Material { name = "NotLoggedIn" },
-			ObjLoginPanelExpandCollapse = slide, LabelTodaysPoints = B.Text("ClubTodaysPoints", t, "Today's points").gameObject,
-			LabelCurrentPoints = B.Text("ClubCurrentPoints", t, "Current points").gameObject
+			ObjLoginPanelExpandCollapse = slide, LabelTodaysPoints = Builder.Text("ClubTodaysPoints", t, "Today's points").gameObject,
+			LabelCurrentPoints = Builder.Text("ClubCurrentPoints", t, "Current points").gameObject
 		});
-		return B.Set(B.Add<LoginPanel>("ClubLogin"), new { _loginPanelPrefab = prefab });
+		return Builder.Set(Builder.Add<LoginPanel>("ClubLogin"), new { _loginPanelPrefab = prefab });
 	}
 }

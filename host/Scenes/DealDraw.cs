@@ -48,7 +48,7 @@ public static class DealDrawScenes
 		var panel = (StandardCreditsAndPaytablesInterfaceBehaviour)g.Panel;
 		for (int i = 0; i < panel.PayTableButtons.Length; i++)
 			Std.PayTable(panel.PayTableButtons[i].gameObject.AddComponent<DealPayTableBehaviour>(), DealPays[i % DealPays.Length], i == 0);
-		foreach (Hand h in g.Dealer.Hands) h.Interface.DealHandIndicatorButton = B.Button("DealIndicator", h.transform);
+		foreach (Hand h in g.Dealer.Hands) h.Interface.DealHandIndicatorButton = Builder.Button("DealIndicator", h.transform);
 
 		var play = (PlayScreenInterfaceBehaviour_DealDraw)g.Play;
 		Transform p = play.transform;
@@ -63,18 +63,18 @@ public static class DealDrawScenes
 		play.DealContainers = Enumerable.Range(0, 5).Select(i => Container("DealRow" + i, play.DealPaysImage.transform)).ToArray();
 		play.DrawContainers = Enumerable.Range(0, 5).Select(i => Container("DrawRow" + i, play.DrawPaysImage.transform)).ToArray();
 		// The Bet Max prompt blinks a second on, a second off between hands until every deal and draw bet is at the maximum.
-		B.Set(Std.Drawn<PackedSprite>("BetMaxPrompt", p).gameObject.AddComponent<OneSecondBlinkBehaviour>(), new { BetSystem = g.Bets, CanWinOnDeals = true });
+		Builder.Set(Std.Drawn<PackedSprite>("BetMaxPrompt", p).gameObject.AddComponent<OneSecondBlinkBehaviour>(), new { BetSystem = g.Bets, CanWinOnDeals = true });
 
 		var pays = (DealDraw_SeePayTableInterface)Std.SeePays(Std.HandsOf(g.Tables[0]), typeof(DealDraw_SeePayTableInterface));
 		Transform sp = pays.SeePayTableInterface.transform;
 		pays.DealRows = Std.HandsOf(DealPays[0]).Select(h =>
 		{
-			SeePayTableRowBehaviour r = B.Add<SeePayTableRowBehaviour>("DealRow" + h, sp);
+			SeePayTableRowBehaviour r = Builder.Add<SeePayTableRowBehaviour>("DealRow" + h, sp);
 			r.Hand = h;
-			r.Labels = Enumerable.Range(1, 5).Select(c => B.Text("Deal" + h + "x" + c, r.transform)).ToArray();
+			r.Labels = Enumerable.Range(1, 5).Select(c => Builder.Text("Deal" + h + "x" + c, r.transform)).ToArray();
 			return r;
 		}).ToArray();
-		pays.DealOverlaySprites = Enumerable.Range(1, 5).Select(c => B.Add<PackedSprite>("DealOverlay" + c, sp)).ToArray();
+		pays.DealOverlaySprites = Enumerable.Range(1, 5).Select(c => Builder.Add<PackedSprite>("DealOverlay" + c, sp)).ToArray();
 	}
 
 	/// <summary>A panel row: "n x amount" and the hand's name on one line or two.</summary>

@@ -30,10 +30,10 @@ public static class EAScenes
 		}).ToArray();
 		var d = (EA_DealingSystem)g.Dealer;
 		d.playScreen = play;
-		d.bonusPayTable = Std.PayTable(B.Add<DrawPayTableBehaviour>("BonusPayTable"), Std.Pays[GT.Jacks][0]);
+		d.bonusPayTable = Std.PayTable(Builder.Add<DrawPayTableBehaviour>("BonusPayTable"), Std.Pays[GT.Jacks][0]);
 		Std.Drawn<EA_BetPrompt>("BetPrompt", play.transform);
-		B.Add<EA_BonusManager>("BonusManager");
-		play.MoreGamesButton = B.Button("MoreGamesButton", play.transform);
+		Builder.Add<EA_BonusManager>("BonusManager");
+		play.MoreGamesButton = Builder.Button("MoreGamesButton", play.transform);
 		GameMenu.Build<GameMenuBehaviour>(G.ExtraAction, GameMenu.T("Games", GameMenu.V("ExtraAction", "EA_Root", true, 3, GT.Bonus)));
 		GameMenu.Preview(G.ExtraAction, null, play.PayTableHelpButton);
 	}

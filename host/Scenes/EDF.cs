@@ -28,10 +28,10 @@ public static class EDFScenes
 		var audio = (EDF_AudioManager)Std.Audio(typeof(EDF_AudioManager));
 		VP100Scenes.Clips(audio);
 		audio.EDFSound = new AudioClip { name = "frenzy", length = 2f };
-		B.Add<EDF_BonusManager>("BonusManager");
+		Builder.Add<EDF_BonusManager>("BonusManager");
 		var ui = (SplitBettingSystemInterfaceBehaviour)g.BetsUi;
 		var hand0 = (StandardSplitHandInterfaceBehaviour)g.Dealer.Hands[0].Interface;
-		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
+		g.Play.MoreGamesButton = Builder.Button("MoreGamesButton", g.Play.transform);
 		foreach (Component c in new Component[] { ui.BetOneButton, ui.BetAllHandsButton, ui.BetMaxButton, g.Play.SeePaysButton, g.Play.MoreGamesButton,
 			g.Play.PickButton, hand0.HandIndicatorButton, hand0.GoldBetIndicator, hand0.GoldBetIndicator.spriteText })
 			c.gameObject.AddComponent<MeshRenderer>();
@@ -40,22 +40,22 @@ public static class EDFScenes
 		if (compilation) ((AS2_EDFDealingSystem)d).AS2PaytableInterface = (CompilationCreditsAndPaytablesInterfaceBehaviour)g.Panel;
 		else
 		{
-			pays.CreditsButton = B.Button("CreditsButton", pays.transform);
-			pays.OptionsButton = B.Button("OptionsButton", pays.transform);
-			pays.CloseButton = B.Button("CloseButton", pays.transform);
+			pays.CreditsButton = Builder.Button("CreditsButton", pays.transform);
+			pays.OptionsButton = Builder.Button("OptionsButton", pays.transform);
+			pays.CloseButton = Builder.Button("CloseButton", pays.transform);
 		}
 		Transform p = g.Play.transform;
 		EDF_BlinkyInfoScreen blinky = Std.Drawn<EDF_BlinkyInfoScreen>("FrenzyInfo", p);
-		B.Set(blinky, new { background = Std.Drawn<PackedSprite>("FrenzyInfoBackground", blinky.transform),
+		Builder.Set(blinky, new { background = Std.Drawn<PackedSprite>("FrenzyInfoBackground", blinky.transform),
 			numHands = Std.Drawn<SpriteText>("FrenzyInfoHands", blinky.transform), numCredits = Std.Drawn<SpriteText>("FrenzyInfoCredits", blinky.transform) });
-		B.Set(d, new
+		Builder.Set(d, new
 		{
 			edfInitiatedSign = Std.Drawn<PackedSprite>("FrenzySign", p).gameObject, playScreen = g.Play,
 			numHandsScreenBG = Std.Drawn<PackedSprite>("FrenzyHandsScreen", p), numHandsScreen_number = Std.Drawn<SpriteText>("FrenzyHands", p),
 			congratsScreenBG = Std.Drawn<PackedSprite>("CongratsScreen", p), congratsScreen_number = Std.Drawn<SpriteText>("CongratsTotal", p),
 			paytableInterface = pays, handGuideCover = Std.Drawn<Sprite>("HandGuideCover", p),
 			handGuideCover2 = Std.Drawn<Sprite>("HandGuideCover2", p), handGuideCover3 = Std.Drawn<Sprite>("HandGuideCover3", p),
-			gsController = B.Add<EDF_GameState_preWaitingForDeal>("GameStateController"), blinkyInfoScreen = blinky
+			gsController = Builder.Add<EDF_GameState_preWaitingForDeal>("GameStateController"), blinkyInfoScreen = blinky
 		});
 		if (compilation) GameMenu.Blank(G.ExtraDrawFrenzy);
 		else GameMenu.Vp3510<GameMenuBehaviour>(G.ExtraDrawFrenzy, "EDF_Root", Families, null, false);

@@ -25,30 +25,30 @@ public static class GameMenu
 	/// <summary>"GameMenu" with an M (GameMenuBehaviour or a subclass) selling game; opened by OpenInGameMenu.</summary>
 	public static M Build<M>(G game, params Tab[] tabs) where M : GameMenuBehaviour
 	{
-		GameObject root = B.Obj("GameMenu");
+		GameObject root = Builder.Obj("GameMenu");
 		M menu = root.AddComponent<M>();
-		UIPanel panel = B.Add<UIPanel>("GameMenuPanel", root.transform);
+		UIPanel panel = Builder.Add<UIPanel>("GameMenuPanel", root.transform);
 		Transform p = panel.transform;
 		menu.GameType = Reached.Product(game);
 		menu.MenuInterfacePanel = panel;
-		menu.AllGamesButton = B.Button("AllGames", p);
-		B.Button("ReturnToGame", p, menu, "ReturnToGameButtonClicked");
-		menu.RetrievePurchasesButton = B.Button("RetrievePurchases", p);
-		menu.BottomBanner = B.Button("BestOfVP", p);
-		menu.DemoBanner = B.Button("BuyGame", p);
-		menu.DemoBannerLabel = B.Text("BuyGamePrice", menu.DemoBanner.transform);
-		menu.CreditsLabel = B.Text("MenuCredits", p);
-		SpriteText touch = menu is MenuBehaviour3510 || menu is MenuBehaviourVP100 ? B.Text("TouchLabel", p, "Touch a game to play") : null;
+		menu.AllGamesButton = Builder.Button("AllGames", p);
+		Builder.Button("ReturnToGame", p, menu, "ReturnToGameButtonClicked");
+		menu.RetrievePurchasesButton = Builder.Button("RetrievePurchases", p);
+		menu.BottomBanner = Builder.Button("BestOfVP", p);
+		menu.DemoBanner = Builder.Button("BuyGame", p);
+		menu.DemoBannerLabel = Builder.Text("BuyGamePrice", menu.DemoBanner.transform);
+		menu.CreditsLabel = Builder.Text("MenuCredits", p);
+		SpriteText touch = menu is MenuBehaviour3510 || menu is MenuBehaviourVP100 ? Builder.Text("TouchLabel", p, "Touch a game to play") : null;
 		if (menu is MenuBehaviour3510) ((MenuBehaviour3510)(object)menu).TouchLabel = touch;
 		if (menu is MenuBehaviourVP100) ((MenuBehaviourVP100)(object)menu).TouchLabel = touch;
 		menu.Tabs = tabs.Select((t, i) =>
 		{
-			GameObject go = B.Obj(t.Name, root.transform);
+			GameObject go = Builder.Obj(t.Name, root.transform);
 			go.AddComponent<UIPanel>();
 			GameMenuTab tab = go.AddComponent<GameMenuTab>();
 			tab.TabButton = Std.Toggle(t.Name + "Tab", p, "Active", "Inactive");
 			tab.TabButton.defaultState = i == 0 ? 0 : 1;
-			tab.Buttons = t.Variants.Select(v => B.Set(Std.Toggle(v.Name, go.transform, "Active", "Inactive", "Locked").gameObject.AddComponent<GameMenuButton>(),
+			tab.Buttons = t.Variants.Select(v => Builder.Set(Std.Toggle(v.Name, go.transform, "Active", "Inactive", "Locked").gameObject.AddComponent<GameMenuButton>(),
 				new { SceneToLoad = v.Scene, bAvailableInDemo = v.Demo, HandCount = v.Hands, GameType = v.Type })).ToArray();
 			return tab;
 		}).ToArray();
@@ -90,7 +90,7 @@ public static class GameMenu
 	/// <summary>"GameMenu" of a scene opened from the compilation selector: opening it goes back to the selector.</summary>
 	public static BlankGameMenuBehaviour Blank(G game)
 	{
-		BlankGameMenuBehaviour menu = B.Add<BlankGameMenuBehaviour>("GameMenu");
+		BlankGameMenuBehaviour menu = Builder.Add<BlankGameMenuBehaviour>("GameMenu");
 		menu.GameType = game;
 		return menu;
 	}
@@ -103,14 +103,14 @@ public static class GameMenu
 	/// <summary>Preview with the overlay's own subclass (e.g. iPhonePreviewScript).</summary>
 	public static P Preview<P>(G game, UIButton close = null, UIButton payTableHelp = null) where P : CorePreviewScript
 	{
-		P s = B.Add<P>("Preview");
-		UIPanel panel = B.Add<UIPanel>("PreviewPanel", s.transform);
+		P s = Builder.Add<P>("Preview");
+		UIPanel panel = Builder.Add<UIPanel>("PreviewPanel", s.transform);
 		Transform p = panel.transform;
-		return B.Set(s, new
+		return Builder.Set(s, new
 		{
-			GameType = Reached.Product(game), PreviewPanel = panel, BuyButton = B.Button("BuyNow", p), PriceLabel = B.Text("PreviewPrice", p),
-			MoreGamesButton = B.Button("PreviewMoreGames", p), PoweredByVPButton = B.Button("PreviewPoweredByVP", p),
-			AboutThisGameButton = B.Button("AboutThisGame", p), CloseButton = close, PayTableHelpButton = payTableHelp
+			GameType = Reached.Product(game), PreviewPanel = panel, BuyButton = Builder.Button("BuyNow", p), PriceLabel = Builder.Text("PreviewPrice", p),
+			MoreGamesButton = Builder.Button("PreviewMoreGames", p), PoweredByVPButton = Builder.Button("PreviewPoweredByVP", p),
+			AboutThisGameButton = Builder.Button("AboutThisGame", p), CloseButton = close, PayTableHelpButton = payTableHelp
 		});
 	}
 }

@@ -40,17 +40,17 @@ public static class HyperBonusScenes
 		}.Build();
 		g.Bets.IgnoreBonusInPayTables = true;
 		g.Bets.bPermitPerHandMultipliers = true;
-		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
+		g.Play.MoreGamesButton = Builder.Button("MoreGamesButton", g.Play.transform);
 		foreach (Hand h in g.Dealer.Hands)
-			((HyperBonusHandInterface)h.Interface).RedHandIndicatorButton = B.Button("RedIndicator", h.transform);
+			((HyperBonusHandInterface)h.Interface).RedHandIndicatorButton = Builder.Button("RedIndicator", h.transform);
 
 		Func<string, PackedSprite> sprite = n => Std.Prefab(n, typeof(PackedSprite)).GetComponent<PackedSprite>();
 		Func<string, AudioClip> clip = n => new AudioClip { name = n, length = 1f };
-		GameObject go = B.Obj("HyperBonusListener");
-		HyperBonusListener l = B.Set(go.AddComponent<HyperBonusListener>(), new
+		GameObject go = Builder.Obj("HyperBonusListener");
+		HyperBonusListener l = Builder.Set(go.AddComponent<HyperBonusListener>(), new
 		{
-			gameStateController = B.Add<HyperBonusGameStateController>("GameStateController"),
-			audioSource = go.AddComponent<AudioSource>(), HBLogo = B.Add<PackedSprite>("HyperBonusLogo", go.transform),
+			gameStateController = Builder.Add<HyperBonusGameStateController>("GameStateController"),
+			audioSource = go.AddComponent<AudioSource>(), HBLogo = Builder.Add<PackedSprite>("HyperBonusLogo", go.transform),
 			openArrows = Multipliers.Select(m => sprite("OpenX" + m)).ToArray(), closeArrows = Multipliers.Select(m => sprite("CloseX" + m)).ToArray(),
 			colorOpen = Enumerable.Range(0, 3).Select(i => sprite("ColorOpen" + i)).ToArray(), colorClose = sprite("ColorClose"),
 			mutliplierClose = clip("close"), multiplierOpenSounds = Enumerable.Range(0, 3).Select(i => clip("open" + i)).ToArray(),

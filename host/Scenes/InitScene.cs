@@ -13,13 +13,13 @@ public static class InitSceneBuilder
 	/// its LoadingScreen subclass (loadingScreen).</summary>
 	public static void Build(string firstScene, Type loadingScreen = null)
 	{
-		B.Add<InitSceneBehaviour>("InitScene");
-		B.Add<DemoModeBehaviour>("DemoMode").FirstScene = firstScene;
-		GameObject store = B.Obj("InAppPurchasing");
+		Builder.Add<InitSceneBehaviour>("InitScene");
+		Builder.Add<DemoModeBehaviour>("DemoMode").FirstScene = firstScene;
+		GameObject store = Builder.Obj("InAppPurchasing");
 		InAppPurchasingBehaviour iap = store.AddComponent<InAppPurchasingBehaviour>();
 		iap.Products = Enum.GetValues(typeof(InAppPurchasingBehaviour.GamePurchaseType)).Cast<InAppPurchasingBehaviour.GamePurchaseType>()
 			.Where(g => g != InAppPurchasingBehaviour.GamePurchaseType.None)
-			.Select(g => B.Set(B.Add<IAPProduct>(g + "Product", store.transform), new
+			.Select(g => Builder.Set(Builder.Add<IAPProduct>(g + "Product", store.transform), new
 			{
 				GameConstant = g,
 				iOSProductID = "unlock." + g.ToString().ToLowerInvariant(),
@@ -29,13 +29,13 @@ public static class InitSceneBuilder
 			})).ToArray();
 		store.AddComponent<GameProductTest>();   // the developers' product test hook, on the store's products
 		// The platform settings, each a Config by id (the one platform this program runs as), indexed by PlatformManager.
-		GameObject configs = B.Obj("PlatformConfigs");
+		GameObject configs = Builder.Obj("PlatformConfigs");
 		configs.AddComponent<Config>().id = Application.platform.ToString();
-		B.Add<PlatformManager>("PlatformManager").platformConfigs = configs;
-		B.Obj("LoadingScreen").AddComponent(loadingScreen ?? typeof(LoadingScreen));
-		B.Add<LastGameLoaded>("LastGameLoaded");
-		B.Add<LevelLogger>("LevelLogger");
-		GameObject keep = B.Obj("DoNotDestroy");
+		Builder.Add<PlatformManager>("PlatformManager").platformConfigs = configs;
+		Builder.Obj("LoadingScreen").AddComponent(loadingScreen ?? typeof(LoadingScreen));
+		Builder.Add<LastGameLoaded>("LastGameLoaded");
+		Builder.Add<LevelLogger>("LevelLogger");
+		GameObject keep = Builder.Obj("DoNotDestroy");
 		keep.AddComponent<DoNotDestroy>();
 		keep.AddComponent<GameMenuReturnToGameBehaviour>();
 		keep.AddComponent<AnalyticsBehaviour>(); keep.AddComponent<AndroidAppRaterBehaviour>();

@@ -30,10 +30,10 @@ public static class MenuScenes
 	{
 		iPhoneMotherAppMenu menu = MotherMenu<iPhoneMotherAppMenu>(PhoneGames);
 		Reached.HearPlay();
-		menu.ButtonList = B.Add<UIScrollList>("GameList");
+		menu.ButtonList = Builder.Add<UIScrollList>("GameList");
 		foreach (UIButton b in menu.GameButtons) menu.ButtonList.AddItem((UIListItem)b);
 		// The Android app's TapIt banner (placeholder zone IDs, as the game's other ad settings hold); the in-game menus' back key hides it.
-		B.Set(B.Add<TapItAndroidPlugin>("TapIt"), new { m_bannerZoneID = "YOUR_BANNER_ZONE_ID", m_promptZoneID = "YOUR_PROMPT_ZONE_ID",
+		Builder.Set(Builder.Add<TapItAndroidPlugin>("TapIt"), new { m_bannerZoneID = "YOUR_BANNER_ZONE_ID", m_promptZoneID = "YOUR_PROMPT_ZONE_ID",
 			m_interstitialZoneID = "YOUR_INTERSTITIAL_ZONE_ID", m_bannerAlignment = TapItAndroidPlugin.AdAlignment.Bottom,
 			m_bannerAdSize = TapItAndroidPlugin.BannerAdSize.Size_320x50 });
 	}
@@ -42,31 +42,31 @@ public static class MenuScenes
 	static T MotherMenu<T>(G[] games) where T : MotherAppMenu
 	{
 		Std.Audio();
-		GameObject root = B.Obj("MotherMenu");
+		GameObject root = Builder.Obj("MotherMenu");
 		T menu = root.AddComponent<T>();
 		Transform t = root.transform;
-		menu.GameButtons = games.Select(g => (UIButton)B.Add<UIListItem>(g + "Button", t)).ToArray();
+		menu.GameButtons = games.Select(g => (UIButton)Builder.Add<UIListItem>(g + "Button", t)).ToArray();
 		menu.GameDescriptionPanels = games.Select(g =>
 		{
-			GameObject page = B.Obj(g + "Page", t);
+			GameObject page = Builder.Obj(g + "Page", t);
 			page.SetActive(false);
-			B.Text("Title", page.transform, g.ToString());
-			return B.Set(page.AddComponent<MotherAppMenuPanel>(), new
+			Builder.Text("Title", page.transform, g.ToString());
+			return Builder.Set(page.AddComponent<MotherAppMenuPanel>(), new
 			{
 				Panel = page.AddComponent<UIPanel>(),
 				GameType = g,
-				PlayButton = B.Button("Play", page.transform),
-				BuyButton = B.Button("Buy", page.transform),
-				FeatureBullets = new[] { B.Add<PackedSprite>("Bullet", page.transform) },
-				Features = new[] { B.Text("Feature", page.transform, "All the variants, the Pick and Training features") },
-				BuyText = new[] { B.Text("BuyText", page.transform, "Unlock the full game") },
-				BuyCaption = B.Text("Price", page.transform)
+				PlayButton = Builder.Button("Play", page.transform),
+				BuyButton = Builder.Button("Buy", page.transform),
+				FeatureBullets = new[] { Builder.Add<PackedSprite>("Bullet", page.transform) },
+				Features = new[] { Builder.Text("Feature", page.transform, "All the variants, the Pick and Training features") },
+				BuyText = new[] { Builder.Text("BuyText", page.transform, "Unlock the full game") },
+				BuyCaption = Builder.Text("Price", page.transform)
 			});
 		}).ToArray();
-		B.Set(menu, new
+		Builder.Set(menu, new
 		{
-			LeftButton = B.Button("Left", t), RightButton = B.Button("Right", t), VPButton = B.Button("PoweredByVP", t),
-			RetrievePurchasesButton = B.Button("RetrievePurchases", t), TabNumberLabel = B.Text("PageNumber", t)
+			LeftButton = Builder.Button("Left", t), RightButton = Builder.Button("Right", t), VPButton = Builder.Button("PoweredByVP", t),
+			RetrievePurchasesButton = Builder.Button("RetrievePurchases", t), TabNumberLabel = Builder.Text("PageNumber", t)
 		});
 		return menu;
 	}
@@ -77,43 +77,43 @@ public static class MenuScenes
 		Std.Audio();
 		Reached.HearPlay();
 		// The tiles wake before the menu, which lists them in its Awake.
-		UIScrollList scroller = B.Add<UIScrollList>("Games");
+		UIScrollList scroller = Builder.Add<UIScrollList>("Games");
 		NewMotherAppMiniButton[] tiles = PhoneGames.Select(g =>
 		{
-			GameObject tile = B.Obj(g + "Tile", scroller.transform);
+			GameObject tile = Builder.Obj(g + "Tile", scroller.transform);
 			tile.AddComponent<UIListItemContainer>();
 			tile.AddComponent<UIButton>();
-			return B.Set(tile.AddComponent<NewMotherAppMiniButton>(), new
+			return Builder.Set(tile.AddComponent<NewMotherAppMiniButton>(), new
 			{
 				Game = g, Title = g.ToString().Substring(6), Description = "Video poker: " + g.ToString().Substring(6),
 				HasStoplight = g != G.iPhoneBlackJack && g != G.iPhoneKeno, bNew = g == G.iPhoneExtraAction,
-				Sprite = B.Button(g + "Play", tile.transform)
+				Sprite = Builder.Button(g + "Play", tile.transform)
 			});
 		}).ToArray();
-		GameObject panels = B.Obj("Panels");
-		UIPanel main = B.Add<UIPanel>("MotherPanel", panels.transform), login = B.Add<UIPanel>("LoginPanel", panels.transform);
+		GameObject panels = Builder.Obj("Panels");
+		UIPanel main = Builder.Add<UIPanel>("MotherPanel", panels.transform), login = Builder.Add<UIPanel>("LoginPanel", panels.transform);
 		login.gameObject.SetActive(false);
 		Transform m = main.transform, l = login.transform;
-		UIButton buy = B.Button("Buy", m);
-		buy.spriteText = B.Text("BuyPrice", buy.transform);
-		UITextField user = B.Add<UITextField>("Username", l), password = B.Add<UITextField>("Password", l);
+		UIButton buy = Builder.Button("Buy", m);
+		buy.spriteText = Builder.Text("BuyPrice", buy.transform);
+		UITextField user = Builder.Add<UITextField>("Username", l), password = Builder.Add<UITextField>("Password", l);
 		// The login panel's own camera, held at the phone's 3:2 aspect.
-		GameObject loginCamera = B.Obj("LoginCamera", panels.transform);
-		B.Set(loginCamera.AddComponent<ForceCameraAspect>(), new { LoginCamera = loginCamera.AddComponent<Camera>() });
-		B.Set(B.Obj("PhoneMenu").AddComponent<iPhoneNewMotherApp>(), new
+		GameObject loginCamera = Builder.Obj("LoginCamera", panels.transform);
+		Builder.Set(loginCamera.AddComponent<ForceCameraAspect>(), new { LoginCamera = loginCamera.AddComponent<Camera>() });
+		Builder.Set(Builder.Obj("PhoneMenu").AddComponent<iPhoneNewMotherApp>(), new
 		{
 			Scroller = scroller, MiniButtons = tiles, PanelManager = panels.AddComponent<UIPanelManager>(), MotherPanel = main, LoginPanel = login,
-			LeftButton = B.Button("Left", m), RightButton = B.Button("Right", m), RetrievePurchasesButton = B.Button("RetrievePurchases", m),
-			PlayButton = B.Button("Play", m), BuyButton = buy, BuyLabel1 = B.Text("BuyLabel", m, "BUY NOW"), BuyLabel2 = B.Text("BuyLabel2", m, "all variations"),
-			VPButton = B.Button("PoweredByVP", m), soundButton = B.Set(B.Add<UIStateToggleBtn>("Sound", m), new { states = new[] { "On", "Off" } }),
-			TitleLabel = B.Text("Title", m), DescriptionLabel = B.Text("Description", m), DescriptionLabel2 = B.Text("BuyDescription", m),
-			NewSprite = B.Add<PackedSprite>("New", m), TotalGamesLabel = B.Text("TotalGames", m), CurrentGameLabel = B.Text("CurrentGame", m),
-			LoginBanner = B.Button("LoginBanner", m), LoggedInBanner = B.Button("LoggedInBanner", m), UsernameLabel = B.Text("LoggedInName", m),
-			NoNetBanner = B.Button("NoNetwork", m), AboutVideoPokerButton = B.Button("AboutVideoPoker", m),
-			UsernameTextfield = user, PasswordTextfield = password, UsernameButton = B.Button("UsernameButton", l), PasswordButton = B.Button("PasswordButton", l),
-			LoginButton = B.Button("Login", l), CancelButton = B.Button("Cancel", l), ForgotPasswordButton = B.Button("ForgotPassword", l),
-			signupButton = B.Button("SignUp", l), LoginVPLogoButton = B.Button("ClubLogo", l), AboutPlayerClubButton = B.Button("AboutPlayerClub", l),
-			LoginStatusLabel = B.Text("LoginStatus", l)
+			LeftButton = Builder.Button("Left", m), RightButton = Builder.Button("Right", m), RetrievePurchasesButton = Builder.Button("RetrievePurchases", m),
+			PlayButton = Builder.Button("Play", m), BuyButton = buy, BuyLabel1 = Builder.Text("BuyLabel", m, "BUY NOW"), BuyLabel2 = Builder.Text("BuyLabel2", m, "all variations"),
+			VPButton = Builder.Button("PoweredByVP", m), soundButton = Builder.Set(Builder.Add<UIStateToggleBtn>("Sound", m), new { states = new[] { "On", "Off" } }),
+			TitleLabel = Builder.Text("Title", m), DescriptionLabel = Builder.Text("Description", m), DescriptionLabel2 = Builder.Text("BuyDescription", m),
+			NewSprite = Builder.Add<PackedSprite>("New", m), TotalGamesLabel = Builder.Text("TotalGames", m), CurrentGameLabel = Builder.Text("CurrentGame", m),
+			LoginBanner = Builder.Button("LoginBanner", m), LoggedInBanner = Builder.Button("LoggedInBanner", m), UsernameLabel = Builder.Text("LoggedInName", m),
+			NoNetBanner = Builder.Button("NoNetwork", m), AboutVideoPokerButton = Builder.Button("AboutVideoPoker", m),
+			UsernameTextfield = user, PasswordTextfield = password, UsernameButton = Builder.Button("UsernameButton", l), PasswordButton = Builder.Button("PasswordButton", l),
+			LoginButton = Builder.Button("Login", l), CancelButton = Builder.Button("Cancel", l), ForgotPasswordButton = Builder.Button("ForgotPassword", l),
+			signupButton = Builder.Button("SignUp", l), LoginVPLogoButton = Builder.Button("ClubLogo", l), AboutPlayerClubButton = Builder.Button("AboutPlayerClub", l),
+			LoginStatusLabel = Builder.Text("LoginStatus", l)
 		});
 	}
 
@@ -126,25 +126,25 @@ public static class MenuScenes
 	static void SuperStar()
 	{
 		Std.Audio();
-		GameObject root = B.Obj("SuperStar");
+		GameObject root = Builder.Obj("SuperStar");
 		CompilationGameMenuBehaviour menu = root.AddComponent<CompilationGameMenuBehaviour>();
 		Transform t = root.transform;
-		menu.creditText = B.Text("Cash", t);
-		menu.returnToGameButton = B.Button("ReturnToGame", t);
+		menu.creditText = Builder.Text("Cash", t);
+		menu.returnToGameButton = Builder.Button("ReturnToGame", t);
 		// Tab, then "button scene" pairs: a game's 3, 5 and 10 hands.
 		string[][] tabs = { new[] { "Aces", "UltimateAces3 UltimateAces_Root", "UltimateAces5 UltimateAces_Jacks_5", "UltimateAces10 UltimateAces_Jacks_10" },
 			new[] { "Bonus", "HyperBonus HyperBonus_Root" }, new[] { "Frenzy", "ExtraDrawFrenzy EDF_Root" } };
 		menu.Tabs = tabs.Select((tab, i) =>
 		{
-			GameObject panel = B.Obj(tab[0], t);
+			GameObject panel = Builder.Obj(tab[0], t);
 			panel.AddComponent<UIPanel>();
 			GameMenuTab gt = panel.AddComponent<GameMenuTab>();
 			gt.TabButton = Std.Toggle(tab[0] + "Tab", t, "Active", "Inactive");
 			gt.TabButton.defaultState = i == 0 ? 0 : 1;
 			// The tab's button with its "on" and "off" captions (GameMenuTabButton), shown as the tab is chosen.
-			gt.TabButton2 = B.Set(gt.TabButton.gameObject.AddComponent<GameMenuTabButton>(), new
-				{ Button = gt.TabButton, OnLabel = B.Text(tab[0] + "On", gt.TabButton.transform, tab[0]), OffLabel = B.Text(tab[0] + "Off", gt.TabButton.transform, tab[0]) });
-			gt.Buttons = tab.Skip(1).Select(b => B.Set(Std.Toggle(b.Split(' ')[0], panel.transform, "Active", "Inactive").gameObject.AddComponent<GameMenuButton>(),
+			gt.TabButton2 = Builder.Set(gt.TabButton.gameObject.AddComponent<GameMenuTabButton>(), new
+				{ Button = gt.TabButton, OnLabel = Builder.Text(tab[0] + "On", gt.TabButton.transform, tab[0]), OffLabel = Builder.Text(tab[0] + "Off", gt.TabButton.transform, tab[0]) });
+			gt.Buttons = tab.Skip(1).Select(b => Builder.Set(Std.Toggle(b.Split(' ')[0], panel.transform, "Active", "Inactive").gameObject.AddComponent<GameMenuButton>(),
 				new { SceneToLoad = b.Split(' ')[1] })).ToArray();
 			return gt;
 		}).ToArray();
@@ -161,8 +161,8 @@ public static class MenuScenes
 	static void LoadingScene()
 	{
 		Reached.FromPhoneMenu();
-		GameObject go = B.Obj("Loading");
-		B.Text("LoadingLabel", go.transform, "Loading...");
+		GameObject go = Builder.Obj("Loading");
+		Builder.Text("LoadingLabel", go.transform, "Loading...");
 		go.AddComponent<LoadingScreenScene>();
 	}
 }

@@ -36,15 +36,15 @@ public class PocketShell
 		if (light != null)
 		{
 			light.stoplightBehaviour = game.Light;
-			light.backPanel = B.Obj("LightBackPanel", light.transform).transform;
+			light.backPanel = Builder.Obj("LightBackPanel", light.transform).transform;
 		}
 
-		GameObject cam = B.Obj("Main Camera");
+		GameObject cam = Builder.Obj("Main Camera");
 		cam.tag = "MainCamera";
 		cam.transform.position = new Vector3(480, -320, -100);
 		cam.AddComponent<Camera>().orthographicSize = 320;
 		cam.AddComponent<CameraZoom>();
-		B.Add<AdMobMgr>("AdMob");
+		Builder.Add<AdMobMgr>("AdMob");
 		s.Ads = AdController();
 		foreach (Hand h in game.Dealer.Hands)
 		{
@@ -68,15 +68,15 @@ public class PocketShell
 	/// UnlockWhyBuy, UnlockBlank and the pay tables' place UnlockPaytables.</summary>
 	static void Preview(StdGame g)
 	{
-		PocketPokerPreviewMode p = B.Add<PocketPokerPreviewMode>("UnlockPreview");
+		PocketPokerPreviewMode p = Builder.Add<PocketPokerPreviewMode>("UnlockPreview");
 		Transform t = p.transform;
-		UIPanel panel = B.Add<UIPanel>("UnlockPanel", t);
-		B.Set(p, new
+		UIPanel panel = Builder.Add<UIPanel>("UnlockPanel", t);
+		Builder.Set(p, new
 		{
-			PreviewPanel = panel, BuyButton = B.Button("UnlockBuy", panel.transform), PriceLabel = B.Text("UnlockPrice", panel.transform),
-			MoreGamesButton = B.Button("UnlockMoreGames", t), PayTableHelpButton = g.Play.PayTableHelpButton, paytablePlaceHolder = B.Add<PackedSprite>("UnlockPaytables", t),
+			PreviewPanel = panel, BuyButton = Builder.Button("UnlockBuy", panel.transform), PriceLabel = Builder.Text("UnlockPrice", panel.transform),
+			MoreGamesButton = Builder.Button("UnlockMoreGames", t), PayTableHelpButton = g.Play.PayTableHelpButton, paytablePlaceHolder = Builder.Add<PackedSprite>("UnlockPaytables", t),
 			unlockGameButton = Std.Toggle("UnlockGame", t, "Off", "On"), aboutGameButton = Std.Toggle("UnlockAboutGame", t, "Off", "On"),
-			aboutPaytableButton = Std.Toggle("UnlockAboutPaytable", t, "Off", "On"), whyBuyButton = Std.Toggle("UnlockWhyBuy", t, "Off", "On"), blankButton = B.Button("UnlockBlank", t)
+			aboutPaytableButton = Std.Toggle("UnlockAboutPaytable", t, "Off", "On"), whyBuyButton = Std.Toggle("UnlockWhyBuy", t, "Off", "On"), blankButton = Builder.Button("UnlockBlank", t)
 		});
 	}
 
@@ -86,13 +86,13 @@ public class PocketShell
 	/// "Label" endings dropped), all on one object named screen.</summary>
 	static T Screen<T>(string screen, params string[] fields) where T : MonoBehaviour
 	{
-		T c = B.Add<T>(screen);
+		T c = Builder.Add<T>(screen);
 		foreach (string f in fields)
 		{
 			var fi = typeof(T).GetField(f);
 			string name = screen + Cap(f).Replace("Button", "").Replace("Label", "");
-			Component part = fi.FieldType == typeof(UIButton) ? B.Button(name, c.transform) : fi.FieldType == typeof(SpriteText) ? B.Text(name, c.transform)
-				: (Component)B.Add<PackedSprite>(name, c.transform);
+			Component part = fi.FieldType == typeof(UIButton) ? Builder.Button(name, c.transform) : fi.FieldType == typeof(SpriteText) ? Builder.Text(name, c.transform)
+				: (Component)Builder.Add<PackedSprite>(name, c.transform);
 			fi.SetValue(c, part);
 		}
 		return c;
@@ -102,13 +102,13 @@ public class PocketShell
 	/// NoInternetBanner), TapToReturn and the blank side button of the zoom.</summary>
 	static PocketPokerAdController AdController()
 	{
-		PocketPokerAdController a = B.Add<PocketPokerAdController>("Ads");
+		PocketPokerAdController a = Builder.Add<PocketPokerAdController>("Ads");
 		Transform t = a.transform;
-		return B.Set(a, new
+		return Builder.Set(a, new
 		{
-			adPlaceholder = B.Add<PackedSprite>("AdPlaceholder", t), goldBanner = B.Button("GoldBanner", t), silverBanner = B.Button("SilverBanner", t),
-			regularBanner = B.Button("RegularBanner", t), notLoggedInBanner = B.Button("NotLoggedInBanner", t),
-			internetlessBanner = B.Button("NoInternetBanner", t), TapToReturn = B.Button("TapToReturn", t), blankSideButton = B.Button("BlankSide", t)
+			adPlaceholder = Builder.Add<PackedSprite>("AdPlaceholder", t), goldBanner = Builder.Button("GoldBanner", t), silverBanner = Builder.Button("SilverBanner", t),
+			regularBanner = Builder.Button("RegularBanner", t), notLoggedInBanner = Builder.Button("NotLoggedInBanner", t),
+			internetlessBanner = Builder.Button("NoInternetBanner", t), TapToReturn = Builder.Button("TapToReturn", t), blankSideButton = Builder.Button("BlankSide", t)
 		});
 	}
 
@@ -119,34 +119,34 @@ public class PocketShell
 	/// "AndroidInterface" (Options in OptionsVisible, the toggles in OptionsHidden) for the Android menu it hands over to.</summary>
 	static PocketPokerSideMenuInterface SideMenu(bool stoplight)
 	{
-		GameObject go = B.Obj("SideMenu");
+		GameObject go = Builder.Obj("SideMenu");
 		if (stoplight) return Layout(go.AddComponent<PocketPokerSideMenuInterface>(), go.transform, go.transform, go.transform);
-		GameObject phone = B.Obj("iPhoneInterface", go.transform), android = B.Obj("AndroidInterface", go.transform);
-		Transform visible = B.Obj("OptionsVisible", android.transform).transform, hidden = B.Obj("OptionsHidden", android.transform).transform;
+		GameObject phone = Builder.Obj("iPhoneInterface", go.transform), android = Builder.Obj("AndroidInterface", go.transform);
+		Transform visible = Builder.Obj("OptionsVisible", android.transform).transform, hidden = Builder.Obj("OptionsHidden", android.transform).transform;
 		// The NoStoplight menu (iPhone layout) hands over to the Android one, disabled in the scene, when it wakes.
 		var a = Layout(go.AddComponent<PocketPokerAndroidNoStoplightSideMenuInterface>(), android.transform, visible, hidden);
-		B.Set(a, new { iPhoneInterface = phone, AndroidInterface = android, optionsVisible = visible.gameObject, optionsHidden = hidden.gameObject });
+		Builder.Set(a, new { iPhoneInterface = phone, AndroidInterface = android, optionsVisible = visible.gameObject, optionsHidden = hidden.gameObject });
 		a.enabled = false;
-		return B.Set(Layout(go.AddComponent<PocketPokerNoStoplightSideMenuInterface>(), phone.transform, phone.transform, phone.transform), new { iPhoneInterface = phone, AndroidInterface = android });
+		return Builder.Set(Layout(go.AddComponent<PocketPokerNoStoplightSideMenuInterface>(), phone.transform, phone.transform, phone.transform), new { iPhoneInterface = phone, AndroidInterface = android });
 	}
 
 	// The menu's parts under t, its Options button under o, the toggles under m.
 	static T Layout<T>(T menu, Transform t, Transform o, Transform m) where T : PocketPokerSideMenuInterface
 	{
-		Func<string, GameObject> window = n => { GameObject w = B.Obj(n, t); B.Text(n + "Text", w.transform, n == "ResetStatsWindow" ? "Reset the stop-light stats?" : "Points are locked"); return w; };
+		Func<string, GameObject> window = n => { GameObject w = Builder.Obj(n, t); Builder.Text(n + "Text", w.transform, n == "ResetStatsWindow" ? "Reset the stop-light stats?" : "Points are locked"); return w; };
 		GameObject reset = window("ResetStatsWindow"), locked = window("PointsLockWindow");
-		return B.Set(menu, new
+		return Builder.Set(menu, new
 		{
-			moreGameAndroidButton = B.Button("MoreGames", t), optionsAndroidButton = B.Button("Options", o), closeButton = B.Button("CloseMenu", t),
+			moreGameAndroidButton = Builder.Button("MoreGames", t), optionsAndroidButton = Builder.Button("Options", o), closeButton = Builder.Button("CloseMenu", t),
 			paytableButton = Std.Toggle("MenuPaytable", m, "Off", "On"), creditsButton = Std.Toggle("MenuCredits", m, "Off", "On"),
 			helpButton = Std.Toggle("MenuHelp", m, "Off", "On"), aboutVPButton = Std.Toggle("MenuAboutVP", m, "Off", "On"),
 			playerPointsButton = Std.Toggle("MenuPlayerPoints", m, "Off", "On"), whyBuyButton = Std.Toggle("MenuWhyBuy", m, "Off", "On"),
-			vpLogoButton = B.Button("VPLogo", m), statsButton = menu.GetType() == typeof(PocketPokerSideMenuInterface) ? B.Button("Stats", t) : null,
-			pointsLoginPanel = B.Button("PointsLogin", t),
-			pointsLoggedInButton = B.Button("PointsLoggedIn", t), pointsLockedButton = B.Button("PointsLocked", t), unlockPanel = B.Button("Unlock", t),
-			logoffButton = B.Button("MenuLogOff", m), playerPoints = B.Text("PlayerPoints", t), blankButton = B.Button("Blank", t),
-			resetStatsWindow = reset, yesButton = B.Button("ResetStatsYes", reset.transform), noButton = B.Button("ResetStatsNo", reset.transform),
-			playerPointsLockWindow = locked, okButton = B.Button("PointsLockOk", locked.transform)
+			vpLogoButton = Builder.Button("VPLogo", m), statsButton = menu.GetType() == typeof(PocketPokerSideMenuInterface) ? Builder.Button("Stats", t) : null,
+			pointsLoginPanel = Builder.Button("PointsLogin", t),
+			pointsLoggedInButton = Builder.Button("PointsLoggedIn", t), pointsLockedButton = Builder.Button("PointsLocked", t), unlockPanel = Builder.Button("Unlock", t),
+			logoffButton = Builder.Button("MenuLogOff", m), playerPoints = Builder.Text("PlayerPoints", t), blankButton = Builder.Button("Blank", t),
+			resetStatsWindow = reset, yesButton = Builder.Button("ResetStatsYes", reset.transform), noButton = Builder.Button("ResetStatsNo", reset.transform),
+			playerPointsLockWindow = locked, okButton = Builder.Button("PointsLockOk", locked.transform)
 		});
 	}
 
@@ -156,11 +156,11 @@ public class PocketShell
 	{
 		if (c == null) return;
 		Transform t = c.transform;
-		B.Set(c, new
+		Builder.Set(c, new
 		{
-			CreditPanel = B.Add<PackedSprite>("CreditPanel", t), CreditLabel = B.Text("CreditAmount", t),
-			AboutPaytableTitle = B.Text("PaytableTitle", t, "Pay tables"), ABoutPaytableDescription = B.Text("PaytableText", t, "Choose the pay table to play."),
-			returnToGameButton = B.Button("PaytableReturn", t), closeButton = B.Button("PaytableClose", t)
+			CreditPanel = Builder.Add<PackedSprite>("CreditPanel", t), CreditLabel = Builder.Text("CreditAmount", t),
+			AboutPaytableTitle = Builder.Text("PaytableTitle", t, "Pay tables"), ABoutPaytableDescription = Builder.Text("PaytableText", t, "Choose the pay table to play."),
+			returnToGameButton = Builder.Button("PaytableReturn", t), closeButton = Builder.Button("PaytableClose", t)
 		});
 	}
 
@@ -177,7 +177,7 @@ public class PocketShell
 	/// the about texts are the standard About screen's, the pay-table texts list each family's first table.</summary>
 	static void AboutGame(AboutInterfaceBehaviour about)
 	{
-		PocketPokerAboutGameInterface a = B.Add<PocketPokerAboutGameInterface>("AboutGame");
+		PocketPokerAboutGameInterface a = Builder.Add<PocketPokerAboutGameInterface>("AboutGame");
 		Transform t = a.transform;
 		foreach (string[] n in Names)
 		{
@@ -187,14 +187,14 @@ public class PocketShell
 			string pays = string.Join("\n", Enumerable.Range(0, (w.Length - 2) / 2).Select(i => w[2 + 2 * i].Replace('_', ' ') + ": " + w[3 + 2 * i]));
 			typeof(PocketPokerAboutGameInterface).GetField("paytable" + n[1]).SetValue(a, new TextAsset { name = n[0] + "Pays", text = w[1] + " pays per coin\n" + pays });
 		}
-		B.Set(a, new
+		Builder.Set(a, new
 		{
-			aboutTitle = B.Text("AboutGameTitle", t), aboutDescription = B.Text("AboutGameDescription", t, "Video poker in your pocket"),
-			HelpButton = B.Button("AboutGameHelp", t), SeePayButton = B.Button("AboutGameSeePays", t),
+			aboutTitle = Builder.Text("AboutGameTitle", t), aboutDescription = Builder.Text("AboutGameDescription", t, "Video poker in your pocket"),
+			HelpButton = Builder.Button("AboutGameHelp", t), SeePayButton = Builder.Button("AboutGameSeePays", t),
 			aboutThisPaytableButton = Std.Toggle("AboutThisPaytable", t, "Off", "On"), aboutThisGameButton = Std.Toggle("AboutThisGame", t, "Off", "On"),
-			aboutPanel = B.Add<PackedSprite>("AboutGamePanel", t), gameBadges = Badges.Select(b => B.Add<PackedSprite>("Badge_" + b, t)).ToArray(),
-			closeButton = B.Button("AboutGameClose", t), bodyScrollArea = B.Add<UIScrollList>("AboutGameList", t), slider = B.Add<UISlider>("AboutGameSlider", t),
-			textLine = Line(), textBackground = B.Add<SimpleSprite>("AboutGameBackground", t)
+			aboutPanel = Builder.Add<PackedSprite>("AboutGamePanel", t), gameBadges = Badges.Select(b => Builder.Add<PackedSprite>("Badge_" + b, t)).ToArray(),
+			closeButton = Builder.Button("AboutGameClose", t), bodyScrollArea = Builder.Add<UIScrollList>("AboutGameList", t), slider = Builder.Add<UISlider>("AboutGameSlider", t),
+			textLine = Line(), textBackground = Builder.Add<SimpleSprite>("AboutGameBackground", t)
 		});
 	}
 
@@ -202,7 +202,7 @@ public class PocketShell
 	static GameObject Line()
 	{
 		GameObject line = Std.Prefab("AboutLine", typeof(UIListItem));
-		line.GetComponent<UIListItem>().spriteText = B.Text("AboutLineText", line.transform);
+		line.GetComponent<UIListItem>().spriteText = Builder.Text("AboutLineText", line.transform);
 		return line;
 	}
 
@@ -211,21 +211,21 @@ public class PocketShell
 	/// LoginStatus), LogOffPanel (LogOffConfirm, LogOffCancel, LogOffStatus), NoInternetPanel (NoInternetOk).</summary>
 	static PocketPokerLoginScreen LoginScreen()
 	{
-		PocketPokerLoginScreen s = B.Add<PocketPokerLoginScreen>("LoginScreen");
-		Transform p = B.Obj("LoginPanel", s.transform).transform, off = B.Obj("LogOffPanel", s.transform).transform, net = B.Obj("NoInternetPanel", s.transform).transform;
-		UITextField name = B.Add<UITextField>("LoginName", p), password = B.Add<UITextField>("LoginPassword", p);
+		PocketPokerLoginScreen s = Builder.Add<PocketPokerLoginScreen>("LoginScreen");
+		Transform p = Builder.Obj("LoginPanel", s.transform).transform, off = Builder.Obj("LogOffPanel", s.transform).transform, net = Builder.Obj("NoInternetPanel", s.transform).transform;
+		UITextField name = Builder.Add<UITextField>("LoginName", p), password = Builder.Add<UITextField>("LoginPassword", p);
 		// The screen checks the labels, which show what is typed into the fields.
-		name.spriteText = B.Text("LoginNameText", name.transform);
-		password.spriteText = B.Text("LoginPasswordText", password.transform);
-		return B.Set(s, new
+		name.spriteText = Builder.Text("LoginNameText", name.transform);
+		password.spriteText = Builder.Text("LoginPasswordText", password.transform);
+		return Builder.Set(s, new
 		{
 			loginPanel = p.gameObject, userName = name.spriteText, password = password.spriteText, userNameField = name, passwordField = password,
-			CancelButton = B.Button("LoginCancel", p), aboutVPButton = B.Button("LoginAboutVP", p), aboutPlayerClubButton = B.Button("LoginAboutClub", p),
-			loginStatus = B.Text("LoginStatus", p), VPLogoButton = B.Button("LoginLogo", p), loginButton = B.Button("LoginButton", p),
-			forgotPassword = B.Button("ForgotPassword", p), signup = B.Button("SignUp", p),
-			logOffPanel = off.gameObject, logoffButton = B.Button("LogOffConfirm", off), logoffCancelButton = B.Button("LogOffCancel", off),
-			logoffStatus = B.Text("LogOffStatus", off), noInternetPanel = net.gameObject, OKButton = B.Button("NoInternetOk", net),
-			noInternetText = B.Text("NoInternetText", net, "No internet connection")
+			CancelButton = Builder.Button("LoginCancel", p), aboutVPButton = Builder.Button("LoginAboutVP", p), aboutPlayerClubButton = Builder.Button("LoginAboutClub", p),
+			loginStatus = Builder.Text("LoginStatus", p), VPLogoButton = Builder.Button("LoginLogo", p), loginButton = Builder.Button("LoginButton", p),
+			forgotPassword = Builder.Button("ForgotPassword", p), signup = Builder.Button("SignUp", p),
+			logOffPanel = off.gameObject, logoffButton = Builder.Button("LogOffConfirm", off), logoffCancelButton = Builder.Button("LogOffCancel", off),
+			logoffStatus = Builder.Text("LogOffStatus", off), noInternetPanel = net.gameObject, OKButton = Builder.Button("NoInternetOk", net),
+			noInternetText = Builder.Text("NoInternetText", net, "No internet connection")
 		});
 	}
 }
@@ -240,7 +240,7 @@ public static class PocketScenes
 	{
 		PocketShell s = PocketShell.Build(VP3510Scenes.PhoneBets(VP3510Scenes.Settings(new StdGame
 			{ CreditsKey = "Pocket3510_Credits", Product = G.iPhoneVP3510, PlayScreen = typeof(Pocket3510PlayScreen) })), true, GameMenu.Tabs3510("Pocket3510_Root"));
-		((Pocket3510PlayScreen)s.Game.Play).gameNameText = B.Text("GameName", s.Game.Play.transform, "Triple Five Ten Play").gameObject;
+		((Pocket3510PlayScreen)s.Game.Play).gameNameText = Builder.Text("GameName", s.Game.Play.transform, "Triple Five Ten Play").gameObject;
 	}
 
 	[Scene("Pocket3510_Jacks_5")] static void J5() { Pocket3510(); } [Scene("Pocket3510_Jacks_10")] static void J10() { Pocket3510(); }

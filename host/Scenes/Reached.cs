@@ -44,13 +44,13 @@ public static class Reached
 	public static bool FromPhoneMenu()
 	{
 		string scene = Application.loadedLevelName;
-		if (scene == phone && B.Before == phoneBefore) return true;   // asked again while it builds
-		bool played = (B.Before == "iMother" || B.Before == "iMotherAndroid") && started.ToString().StartsWith("iPhone");
-		if (!played && B.Before != phone) return (phone = null) != null;
+		if (scene == phone && Builder.Before == phoneBefore) return true;   // asked again while it builds
+		bool played = (Builder.Before == "iMother" || Builder.Before == "iMotherAndroid") && started.ToString().StartsWith("iPhone");
+		if (!played && Builder.Before != phone) return (phone = null) != null;
 		if (played) phoneProduct = started;
 		started = G.None;
 		phone = scene;
-		phoneBefore = B.Before;
+		phoneBefore = Builder.Before;
 		return true;
 	}
 

@@ -28,13 +28,13 @@ public static class STPScenes
 		var d = (DSTPEventListener)Listener;
 		foreach (int n in new[] { 6, 7, 9, 11, 12, 13, 14, 15, 16, 18, 19, 20 })
 			typeof(DSTPEventListener).GetField("Multiply" + n).SetValue(d, Std.Prefab("Multiply" + n, typeof(PackedSprite)).GetComponent<PackedSprite>());
-		d.DealDrawBox = B.Add<PackedSprite>("DealDrawBox", d.transform);
-		d.DealLabel = B.Text("DealLabel", d.DealDrawBox.transform);
-		d.DrawLabel = B.Text("DrawLabel", d.DealDrawBox.transform);
+		d.DealDrawBox = Builder.Add<PackedSprite>("DealDrawBox", d.transform);
+		d.DealLabel = Builder.Text("DealLabel", d.DealDrawBox.transform);
+		d.DrawLabel = Builder.Text("DrawLabel", d.DealDrawBox.transform);
 		((DSTPPickHandScreen)PickScreen).dealDrawMultiplyButton = Std.Toggle("PickDealDraw", PickScreen.Panel.transform, "Deal", "Draw");
 		var pays = (DSTPSeePaysScreen)SeePays;
-		pays.TotalBetLabel = B.Text("SeePaysTotalBet", pays.SeePayTableInterface.transform);
-		pays.BonusBetLabel = B.Text("SeePaysBonusBet", pays.SeePayTableInterface.transform);
+		pays.TotalBetLabel = Builder.Text("SeePaysTotalBet", pays.SeePayTableInterface.transform);
+		pays.BonusBetLabel = Builder.Text("SeePaysBonusBet", pays.SeePayTableInterface.transform);
 	}
 
 	/// <summary>STP 100: a hundred hands, the deal evaluated before it is dealt (STP100Hand, STP100EvalManager)
@@ -73,14 +73,14 @@ public static class STPScenes
 		g.PlayScreen = typeof(iPhoneSTPPlayInterface);
 		g.Credits = typeof(iPhoneSTP3510PaytableInterface);
 		Game(g, 1, null, typeof(iPhoneSTP3510PickHandInterface), typeof(iPhoneSTP3510SeePays));
-		var listener = B.Add<iPhoneSTP3510Listener>("Listener");
+		var listener = Builder.Add<iPhoneSTP3510Listener>("Listener");
 		listener.gameType = G.iPhoneSTP3510;
 		VP3510Scenes.PhonePanel((iPhoneSTP3510PaytableInterface)g.Panel, listener);
 		((iPhoneSTP3510PickHandInterface)PickScreen).toggleMultiply = PhoneToggle();
-		var blink = B.Add<iPhoneSTP3510MultiplyBlink>("MultiplyBox");
-		blink.background = B.Add<PackedSprite>("MultiplyBoxBackground", blink.transform);
-		blink.title = B.Text("MultiplyBoxTitle", blink.transform, "SUPER TIMES PAY");
-		blink.multiplyLabel = B.Text("MultiplyBoxLabel", blink.transform, "MULTIPLY");
+		var blink = Builder.Add<iPhoneSTP3510MultiplyBlink>("MultiplyBox");
+		blink.background = Builder.Add<PackedSprite>("MultiplyBoxBackground", blink.transform);
+		blink.title = Builder.Text("MultiplyBoxTitle", blink.transform, "SUPER TIMES PAY");
+		blink.multiplyLabel = Builder.Text("MultiplyBoxLabel", blink.transform, "MULTIPLY");
 		GameMenu.Preview<iPhonePreviewScript>(G.iPhoneSTP3510, null, g.Play.PayTableHelpButton);
 	}
 
@@ -89,7 +89,7 @@ public static class STPScenes
 	static UIButton PhoneToggle()
 	{
 		PickScreen.Panel.deactivateAllOnDismiss = true;
-		return B.Button("PickMultiply", PickScreen.Panel.transform);
+		return Builder.Button("PickMultiply", PickScreen.Panel.transform);
 	}
 
 	static readonly GT[] Families = { GT.Jacks, GT.Bonus, GT.BonusDeluxe, GT.DoubleBonus, GT.DoubleDoubleBonus, GT.Deuces };
@@ -102,7 +102,7 @@ public static class STPScenes
 		return g =>
 		{
 			g.Build();
-			g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
+			g.Play.MoreGamesButton = Builder.Button("MoreGamesButton", g.Play.transform);
 			GameMenu.Vp3510<M>(g.Product, scene, Families, hands);
 			GameMenu.Preview(g.Product, null, g.Play.PayTableHelpButton);
 		};
@@ -133,9 +133,9 @@ public static class STPScenes
 		Double(g, typeof(iPhoneDSTPEventListener), typeof(iPhoneDSTPPickHandScreen), typeof(iPhoneDSTPSeePays), Pocket("PocketDSTP_Root", 3, 5, 10));
 		var pick = (iPhoneDSTPPickHandScreen)PickScreen;
 		pick.toggleMultiply = PhoneToggle();
-		pick.drawMultiplyButtons = new[] { 1, 2, 3, 4, 5, 8, 10 }.Select(m => B.Button("PickDrawMultiply" + m, pick.Panel.transform)).ToArray();
-		pick.dealMultiplyLabel = B.Text("PickDealLabel", pick.Panel.transform);
-		pick.drawMultiplyLabel = B.Text("PickDrawLabel", pick.Panel.transform);
+		pick.drawMultiplyButtons = new[] { 1, 2, 3, 4, 5, 8, 10 }.Select(m => Builder.Button("PickDrawMultiply" + m, pick.Panel.transform)).ToArray();
+		pick.dealMultiplyLabel = Builder.Text("PickDealLabel", pick.Panel.transform);
+		pick.drawMultiplyLabel = Builder.Text("PickDrawLabel", pick.Panel.transform);
 	}
 
 	// The tablet menus' variant scenes.
@@ -200,8 +200,8 @@ public static class STPScenes
 		MakeAudio(audio, g.Hands);
 		Listener = MakeListener(listener ?? typeof(STPEventListener), g.Dealer.Hands[0].Interface);
 		PickScreen = (STPPickHandScreen)Std.Pick(pick ?? typeof(STPPickHandScreen));
-		PickScreen.multiplyButtons = new[] { 1, 2, 3, 4, 5, 8, 10 }.Select(m => B.Button("PickMultiply" + m, PickScreen.Panel.transform)).ToArray();
-		PickScreen.multiplyLabel = B.Text("PickMultiplyLabel", PickScreen.Panel.transform);
+		PickScreen.multiplyButtons = new[] { 1, 2, 3, 4, 5, 8, 10 }.Select(m => Builder.Button("PickMultiply" + m, PickScreen.Panel.transform)).ToArray();
+		PickScreen.multiplyLabel = Builder.Text("PickMultiplyLabel", PickScreen.Panel.transform);
 		SeePays = MakeSeePays(seePays ?? typeof(STPSeePaysScreen), bets.MaximumBetPerHand);
 		Guides(Std.HandsOf(g.Tables[0]));
 		return g;
@@ -211,7 +211,7 @@ public static class STPScenes
 	static HandInterfaceBehaviour Indicators(Hand h)
 	{
 		var hi = h.Interface as STPNoSplitHandInterface;
-		if (hi != null) hi.HandIndicatorButtons = Enumerable.Range(1, 16).Select(i => B.Button("Indicator" + i, h.transform)).ToArray();
+		if (hi != null) hi.HandIndicatorButtons = Enumerable.Range(1, 16).Select(i => Builder.Button("Indicator" + i, h.transform)).ToArray();
 		return h.Interface;
 	}
 
@@ -231,16 +231,16 @@ public static class STPScenes
 	/// message and "BonusCard", the reel that spins to the multiplier over a card and flies left to set it.</summary>
 	public static STPEventListener MakeListener(Type type, HandInterfaceBehaviour main)
 	{
-		GameObject go = B.Obj("STPListener");
+		GameObject go = Builder.Obj("STPListener");
 		var l = (STPEventListener)go.AddComponent(type);
 		l.mainHandInterface = main;
-		l.backgroundAnimation = B.Add<PackedSprite>("MultiplyBackground", go.transform);
+		l.backgroundAnimation = Builder.Add<PackedSprite>("MultiplyBackground", go.transform);
 		l.backgroundAnimation.transform.position = main.CardButtons[0].transform.position;
-		l.multiplyStatic = B.Add<PackedSprite>("Multiply1", go.transform);
+		l.multiplyStatic = Builder.Add<PackedSprite>("Multiply1", go.transform);
 		l.multiplyAnimated = Std.Prefab("MultiplyX", typeof(PackedSprite)).GetComponent<PackedSprite>();
 		foreach (int n in new[] { 2, 3, 4, 5, 8, 10 })
 			typeof(STPEventListener).GetField("Multiply" + n).SetValue(l, Std.Prefab("Multiply" + n, typeof(PackedSprite)).GetComponent<PackedSprite>());
-		l.centerMessage = B.Text("CenterMessage", go.transform);
+		l.centerMessage = Builder.Text("CenterMessage", go.transform);
 		l.BetMaxMessage = "Bet Max";
 		l.xHitOffset = -50;
 		l.xDestroyOffset = -60;
@@ -248,7 +248,7 @@ public static class STPScenes
 		var c = card.GetComponent<STPBonusCardAnimationController>();
 		GameObject digit = new GameObject("BonusDigit");
 		digit.transform.parent = card.transform;
-		B.Set(c, new { digitAnimation = digit.AddComponent<PackedSprite>(), initialTime = 0.05f, secondsBeforeMoving = 0.3f, moveRate = 400f });
+		Builder.Set(c, new { digitAnimation = digit.AddComponent<PackedSprite>(), initialTime = 0.05f, secondsBeforeMoving = 0.3f, moveRate = 400f });
 		l.bonusCardAnimation = c;
 		return l;
 	}
@@ -256,29 +256,29 @@ public static class STPScenes
 	/// <summary>"SeePayTable": a highlighted column a bet, the hand names and a pay column a bet.</summary>
 	public static STPSeePaysScreen MakeSeePays(Type type, int columns)
 	{
-		GameObject go = B.Obj("SeePayTable");
+		GameObject go = Builder.Obj("SeePayTable");
 		var s = (STPSeePaysScreen)go.AddComponent(type);
-		Transform p = (s.SeePayTableInterface = B.Obj("SeePayTablePanel", go.transform)).transform;
-		s.RedColumns = Enumerable.Range(1, columns).Select(i => B.Add<PackedSprite>("SeePaysColumn" + i, p)).ToArray();
-		s.PayColumns = Enumerable.Range(1, columns).Select(i => B.Text("SeePaysPays" + i, p)).ToArray();
-		s.NameColumn = B.Text("SeePaysNames", p);
-		s.BetLabel = B.Text("SeePaysBet", p);
-		s.betUpButton = B.Button("SeePaysBetUp", p, s, "BetUp");
-		s.betDownButton = B.Button("SeePaysBetDown", p, s, "BetDown");
-		B.Button("SeePaysReturn", p, s, "Return");
+		Transform p = (s.SeePayTableInterface = Builder.Obj("SeePayTablePanel", go.transform)).transform;
+		s.RedColumns = Enumerable.Range(1, columns).Select(i => Builder.Add<PackedSprite>("SeePaysColumn" + i, p)).ToArray();
+		s.PayColumns = Enumerable.Range(1, columns).Select(i => Builder.Text("SeePaysPays" + i, p)).ToArray();
+		s.NameColumn = Builder.Text("SeePaysNames", p);
+		s.BetLabel = Builder.Text("SeePaysBet", p);
+		s.betUpButton = Builder.Button("SeePaysBetUp", p, s, "BetUp");
+		s.betDownButton = Builder.Button("SeePaysBetDown", p, s, "BetDown");
+		Builder.Button("SeePaysReturn", p, s, "Return");
 		return s;
 	}
 
 	/// <summary>"HandGuides": a row a paying hand whose pay follows the bet and the multiplier.</summary>
 	public static void Guides(EvalManagerBehaviour.HandResultType[] hands)
 	{
-		var g = B.Add<HandGuidesInterfaceBehaviour>("HandGuides");
+		var g = Builder.Add<HandGuidesInterfaceBehaviour>("HandGuides");
 		g.HandGuides = hands.Select(h =>
 		{
-			var r = B.Add<STPHandGuideBehaviour>("Guide" + h, g.transform);
+			var r = Builder.Add<STPHandGuideBehaviour>("Guide" + h, g.transform);
 			r.Hand = h;
 			r.HandByName = h.ToString();
-			r.Winnings = B.Text("GuidePays" + h, r.transform);
+			r.Winnings = Builder.Text("GuidePays" + h, r.transform);
 			return (HandGuideBehaviour)r;
 		}).ToArray();
 	}
@@ -319,15 +319,15 @@ public static class SuperTriplePlayScenes
 		};
 		(build ?? (x => x.Build()))(g);
 		foreach (PayTableBehaviour t in g.PayTables) VP100Scenes.Widen(t, 6, false);
-		B.Add<BonusManager>("BonusManager");
+		Builder.Add<BonusManager>("BonusManager");
 		// The split-bet rows with a bonus panel each (shown at the sixth coin).
 		foreach (SuperTriplePlaySplitBetHandGuideBehaviour r in Std.HandGuides(Std.HandsOf(g.Tables[0]), null, typeof(SuperTriplePlaySplitBetHandGuideBehaviour)).HandGuides)
 		{
-			r.EqualBGBonus = B.Add<PackedSprite>("EqualBonus", r.transform);
-			r.EqualLabelBonus = B.Text("EqualBonusPays", r.EqualBGBonus.transform);
-			r.SplitBGBonus = B.Add<PackedSprite>("SplitBonus", r.transform);
-			r.HighBetLabelBonus = B.Text("HighBonusPays", r.SplitBGBonus.transform);
-			r.LowBetLabelBonus = B.Text("LowBonusPays", r.SplitBGBonus.transform);
+			r.EqualBGBonus = Builder.Add<PackedSprite>("EqualBonus", r.transform);
+			r.EqualLabelBonus = Builder.Text("EqualBonusPays", r.EqualBGBonus.transform);
+			r.SplitBGBonus = Builder.Add<PackedSprite>("SplitBonus", r.transform);
+			r.HighBetLabelBonus = Builder.Text("HighBonusPays", r.SplitBGBonus.transform);
+			r.LowBetLabelBonus = Builder.Text("LowBonusPays", r.SplitBGBonus.transform);
 		}
 		Std.CloningSeePays<SuperTriplePlaySeePayTableInterfaceBehaviour>(seePays);
 		return g;
@@ -368,8 +368,8 @@ public static class Combo25Scenes
 	static void Parts(StdGame g, bool stp)
 	{
 		foreach (Hand h in g.Dealer.Hands) ((Combo25Hand)h).isSTP = stp;
-		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
-		B.Set(B.Text("GameTitle", null).gameObject.AddComponent<Combo25GameMode>(), new { ShowSTP = stp });
+		g.Play.MoreGamesButton = Builder.Button("MoreGamesButton", g.Play.transform);
+		Builder.Set(Builder.Text("GameTitle", null).gameObject.AddComponent<Combo25GameMode>(), new { ShowSTP = stp });
 		VP100Scenes.WinList(typeof(ComboSTP25WinIndicator));
 		GameMenu.Build<GameMenuBehaviour>(G.Combo25, GameMenu.T("Play25", GameMenu.V("Combo25", "Combo25_Root", true, 25), GameMenu.V("ComboSTP25", "ComboSTP25_Root", true, 25)));
 		GameMenu.Preview(G.Combo25, null, g.Play.PayTableHelpButton);

@@ -50,8 +50,8 @@ public static class SingleHandScenes
 		bets.BonusBetCanBeAppliedSeparately = true;
 		bets.bDisplayTotalBetSeparately = true;
 		var betsUi = (SH_SplitBettingSystemInterfaceBehaviour)g.BetsUi;
-		betsUi.BetOneButton = B.Button("BetOneButton", betsUi.transform);
-		betsUi.BetMaxButton = B.Button("BetMaxButton", betsUi.transform);
+		betsUi.BetOneButton = Builder.Button("BetOneButton", betsUi.transform);
+		betsUi.BetMaxButton = Builder.Button("BetMaxButton", betsUi.transform);
 		var hand = (SH_SplitHandInterfaceBehaviour)g.Dealer.Hands[0].Interface;
 		hand.h = g.Dealer.Hands[0];
 		// The Win and Result labels are on the indicator, whose object the interface switches off and on.
@@ -62,7 +62,7 @@ public static class SingleHandScenes
 		play.dealCardsSound = Clips("dealcards", 1)[0];
 		play.gameMode = g.Family;
 
-		var l = (SH_LittleSeePayTableInterfaceBehaviour)B.Obj("LittlePayTable").AddComponent(little);
+		var l = (SH_LittleSeePayTableInterfaceBehaviour)Builder.Obj("LittlePayTable").AddComponent(little);
 		Std.Templates(l, "Little", l.transform).SeePayTableInterface = l.gameObject;
 		Std.CloningSeePays<SH_SeePayTableInterfaceBehaviour>().Super.SetActive(false);
 	}

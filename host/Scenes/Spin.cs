@@ -17,8 +17,8 @@ public static class SpinScenes
 		GameMenu.Preview(G.VPSpin, null, g.Play.PayTableHelpButton);
 		// The developers' aids of the reels' game: the peek counter (the deal and draw peeks that feed the reels) and the
 		// hand analyser's check (HandAnalyzer marks a line's winning cards).
-		B.Add<TestPeekListener>("PeekTest");
-		B.Add<HandAnalyzerTester>("HandAnalyzerTest");
+		Builder.Add<TestPeekListener>("PeekTest");
+		Builder.Add<HandAnalyzerTester>("HandAnalyzerTest");
 	}
 
 	[Scene("TripleSpin_Root")]
@@ -34,16 +34,16 @@ public static class SpinScenes
 		StdGame g = Finish(Game(1, G.iPhoneSpin, "iPhoneSpin_Credits", typeof(iPhoneSpinPlayInterface), typeof(iPhoneLineBetSystem), typeof(iPhoneSpinPaytable)).Build());
 		var pays = (iPhoneSpinPaytable)g.Panel;
 		Transform p = pays.transform;
-		var listener = B.Add<Iphone3510Listener>("Listener");
+		var listener = Builder.Add<Iphone3510Listener>("Listener");
 		listener.gameType = G.iPhoneSpin;
 		((iPhoneLineBetSystem)g.Bets).listener = pays.Listener = listener;
-		pays.creditButton = B.Button("CreditsButton", p);
-		pays.paytableButton = B.Button("PaytableButton", p);
-		pays.creditAdButton = B.Button("CreditsAdButton", p);
-		pays.paytableAdButton = B.Button("PaytableAdButton", p);
-		pays.SeePaysButton = B.Button("SpinSeePaysButton", p);
-		pays.invisibleButton = B.Button("InvisibleButton", p);
-		pays.background = B.Add<PackedSprite>("MenuBackground", p);
+		pays.creditButton = Builder.Button("CreditsButton", p);
+		pays.paytableButton = Builder.Button("PaytableButton", p);
+		pays.creditAdButton = Builder.Button("CreditsAdButton", p);
+		pays.paytableAdButton = Builder.Button("PaytableAdButton", p);
+		pays.SeePaysButton = Builder.Button("SpinSeePaysButton", p);
+		pays.invisibleButton = Builder.Button("InvisibleButton", p);
+		pays.background = Builder.Add<PackedSprite>("MenuBackground", p);
 		GameMenu.Preview<iPhonePreviewScript>(G.iPhoneSpin, null, g.Play.PayTableHelpButton);
 	}
 
@@ -60,7 +60,7 @@ public static class SpinScenes
 		PocketShell s = PocketShell.Build(Game(1, G.iPhoneSpin, "PocketSpin_Credits", typeof(iPhoneSpinPlayInterface), typeof(iPhoneLineBetSystem)), stoplight,
 			GameMenu.T("Spin", GameMenu.V("JacksSpin", scene, true)));
 		Finish(s.Game);
-		var listener = B.Add<Iphone3510Listener>("Listener");
+		var listener = Builder.Add<Iphone3510Listener>("Listener");
 		listener.gameType = G.iPhoneSpin;
 		((iPhoneLineBetSystem)s.Game.Bets).listener = listener;
 	}
@@ -98,31 +98,31 @@ public static class SpinScenes
 
 		var ui = (BasicBetLineHandBettingSystemInterfaceBehaviour)g.BetsUi;
 		Transform u = ui.transform;
-		ui.SelectLinesButton = B.Button("SelectLinesButton", u);
-		ui.SelectLinesLabel = B.Text("SelectLinesLabel", u);
-		ui.BetPerLineButton = B.Button("BetPerLineButton", u);
-		ui.BetPerLineLabel = B.Text("BetPerLineLabel", u);
-		ui.BetMaxButton = B.Button("BetMaxButton", u);
+		ui.SelectLinesButton = Builder.Button("SelectLinesButton", u);
+		ui.SelectLinesLabel = Builder.Text("SelectLinesLabel", u);
+		ui.BetPerLineButton = Builder.Button("BetPerLineButton", u);
+		ui.BetPerLineLabel = Builder.Text("BetPerLineLabel", u);
+		ui.BetMaxButton = Builder.Button("BetMaxButton", u);
 		if (games > 1)
 		{
-			ui.SelectHandsButton = B.Button("SelectGamesButton", u);
-			ui.SelectHandsLabel = B.Text("SelectGamesLabel", u);
+			ui.SelectHandsButton = Builder.Button("SelectGamesButton", u);
+			ui.SelectHandsLabel = Builder.Text("SelectGamesLabel", u);
 		}
 
 		var screen = (SpinPlayScreenInterface)g.Play;
 		Transform s = screen.transform;
 		UnityEngine.Object.Destroy(screen.SpeedButton.gameObject);
 		screen.SpeedButton = null;
-		screen.StopButton = B.Button("StopButton", s);
-		screen.DealFlashButton = B.Button("DealFlashButton", s);
-		screen.CenterMessage = B.Text("CenterMessage", s, "Hold cards, then Draw");
-		screen.GamePaysLabel = B.Text("GamePaysLabel", s);
-		screen.GameOverLabel = B.Text("GameOverLabel", s, "GAME OVER");
+		screen.StopButton = Builder.Button("StopButton", s);
+		screen.DealFlashButton = Builder.Button("DealFlashButton", s);
+		screen.CenterMessage = Builder.Text("CenterMessage", s, "Hold cards, then Draw");
+		screen.GamePaysLabel = Builder.Text("GamePaysLabel", s);
+		screen.GameOverLabel = Builder.Text("GameOverLabel", s, "GAME OVER");
 		var triple = screen as TripleSpinPlayInterface;
 		if (triple != null)
 		{
-			triple.GameTwoBlackout = B.Add<PackedSprite>("GameTwoBlackout", s);
-			triple.GameThreeBlackout = B.Add<PackedSprite>("GameThreeBlackout", s);
+			triple.GameTwoBlackout = Builder.Add<PackedSprite>("GameTwoBlackout", s);
+			triple.GameThreeBlackout = Builder.Add<PackedSprite>("GameThreeBlackout", s);
 		}
 
 
@@ -130,7 +130,7 @@ public static class SpinScenes
 		{
 			var centre = (SpinHandInterfaceBehaviour)g.Dealer.Hands[0].Interface;
 			// Triple Spin's inspector test hooks on the first game's highlight, first line and the pay boxes (reset when it wakes).
-			B.Set(B.Add<SpinTestBehaviour>("SpinTest"), new { payBoxController = PayBoxColumn(B.Add<TripleSpinGameStateController>("GameStateController")),
+			Builder.Set(Builder.Add<SpinTestBehaviour>("SpinTest"), new { payBoxController = PayBoxColumn(Builder.Add<TripleSpinGameStateController>("GameStateController")),
 				cardHighlight = centre.cardHighlight, bet = centre.BetLines[0] });
 		}
 		return g;
@@ -141,8 +141,8 @@ public static class SpinScenes
 	/// reel spindle "Reels{g}" (five reels of five cards) and the line highlights "LineHighlights{g}".</summary>
 	static DealingSystem Reels(int games)
 	{
-		var dealer = B.Obj("DealingSystem").AddComponent<SpinDealingSystem>();
-		var deck = B.Obj("DealingSystemInterface").AddComponent<DealingSystemInterfaceBehaviour>();
+		var dealer = Builder.Obj("DealingSystem").AddComponent<SpinDealingSystem>();
+		var deck = Builder.Obj("DealingSystemInterface").AddComponent<DealingSystemInterfaceBehaviour>();
 		Std.Cards(deck);
 		dealer.Interface = deck;
 		dealer.LineBetting = true;
@@ -161,46 +161,46 @@ public static class SpinScenes
 			Hand below = Std.Hand(h + 2, typeof(DummyHand), typeof(SpinHandInterfaceBehaviour));
 			Hand centre = Std.Hand(h, typeof(LineGame), typeof(SpinHandInterfaceBehaviour));
 			dealer.Hands[h] = centre; dealer.Hands[h + 1] = above; dealer.Hands[h + 2] = below;
-			var spindle = B.Add<SpinReelSpindleController>("Reels" + game);
-			B.Set(spindle, new { HandCenter = (LineGame)centre, CardBack = back, gameIndex = game, stopCard = 0 });
+			var spindle = Builder.Add<SpinReelSpindleController>("Reels" + game);
+			Builder.Set(spindle, new { HandCenter = (LineGame)centre, CardBack = back, gameIndex = game, stopCard = 0 });
 			spindle.reelControllers = Enumerable.Range(0, 5).Select(r =>
 			{
-				SpinReelController reel = B.Add<SpinReelController>("Reel" + r, spindle.transform);
-				reel.cards = Enumerable.Range(0, 5).Select(c => { var cs = B.Add<PackedSprite>("ReelCard" + c, reel.transform); cs.height = 100; return cs.gameObject; }).ToArray();
+				SpinReelController reel = Builder.Add<SpinReelController>("Reel" + r, spindle.transform);
+				reel.cards = Enumerable.Range(0, 5).Select(c => { var cs = Builder.Add<PackedSprite>("ReelCard" + c, reel.transform); cs.height = 100; return cs.gameObject; }).ToArray();
 				return reel;
 			}).ToArray();
 			foreach (Hand row in new[] { above, below })
-				B.Set(row.Interface, new { spindleController = spindle, HeldIndicators = new PackedSprite[0], BetLabels = new SpriteText[0], BetLabelsRight = new SpriteText[0],
+				Builder.Set(row.Interface, new { spindleController = spindle, HeldIndicators = new PackedSprite[0], BetLabels = new SpriteText[0], BetLabelsRight = new SpriteText[0],
 					DiamondLeft = new PackedSprite[0], DiamondRight = new PackedSprite[0], BetLines = new GameObject[0], PayBoxes = new SpinPayBox[0],
 					DummyHands = new HandInterfaceBehaviour[0], LineColors = LineColors, tripleSpin = games > 1 });
 			var centreUi = (SpinHandInterfaceBehaviour)centre.Interface;
 			Transform c0 = centre.transform;
-			Func<string, SpriteText[]> labels = n => Enumerable.Range(1, 9).Select(l => B.Text(n + l, c0)).ToArray();
-			Func<string, PackedSprite[]> sprites = n => Enumerable.Range(1, 9).Select(l => B.Add<PackedSprite>(n + l, c0)).ToArray();
-			var highlight = B.Add<SpinCardHighlightBehaviour>("LineHighlights" + game);
-			B.Set(highlight, new { CenterHand = centreUi, reelSpindleController = spindle });
+			Func<string, SpriteText[]> labels = n => Enumerable.Range(1, 9).Select(l => Builder.Text(n + l, c0)).ToArray();
+			Func<string, PackedSprite[]> sprites = n => Enumerable.Range(1, 9).Select(l => Builder.Add<PackedSprite>(n + l, c0)).ToArray();
+			var highlight = Builder.Add<SpinCardHighlightBehaviour>("LineHighlights" + game);
+			Builder.Set(highlight, new { CenterHand = centreUi, reelSpindleController = spindle });
 			highlight.LineData = Enumerable.Range(1, 9).Select(l =>
 			{
-				SpinLineHighlightData d = B.Add<SpinLineHighlightData>("LineHighlight" + l, highlight.transform);
-				d.Cards = Enumerable.Range(0, 5).Select(c => { var x = B.Add<SpinHighlight>("Spot" + c, d.transform); x.highlight = x.gameObject.AddComponent<PackedSprite>(); x.lines = new LineRenderer[0]; return x; }).ToArray();
+				SpinLineHighlightData d = Builder.Add<SpinLineHighlightData>("LineHighlight" + l, highlight.transform);
+				d.Cards = Enumerable.Range(0, 5).Select(c => { var x = Builder.Add<SpinHighlight>("Spot" + c, d.transform); x.highlight = x.gameObject.AddComponent<PackedSprite>(); x.lines = new LineRenderer[0]; return x; }).ToArray();
 				d.hitCards = Enumerable.Repeat(hit, 5).ToArray();
 				d.emptyCards = Enumerable.Repeat(miss, 5).ToArray();
 				return d;
 			}).ToArray();
-			B.Set(centreUi, new
+			Builder.Set(centreUi, new
 			{
 				spindleController = spindle, cardHighlight = highlight, LineColors = LineColors, tripleSpin = games > 1,
 				DummyHands = new[] { above.Interface, below.Interface },
 				BetLabels = labels("BetLeft"), BetLabelsRight = labels("BetRight"), DiamondLeft = sprites("DiamondLeft"), DiamondRight = sprites("DiamondRight"),
-				BetLines = Enumerable.Range(1, 9).Select(l => B.Obj("Line" + l, c0)).ToArray(),
-				DealWinLabelBackground = B.Add<PackedSprite>("DealWinBackground", c0), DealHandIndicatorLabel = B.Text("DealWin", c0),
-				HandWinMessage = B.Text("HandWinMessage", c0),
+				BetLines = Enumerable.Range(1, 9).Select(l => Builder.Obj("Line" + l, c0)).ToArray(),
+				DealWinLabelBackground = Builder.Add<PackedSprite>("DealWinBackground", c0), DealHandIndicatorLabel = Builder.Text("DealWin", c0),
+				HandWinMessage = Builder.Text("HandWinMessage", c0),
 				PayBoxes = Enumerable.Range(1, 9).Select(l =>
 				{
-					SpinPayBox b = B.Add<SpinPayBox>("PayBox" + l, c0);
+					SpinPayBox b = Builder.Add<SpinPayBox>("PayBox" + l, c0);
 					b.gameObject.AddComponent<PackedSprite>();
-					b.HandLabel = B.Text("PayBoxHand", b.transform);
-					b.PayLabel = B.Text("PayBoxPays", b.transform);
+					b.HandLabel = Builder.Text("PayBoxHand", b.transform);
+					b.PayLabel = Builder.Text("PayBoxPays", b.transform);
 					return b;
 				}).ToArray(),
 			});
@@ -213,16 +213,16 @@ public static class SpinScenes
 	/// <summary>Triple Spin's stacked pay boxes ("PayBoxes"): a box kind per result, cloned under the top marker.</summary>
 	static TripleSpinPayBoxController PayBoxColumn(TripleSpinGameStateController state)
 	{
-		var c = B.Add<TripleSpinPayBoxController>("PayBoxes");
+		var c = Builder.Add<TripleSpinPayBoxController>("PayBoxes");
 		c.gameStateController = state;
 		state.payBoxController = c;
-		c.PayBoxTopMarker = B.Add<PackedSprite>("PayBoxTop", c.transform);
+		c.PayBoxTopMarker = Builder.Add<PackedSprite>("PayBoxTop", c.transform);
 		c.PayBoxTopMarker.height = 30;
 		c.payBoxTypes = Enumerable.Range(0, 16).Select(i =>
 		{
 			var box = Std.Prefab("PayBoxKind" + i, typeof(PackedSprite), typeof(TripleSpinPayBox)).GetComponent<TripleSpinPayBox>();
 			foreach (string n in new[] { "HandCount", "HandPays", "HandType" })
-				typeof(TripleSpinPayBox).GetField(n + "Label").SetValue(box, B.Text(n, box.transform));
+				typeof(TripleSpinPayBox).GetField(n + "Label").SetValue(box, Builder.Text(n, box.transform));
 			return box;
 		}).ToArray();
 		return c;

@@ -26,8 +26,8 @@ public static class SpinFeverScenes
 		play.NumberSprites = Enumerable.Range(0, 10).Select(i => (UnityEngine.Object)Std.Prefab("Digit" + i, typeof(PackedSprite), typeof(MeshRenderer))).ToArray();
 
 		Func<string, AudioClip> clip = n => new AudioClip { name = n, length = 4f };
-		var listener = B.Add<SpinFeverListener>("SpinFeverListener");
-		var state = B.Add<SpinFeverGameStateController>("GameStateController");
+		var listener = Builder.Add<SpinFeverListener>("SpinFeverListener");
+		var state = Builder.Add<SpinFeverGameStateController>("GameStateController");
 		state.listener = listener;
 		((SpinFeverDealingSystem)g.Dealer).listener = listener;
 		listener.gameStateController = state;
@@ -35,23 +35,23 @@ public static class SpinFeverScenes
 		Func<string, GameObject> badge = n => { GameObject b = Std.Prefab(n, typeof(PackedSprite)); b.GetComponent<PackedSprite>().animating = true; return b; };
 		listener.RedBadgePreFab = badge("RedBadge"); listener.YellowBadgePreFab = badge("YellowBadge"); listener.BlueBadgePreFab = badge("BlueBadge");
 		Transform l = listener.transform;
-		listener.small3BetMaxPanel = B.Add<PackedSprite>("BetMaxPrompt3", l);
-		listener.small5BetMaxPanel = B.Add<PackedSprite>("BetMaxPrompt5", l);
-		listener.small10BetMaxPanel = B.Add<PackedSprite>("BetMaxPrompt10", l);
-		listener.largeBetMaxPanel = B.Add<PackedSprite>("BetMaxPromptLarge", l);
+		listener.small3BetMaxPanel = Builder.Add<PackedSprite>("BetMaxPrompt3", l);
+		listener.small5BetMaxPanel = Builder.Add<PackedSprite>("BetMaxPrompt5", l);
+		listener.small10BetMaxPanel = Builder.Add<PackedSprite>("BetMaxPrompt10", l);
+		listener.largeBetMaxPanel = Builder.Add<PackedSprite>("BetMaxPromptLarge", l);
 		foreach (PackedSprite p in new[] { listener.small3BetMaxPanel, listener.small5BetMaxPanel, listener.small10BetMaxPanel, listener.largeBetMaxPanel }) p.Hide(true);
 
-		var multipliers = listener.multiplierPanel = B.Add<SpinFeverMultiplierPanel>("Multipliers");
+		var multipliers = listener.multiplierPanel = Builder.Add<SpinFeverMultiplierPanel>("Multipliers");
 		foreach (string n in new[] { "RedMultipliers", "YellowMultipliers", "BlueMultipliers", "RedMultiplierBg", "YellowMultiplierBg", "BlueMultiplierBg" })
 			typeof(SpinFeverMultiplierPanel).GetField(n).SetValue(multipliers, Std.Drawn<PackedSprite>(n, multipliers.transform));
 
 		var max = listener.maxMultiplierPanel = Std.Drawn<SpinFeverMaxMultiplierPanel>("MaxMultipliers", null);
-		max.countDown = B.Text("MaxMultipliersCount", max.transform);
+		max.countDown = Builder.Text("MaxMultipliersCount", max.transform);
 		max.waitingToSpinSound = clip("waiting");
 
-		var panel = listener.buttonPanel = B.Add<SpinFeverButtonPanel>("SpinButtonPanel");
+		var panel = listener.buttonPanel = Builder.Add<SpinFeverButtonPanel>("SpinButtonPanel");
 		Transform s = panel.transform;
-		B.Set(panel, new
+		Builder.Set(panel, new
 		{
 			countDownSound = clip("countdown"), waitingToSpinSound = clip("waitingtospin"), soundOnWheelStop = clip("wheelstop"), slidingDownSound = clip("slide"),
 			spinButtonOn = Std.Drawn<UIButton>("SpinButton", s), spinButtonOff = Std.Drawn<UIButton>("SpinButtonOff", s),
@@ -61,17 +61,17 @@ public static class SpinFeverScenes
 			PickButton = play.PickButton.gameObject,
 		});
 		panel.countDownBackground.Hide(true);
-		B.Text("SpinPrompt", s, "SPIN YOUR WINS!").gameObject.AddComponent<TextBlink>();   // blinks once a second
+		Builder.Text("SpinPrompt", s, "SPIN YOUR WINS!").gameObject.AddComponent<TextBlink>();   // blinks once a second
 
 		var win = panel.winPanel = Std.Drawn<SpinFeverWinPanel>("WheelWinPanel", null);
 		foreach (string n in new[] { "RedValueText", "RedMultiplierText", "RedTotalText", "YellowValueText", "YellowMultiplierText", "YellowTotalText",
 			"BlueValueText", "BlueMultiplierText", "BlueTotalText", "TotalWinText" })
 			typeof(SpinFeverWinPanel).GetField(n).SetValue(win, Std.Drawn<SpriteText>("Wheel" + n, win.transform));
 
-		var wheel = panel.wheel = B.Add<SpinFeverWheel>("Wheel");
+		var wheel = panel.wheel = Builder.Add<SpinFeverWheel>("Wheel");
 		wheel.transform.position = new Vector3(wheel.transform.position.x, 308f, 0);
 		Transform w = wheel.transform;
-		B.Set(wheel, new
+		Builder.Set(wheel, new
 		{
 			wheel = Std.Drawn<PackedSprite>("WheelDisc", w).gameObject, numberOfSegments = 20, spinSound = clip("spin"),
 			face = Std.Drawn<PackedSprite>("WheelFace", w).gameObject, background = Std.Drawn<PackedSprite>("WheelBackground", w).gameObject,

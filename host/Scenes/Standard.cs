@@ -39,14 +39,14 @@ public static class Std
 	/// <summary>A sprite or control with a renderer (the code reads renderer.material or renderer.enabled on it).</summary>
 	public static T Drawn<T>(string name, Transform parent) where T : Component
 	{
-		T c = B.Add<T>(name, parent);
+		T c = Builder.Add<T>(name, parent);
 		c.gameObject.AddComponent<MeshRenderer>();
 		return c;
 	}
 
 	public static UIStateToggleBtn Toggle(string name, Transform parent, params string[] states)
 	{
-		UIStateToggleBtn t = B.Add<UIStateToggleBtn>(name, parent);
+		UIStateToggleBtn t = Builder.Add<UIStateToggleBtn>(name, parent);
 		t.states = states;
 		return t;
 	}
@@ -54,8 +54,8 @@ public static class Std
 	/// <summary>A button with a label of its own (spriteText), as the bet indicators are.</summary>
 	public static UIButton Labelled(string name, Transform parent, string text = "")
 	{
-		UIButton b = B.Button(name, parent);
-		b.spriteText = B.Text(name + "Label", b.transform, text);
+		UIButton b = Builder.Button(name, parent);
+		b.spriteText = Builder.Text(name + "Label", b.transform, text);
 		return b;
 	}
 
@@ -64,16 +64,16 @@ public static class Std
 	/// GoldBet/SilverBet indicators.</summary>
 	public static Hand Hand(int index, Type hand = null, Type ui = null, Transform parent = null)
 	{
-		GameObject go = B.Obj("Hand" + index, parent);
+		GameObject go = Builder.Obj("Hand" + index, parent);
 		var h = (Hand)go.AddComponent(hand ?? typeof(Hand));
 		var i = (HandInterfaceBehaviour)go.AddComponent(ui ?? typeof(StandardSplitHandInterfaceBehaviour));
 		h.HandIndex = i.HandIndex = index;
 		h.Interface = i;
-		i.CardButtons = Enumerable.Range(0, 5).Select(c => B.Button("Card" + c, go.transform)).ToArray();
-		i.HeldIndicators = Enumerable.Range(0, 5).Select(c => B.Add<PackedSprite>("Held" + c, go.transform)).ToArray();
-		i.WinIndicatorLabel = B.Text("Win", go.transform);
-		i.HandIndicatorButton = B.Button("Indicator", go.transform);
-		i.HandIndicatorLabel = B.Text("Result", go.transform);
+		i.CardButtons = Enumerable.Range(0, 5).Select(c => Builder.Button("Card" + c, go.transform)).ToArray();
+		i.HeldIndicators = Enumerable.Range(0, 5).Select(c => Builder.Add<PackedSprite>("Held" + c, go.transform)).ToArray();
+		i.WinIndicatorLabel = Builder.Text("Win", go.transform);
+		i.HandIndicatorButton = Builder.Button("Indicator", go.transform);
+		i.HandIndicatorLabel = Builder.Text("Result", go.transform);
 		var split = i as StandardSplitHandInterfaceBehaviour;
 		if (split != null)
 		{
@@ -86,8 +86,8 @@ public static class Std
 	/// <summary>"DealingSystem" with its hands and "DealingSystemInterface" holding their interfaces and the 52 cards.</summary>
 	public static DealingSystem Dealing(int hands, Type dealing = null, Type deck = null, Type hand = null, Type ui = null, bool dealToAllHands = false)
 	{
-		var d = (DealingSystem)B.Obj("DealingSystem").AddComponent(dealing ?? typeof(DealingSystem));
-		var dsi = (DealingSystemInterfaceBehaviour)B.Obj("DealingSystemInterface").AddComponent(deck ?? typeof(DealingSystemInterfaceBehaviour));
+		var d = (DealingSystem)Builder.Obj("DealingSystem").AddComponent(dealing ?? typeof(DealingSystem));
+		var dsi = (DealingSystemInterfaceBehaviour)Builder.Obj("DealingSystemInterface").AddComponent(deck ?? typeof(DealingSystemInterfaceBehaviour));
 		Cards(dsi);
 		d.Hands = Enumerable.Range(0, hands).Select(i => Hand(i, hand, ui)).ToArray();
 		dsi.HandInterfaces = d.Hands.Select(h => h.Interface).ToArray();
@@ -170,34 +170,34 @@ public static class Std
 	/// <summary>"PayTableHelp": the family's help text in a panel, with its Exit button ("PayTableHelpExit").</summary>
 	public static PayTableHelpInterfaceBehaviour PayTableHelp(GT family, Type type = null)
 	{
-		GameObject go = B.Obj("PayTableHelp");
+		GameObject go = Builder.Obj("PayTableHelp");
 		var p = (PayTableHelpInterfaceBehaviour)go.AddComponent(type ?? HelpTypes[family]);
-		p.Panel = B.Add<UIPanel>("PayTableHelpPanel", go.transform);
-		p.DescriptionLabel = B.Text("PayTableHelpText", p.Panel.transform);
-		p.ExitButton = B.Button("PayTableHelpExit", p.Panel.transform);
+		p.Panel = Builder.Add<UIPanel>("PayTableHelpPanel", go.transform);
+		p.DescriptionLabel = Builder.Text("PayTableHelpText", p.Panel.transform);
+		p.ExitButton = Builder.Button("PayTableHelpExit", p.Panel.transform);
 		return p;
 	}
 
 	/// <summary>"SeePayTable": the rows of these hands (five pay labels each), Bet up/down, Return and Help.</summary>
 	public static SeePayTableInterfaceBehaviour SeePays(EvalManagerBehaviour.HandResultType[] hands, Type type = null)
 	{
-		GameObject go = B.Obj("SeePayTable");
+		GameObject go = Builder.Obj("SeePayTable");
 		var s = (SeePayTableInterfaceBehaviour)go.AddComponent(type ?? typeof(SeePayTableInterfaceBehaviour));
-		Transform panel = B.Obj("SeePayTablePanel", go.transform).transform;
+		Transform panel = Builder.Obj("SeePayTablePanel", go.transform).transform;
 		s.SeePayTableInterface = panel.gameObject;
 		s.Rows = hands.Select(h =>
 		{
-			SeePayTableRowBehaviour r = B.Add<SeePayTableRowBehaviour>("Row" + h, panel);
+			SeePayTableRowBehaviour r = Builder.Add<SeePayTableRowBehaviour>("Row" + h, panel);
 			r.Hand = h;
-			r.Labels = Enumerable.Range(1, 5).Select(c => B.Text(h + "x" + c, r.transform)).ToArray();
+			r.Labels = Enumerable.Range(1, 5).Select(c => Builder.Text(h + "x" + c, r.transform)).ToArray();
 			return r;
 		}).ToArray();
-		s.OverlaySprites = Enumerable.Range(1, 5).Select(c => B.Add<PackedSprite>("Overlay" + c, panel)).ToArray();
-		s.BetLabel = B.Text("SeePaysBet", panel);
-		s.BetUpButton = B.Button("SeePaysBetUp", panel, s, "BetUp");
-		s.BetDownButton = B.Button("SeePaysBetDown", panel, s, "BetDown");
-		B.Button("SeePaysReturn", panel, s, "Return");
-		B.Button("SeePaysHelp", panel, s, "Help");
+		s.OverlaySprites = Enumerable.Range(1, 5).Select(c => Builder.Add<PackedSprite>("Overlay" + c, panel)).ToArray();
+		s.BetLabel = Builder.Text("SeePaysBet", panel);
+		s.BetUpButton = Builder.Button("SeePaysBetUp", panel, s, "BetUp");
+		s.BetDownButton = Builder.Button("SeePaysBetDown", panel, s, "BetDown");
+		Builder.Button("SeePaysReturn", panel, s, "Return");
+		Builder.Button("SeePaysHelp", panel, s, "Help");
 		return s;
 	}
 
@@ -207,10 +207,10 @@ public static class Std
 	public static T Templates<T>(T s, string prefix, Transform names) where T : MonoBehaviour
 	{
 		Transform t = s.transform;
-		return B.Set(s, new
+		return Builder.Set(s, new
 		{
-			Row = B.Text(prefix + "Row", t).gameObject, Value = B.Text(prefix + "Value", t).gameObject, RedColumn = B.Add<PackedSprite>(prefix + "Red", t).gameObject,
-			BlueColumn = B.Add<PackedSprite>(prefix + "Blue", t).gameObject, NameColumn = B.Set(B.Add<PackedSprite>(prefix + "Names", names), new { width = 300f })
+			Row = Builder.Text(prefix + "Row", t).gameObject, Value = Builder.Text(prefix + "Value", t).gameObject, RedColumn = Builder.Add<PackedSprite>(prefix + "Red", t).gameObject,
+			BlueColumn = Builder.Add<PackedSprite>(prefix + "Blue", t).gameObject, NameColumn = Builder.Set(Builder.Add<PackedSprite>(prefix + "Names", names), new { width = 300f })
 		});
 	}
 
@@ -219,16 +219,16 @@ public static class Std
 	/// SeePaysReturn and SeePaysHelp.</summary>
 	public static T CloningSeePays<T>(Type type = null) where T : MonoBehaviour
 	{
-		var s = (T)B.Obj("SeePayTable").AddComponent(type ?? typeof(T));
-		Transform panel = B.Obj("SeePayTablePanel", s.transform).transform;
+		var s = (T)Builder.Obj("SeePayTable").AddComponent(type ?? typeof(T));
+		Transform panel = Builder.Obj("SeePayTablePanel", s.transform).transform;
 		Templates(s, "SeePays", panel);
-		B.Set(s, new
+		Builder.Set(s, new
 		{
-			Super = B.Text("SeePaysSuper", s.transform, "SUPER").gameObject, SeePayTableInterface = panel.gameObject, BetLabel = B.Text("SeePaysBet", panel),
-			BetUpButton = B.Button("SeePaysBetUp", panel, s, "BetUp"), BetDownButton = B.Button("SeePaysBetDown", panel, s, "BetDown")
+			Super = Builder.Text("SeePaysSuper", s.transform, "SUPER").gameObject, SeePayTableInterface = panel.gameObject, BetLabel = Builder.Text("SeePaysBet", panel),
+			BetUpButton = Builder.Button("SeePaysBetUp", panel, s, "BetUp"), BetDownButton = Builder.Button("SeePaysBetDown", panel, s, "BetDown")
 		});
-		B.Button("SeePaysReturn", panel, s, "Return");
-		B.Button("SeePaysHelp", panel, s, "Help");
+		Builder.Button("SeePaysReturn", panel, s, "Return");
+		Builder.Button("SeePaysHelp", panel, s, "Help");
 		return s;
 	}
 
@@ -236,23 +236,23 @@ public static class Std
 	/// and its kind): the templates, the name column, Bet up/down ("SeePaysBetUp"/"SeePaysBetDown"), "SeePaysReturn", "SeePaysHelp".</summary>
 	public static MonoBehaviour TemplateSeePays(Type type)
 	{
-		GameObject go = B.Obj("SeePayTable");
+		GameObject go = Builder.Obj("SeePayTable");
 		var s = (MonoBehaviour)go.AddComponent(type);
-		GameObject panel = B.Obj("SeePayTablePanel", go.transform);
-		PackedSprite name = B.Add<PackedSprite>("NameColumn", panel.transform);
+		GameObject panel = Builder.Obj("SeePayTablePanel", go.transform);
+		PackedSprite name = Builder.Add<PackedSprite>("NameColumn", panel.transform);
 		name.width = 300;
 		Func<string, GameObject> column = n => { GameObject c = Prefab(n, typeof(PackedSprite)); c.GetComponent<PackedSprite>().width = 130; return c; };
-		B.Set(s, new
+		Builder.Set(s, new
 		{
 			Row = Prefab("SeePaysRow", typeof(SpriteText)), Value = Prefab("SeePaysValue", typeof(SpriteText)),
 			RedColumn = column("SeePaysRed"), BlueColumn = column("SeePaysBlue"), SeePayTableInterface = panel, NameColumn = name,
-			BetLabel = B.Text("SeePaysBet", panel.transform),
-			BetUpButton = B.Button("SeePaysBetUp", panel.transform, s, "BetUp"), BetDownButton = B.Button("SeePaysBetDown", panel.transform, s, "BetDown"),
+			BetLabel = Builder.Text("SeePaysBet", panel.transform),
+			BetUpButton = Builder.Button("SeePaysBetUp", panel.transform, s, "BetUp"), BetDownButton = Builder.Button("SeePaysBetDown", panel.transform, s, "BetDown"),
 		});
-		B.Button("SeePaysReturn", panel.transform, s, "Return");
-		B.Button("SeePaysHelp", panel.transform, s, "Help");
+		Builder.Button("SeePaysReturn", panel.transform, s, "Return");
+		Builder.Button("SeePaysHelp", panel.transform, s, "Help");
 		var phone = s as iPhoneSeePayTableInterfaceBehaviour;
-		if (phone != null) phone.gameFamily = B.Text("SeePaysFamily", panel.transform);   // the phone's names the table's game
+		if (phone != null) phone.gameFamily = Builder.Text("SeePaysFamily", panel.transform);   // the phone's names the table's game
 		return s;
 	}
 
@@ -260,18 +260,18 @@ public static class Std
 	/// (default SplitBetHandGuideBehaviour), and the split/non-split bet headers of a SplitBetBettingSystem, when one is given.</summary>
 	public static HandGuidesInterfaceBehaviour HandGuides(EvalManagerBehaviour.HandResultType[] hands, SplitBetBettingSystem split = null, Type row = null)
 	{
-		GameObject go = B.Obj("HandGuides");
+		GameObject go = Builder.Obj("HandGuides");
 		var g = go.AddComponent<HandGuidesInterfaceBehaviour>();
 		g.HandGuides = hands.Select(h =>
 		{
-			var r = (SplitBetHandGuideBehaviour)B.Obj("Guide" + h, go.transform).AddComponent(row ?? typeof(SplitBetHandGuideBehaviour));
+			var r = (SplitBetHandGuideBehaviour)Builder.Obj("Guide" + h, go.transform).AddComponent(row ?? typeof(SplitBetHandGuideBehaviour));
 			r.Hand = h;
 			r.HandByName = h.ToString();
-			r.EqualBG = B.Add<PackedSprite>("Equal", r.transform);
-			r.EqualLabel = B.Text("EqualPays", r.EqualBG.transform);
-			r.SplitBG = B.Add<PackedSprite>("Split", r.transform);
-			r.HighBetLabel = B.Text("HighPays", r.SplitBG.transform);
-			r.LowBetLabel = B.Text("LowPays", r.SplitBG.transform);
+			r.EqualBG = Builder.Add<PackedSprite>("Equal", r.transform);
+			r.EqualLabel = Builder.Text("EqualPays", r.EqualBG.transform);
+			r.SplitBG = Builder.Add<PackedSprite>("Split", r.transform);
+			r.HighBetLabel = Builder.Text("HighPays", r.SplitBG.transform);
+			r.LowBetLabel = Builder.Text("LowPays", r.SplitBG.transform);
 			return (HandGuideBehaviour)r;
 		}).ToArray();
 		if (split != null)
@@ -286,11 +286,11 @@ public static class Std
 	/// <summary>"About": the about panel with each family's rules text and its Return button ("AboutReturn").</summary>
 	public static AboutInterfaceBehaviour About()
 	{
-		GameObject go = B.Obj("About");
+		GameObject go = Builder.Obj("About");
 		AboutInterfaceBehaviour a = go.AddComponent<AboutInterfaceBehaviour>();
-		a.AboutInterface = B.Add<UIPanel>("AboutPanel", go.transform);
-		a.AboutSpriteText = B.Text("AboutText", a.AboutInterface.transform);
-		B.Button("AboutReturn", a.AboutInterface.transform, a, "Return");
+		a.AboutInterface = Builder.Add<UIPanel>("AboutPanel", go.transform);
+		a.AboutSpriteText = Builder.Text("AboutText", a.AboutInterface.transform);
+		Builder.Button("AboutReturn", a.AboutInterface.transform, a, "Return");
 		foreach (GT t in Enum.GetValues(typeof(GT)))
 			typeof(AboutInterfaceBehaviour).GetField(t + "TextAsset").SetValue(a, new TextAsset { name = t + "About", text = AboutTexts[t] });
 		return a;
@@ -313,14 +313,14 @@ public static class Std
 	public static HelpScreenInterfaceBehaviour Help(params string[] pages) { return Help(null, pages); }
 	public static HelpScreenInterfaceBehaviour Help(Type type, params string[] pages)
 	{
-		GameObject go = B.Obj("Help");
+		GameObject go = Builder.Obj("Help");
 		var h = (HelpScreenInterfaceBehaviour)go.AddComponent(type ?? typeof(HelpScreenInterfaceBehaviour));
-		h.Pages = pages.Select((p, i) => { UIPanel page = B.Add<UIPanel>("HelpPage" + i, go.transform); B.Text("HelpText" + i, page.transform, p); return page; }).ToArray();
-		h.NextButtons = h.Pages.Select((p, i) => B.Button("HelpNext" + i, p.transform)).ToArray();
-		h.PreviousButtons = h.Pages.Select((p, i) => B.Button("HelpPrevious" + i, p.transform)).ToArray();
-		h.ExitHelpButtons = h.Pages.Select((p, i) => B.Button("HelpExit" + i, p.transform)).ToArray();
+		h.Pages = pages.Select((p, i) => { UIPanel page = Builder.Add<UIPanel>("HelpPage" + i, go.transform); Builder.Text("HelpText" + i, page.transform, p); return page; }).ToArray();
+		h.NextButtons = h.Pages.Select((p, i) => Builder.Button("HelpNext" + i, p.transform)).ToArray();
+		h.PreviousButtons = h.Pages.Select((p, i) => Builder.Button("HelpPrevious" + i, p.transform)).ToArray();
+		h.ExitHelpButtons = h.Pages.Select((p, i) => Builder.Button("HelpExit" + i, p.transform)).ToArray();
 		h.BlankExitHelpButtons = new UIButton[0];
-		h.PaytableButtons = h.Pages.Select((p, i) => B.Button("HelpPays" + i, p.transform)).ToArray();
+		h.PaytableButtons = h.Pages.Select((p, i) => Builder.Button("HelpPays" + i, p.transform)).ToArray();
 		h.bPauseOnOpening = true;
 		return h;
 	}
@@ -335,21 +335,21 @@ public static class Std
 	/// <summary>"PickScreen": Pick{Rank}{Suit} card buttons (52) and five hand cards in a panel, Clear and Return.</summary>
 	public static PickScreenInterfaceBehaviour Pick(Type type = null)
 	{
-		GameObject go = B.Obj("PickScreen");
+		GameObject go = Builder.Obj("PickScreen");
 		var p = (PickScreenInterfaceBehaviour)go.AddComponent(type ?? typeof(PickScreenInterfaceBehaviour));
-		p.Panel = B.Add<UIPanel>("PickPanel", go.transform);
-		Func<string, CardButtonBehaviour[]> suit = s => Ranks.Select(r => B.Add<CardButtonBehaviour>("Pick" + r + s, p.Panel.transform)).ToArray();
+		p.Panel = Builder.Add<UIPanel>("PickPanel", go.transform);
+		Func<string, CardButtonBehaviour[]> suit = s => Ranks.Select(r => Builder.Add<CardButtonBehaviour>("Pick" + r + s, p.Panel.transform)).ToArray();
 		p.Clubs = suit("Clubs"); p.Diamonds = suit("Diamonds"); p.Hearts = suit("Hearts"); p.Spades = suit("Spades");
-		p.HandCards = Enumerable.Range(0, 5).Select(i => B.Add<PackedSprite>("PickHand" + i, p.Panel.transform)).ToArray();
-		p.ClearButton = B.Button("PickClear", p.Panel.transform);
-		p.ReturnToGameButton = B.Button("PickReturn", p.Panel.transform);
+		p.HandCards = Enumerable.Range(0, 5).Select(i => Builder.Add<PackedSprite>("PickHand" + i, p.Panel.transform)).ToArray();
+		p.ClearButton = Builder.Button("PickClear", p.Panel.transform);
+		p.ReturnToGameButton = Builder.Button("PickReturn", p.Panel.transform);
 		return p;
 	}
 
 	/// <summary>"AudioManager": the shared AudioSource and a clip for every sound the code plays (a win sound for each of the hands).</summary>
 	public static AudioManagerBehaviour Audio(Type type = null, int hands = 10)
 	{
-		GameObject go = B.Obj("AudioManager");
+		GameObject go = Builder.Obj("AudioManager");
 		var a = (AudioManagerBehaviour)go.AddComponent(type ?? typeof(AudioManagerBehaviour));
 		a.Source = go.AddComponent<AudioSource>();
 		Func<string, AudioClip> clip = n => new AudioClip { name = n, length = 1f };
@@ -416,9 +416,9 @@ public class StdGame
 			var split = BetsUi as SplitBettingSystemInterfaceBehaviour;
 			if (split != null)
 			{
-				split.BetOneButton = B.Button("BetOneButton", split.transform);
-				split.BetAllHandsButton = B.Button("BetAllHandsButton", split.transform);
-				split.BetMaxButton = B.Button("BetMaxButton", split.transform);
+				split.BetOneButton = Builder.Button("BetOneButton", split.transform);
+				split.BetAllHandsButton = Builder.Button("BetAllHandsButton", split.transform);
+				split.BetMaxButton = Builder.Button("BetMaxButton", split.transform);
 			}
 		}
 		if (Dealing != null) Dealer = Std.Dealing(Hands, Dealing, Deck, Hand, HandUi, DealToAllHands);
@@ -438,33 +438,33 @@ public class StdGame
 		return this;
 	}
 
-	static Component Add(string name, Type t) { return t == null ? null : B.Obj(name).AddComponent(t); }
+	static Component Add(string name, Type t) { return t == null ? null : Builder.Obj(name).AddComponent(t); }
 
 	void BuildPlayScreen()
 	{
 		Play = (PlayScreenInterfaceBehaviour)Add("PlayScreen", PlayScreen);
 		Transform p = Play.transform;
-		Play.DealButton = B.Button("DealButton", p);
-		Play.DrawButton = B.Button("DrawButton", p);
-		Play.JamButton = B.Button("JamButton", p);
+		Play.DealButton = Builder.Button("DealButton", p);
+		Play.DrawButton = Builder.Button("DrawButton", p);
+		Play.JamButton = Builder.Button("JamButton", p);
 		Play.JamButton.Hide(true);
 		Play.JamButton.controlIsEnabled = false;
 		Play.SpeedButton = Std.Toggle("SpeedButton", p, "Slow", "Medium", "Fast");
 		Play.TurboButton = Std.Toggle("TurboButton", p, "Off", "On");
 		Play.VolumeButton = Std.Toggle("VolumeButton", p, "Off", "Low", "Medium", "High");
-		Play.AboutButton = B.Button("AboutButton", p);
-		Play.HelpButton = B.Button("HelpButton", p);
-		Play.PayTableHelpButton = B.Button("PayTableHelpButton", p);
-		Play.SeePaysButton = B.Button("SeePaysButton", p);
-		Play.PickButton = B.Button("PickButton", p);
+		Play.AboutButton = Builder.Button("AboutButton", p);
+		Play.HelpButton = Builder.Button("HelpButton", p);
+		Play.PayTableHelpButton = Builder.Button("PayTableHelpButton", p);
+		Play.SeePaysButton = Builder.Button("SeePaysButton", p);
+		Play.PickButton = Builder.Button("PickButton", p);
 		Play.UseSpritesForNumbers = false;
-		Play.CreditsLabel = B.Text("CreditsLabel", p);
-		Play.WinLabelLabel = B.Text("WinLabel", p);
-		Play.BetLabel = B.Text("BetLabel", p);
+		Play.CreditsLabel = Builder.Text("CreditsLabel", p);
+		Play.WinLabelLabel = Builder.Text("WinLabel", p);
+		Play.BetLabel = Builder.Text("BetLabel", p);
 		Play.gameType = Product;
-		if (GameMode != null) B.Text("GameMode", p).gameObject.AddComponent(GameMode);
+		if (GameMode != null) Builder.Text("GameMode", p).gameObject.AddComponent(GameMode);
 		if (!Prompts) return;
-		Transform prompts = B.Obj("Prompts", p).transform;
+		Transform prompts = Builder.Obj("Prompts", p).transform;
 		prompts.gameObject.AddComponent<DisableMe>();
 		Std.Drawn<PackedSprite>("DealPrompt", prompts).gameObject.AddComponent<BlinkBehaviour>();
 		Std.Drawn<PackedSprite>("BetPrompt", prompts).gameObject.AddComponent<OnlyShowDuringWaitForDeal>();
@@ -493,9 +493,9 @@ public class StdGame
 		var c = s as CompilationCreditsAndPaytablesInterfaceBehaviour;
 		if (c == null) return;
 		// The compilation's panel: Credits and Paytables open their button sets over a dark cover, Close shuts them.
-		c.creditsButton = B.Button("CreditsButton", p);
-		c.paytablesButton = B.Button("PaytablesButton", p);
-		c.CloseButton = B.Button("CloseButton", p);
-		c.transparentBlack = B.Add<SimpleSprite>("TransparentBlack", p);
+		c.creditsButton = Builder.Button("CreditsButton", p);
+		c.paytablesButton = Builder.Button("PaytablesButton", p);
+		c.CloseButton = Builder.Button("CloseButton", p);
+		c.transparentBlack = Builder.Add<SimpleSprite>("TransparentBlack", p);
 	}
 }

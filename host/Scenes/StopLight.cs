@@ -11,8 +11,8 @@ public static class StopLightParts
 	public static StopLightInterfaceBehaviour Build(StdGame g)
 	{
 		if (g.Light is NoStopLightBehaviour) return null;
-		if (g.StopLightStats != null) B.Obj("StopLightStats").AddComponent(g.StopLightStats);
-		GameObject go = B.Obj("StopLightPanel");
+		if (g.StopLightStats != null) Builder.Obj("StopLightStats").AddComponent(g.StopLightStats);
+		GameObject go = Builder.Obj("StopLightPanel");
 		var ui = (StopLightInterfaceBehaviour)go.AddComponent(g.StopLightUi ?? typeof(StopLightInterfaceBehaviour));
 		MiniCardManagerBehaviour minis = go.AddComponent<MiniCardManagerBehaviour>();
 		foreach (var f in typeof(MiniCardManagerBehaviour).GetFields().Where(f => f.FieldType == typeof(UnityEngine.Object)))
@@ -20,37 +20,37 @@ public static class StopLightParts
 		Transform p = go.transform;
 		ui.GameMode = g.Family;
 		ui.GameType = g.Product;
-		ui.StopLightOn = B.Add<PackedSprite>("LightOn", p);
-		ui.StopLightOff = B.Add<PackedSprite>("LightOff", p);
-		ui.StopLightGreen = B.Add<PackedSprite>("LightGreen", p);
-		ui.StopLightYellow = B.Add<PackedSprite>("LightYellow", p);
-		ui.StopLightRed = B.Add<PackedSprite>("LightRed", p);
+		ui.StopLightOn = Builder.Add<PackedSprite>("LightOn", p);
+		ui.StopLightOff = Builder.Add<PackedSprite>("LightOff", p);
+		ui.StopLightGreen = Builder.Add<PackedSprite>("LightGreen", p);
+		ui.StopLightYellow = Builder.Add<PackedSprite>("LightYellow", p);
+		ui.StopLightRed = Builder.Add<PackedSprite>("LightRed", p);
 		ui.OnButton = Std.Toggle("LightOnButton", p, "Off", "On");
 		ui.OnButton.defaultState = 1;
 		ui.OffButton = Std.Toggle("LightOffButton", p, "Off", "On");
 		ui.OnButton.scriptWithMethodToInvoke = ui.OffButton.scriptWithMethodToInvoke = ui;
 		ui.OnButton.methodToInvoke = "OnButtonClicked";
 		ui.OffButton.methodToInvoke = "OffButtonClicked";
-		ui.ActiveToggleButton = B.Button("LightToggleButton", p);
-		ui.ResetButton = B.Button("LightResetButton", p, ui, "ResetButtonClicked");
-		ui.Cover = B.Button("LightCover", p);
-		ui.PriceLabel = B.Text("LightPrice", p);
-		ui.TotalHandsLabel = B.Text("LightHandsPlayed", p, "0");
-		ui.PlayedCorrectlyLabel = B.Text("LightHandsCorrect", p, "0");
-		ui.PercentCorrectLabel = B.Text("LightPercent", p, "0");
-		ui.GameTypeLabel = B.Text("LightGameType", p);
+		ui.ActiveToggleButton = Builder.Button("LightToggleButton", p);
+		ui.ResetButton = Builder.Button("LightResetButton", p, ui, "ResetButtonClicked");
+		ui.Cover = Builder.Button("LightCover", p);
+		ui.PriceLabel = Builder.Text("LightPrice", p);
+		ui.TotalHandsLabel = Builder.Text("LightHandsPlayed", p, "0");
+		ui.PlayedCorrectlyLabel = Builder.Text("LightHandsCorrect", p, "0");
+		ui.PercentCorrectLabel = Builder.Text("LightPercent", p, "0");
+		ui.GameTypeLabel = Builder.Text("LightGameType", p);
 		ui.GameTypeLabels = new[] { ui.GameTypeLabel };
-		ui.MiniBacks = Enumerable.Range(0, 5).Select(i => B.Button("MiniBack" + i, p)).ToArray();
+		ui.MiniBacks = Enumerable.Range(0, 5).Select(i => Builder.Button("MiniBack" + i, p)).ToArray();
 		g.Light.Interface = ui;
 		var phone = ui as iPhoneStopLightInterfaceBehaviour;
 		if (phone != null)
 			// The phone's panel (its listener is the scene's): the logo, Purchase Now (unlocks through the listener while
 			// locked), the prompt, the backgrounds and its More Games button; it turns the light on when it wakes.
-			B.Set(phone, new
+			Builder.Set(phone, new
 			{
-				logo = B.Button("LightLogo", p), purchaseNow = B.Button("LightPurchaseNow", p), prompText = B.Text("LightPrompt", p),
-				background = B.Add<PackedSprite>("LightBackground", p), backgroundSmall = B.Add<PackedSprite>("LightBackgroundSmall", p),
-				MoreGamesButton = B.Button("LightMoreGames", p), stoplightBehaviour = g.Light
+				logo = Builder.Button("LightLogo", p), purchaseNow = Builder.Button("LightPurchaseNow", p), prompText = Builder.Text("LightPrompt", p),
+				background = Builder.Add<PackedSprite>("LightBackground", p), backgroundSmall = Builder.Add<PackedSprite>("LightBackgroundSmall", p),
+				MoreGamesButton = Builder.Button("LightMoreGames", p), stoplightBehaviour = g.Light
 			});
 		return ui;
 	}

@@ -32,22 +32,22 @@ public static class Ultimate4kScenes
 		foreach (Hand h in g.Dealer.Hands)
 		{
 			h.name = "Hand" + (h.HandIndex + 1);
-			B.Set((U4kMHSplitHandInterfaceBehaviour)h.Interface, new
+			Builder.Set((U4kMHSplitHandInterfaceBehaviour)h.Interface, new
 			{
 				picks = Enumerable.Range(1, 3).Select(n => prefab("Picks" + n).GetComponent<PackedSprite>()).ToArray(),
 				BonusIndicatorPosition = new Vector3(900, -100 - 150 * h.HandIndex, 0)
 			});
 		}
-		B.Add<BonusManager>("BonusManager");
+		Builder.Add<BonusManager>("BonusManager");
 
 		Func<string, AudioClip> clip = n => new AudioClip { name = n, length = 1f };
 		GameObject main = Std.Prefab("BonusMain");
 		Std.Drawn<PackedSprite>("PickCardSprite", main.transform);
-		B.Button("ShuffleDeal", main.transform);
-		foreach (string l in new[] { "CreditsLabel", "WinsLabel", "TotalBetLabel", "BonusWinLabel", "TotalBonusWinLabel", "PicksLabel" }) B.Text(l, main.transform);
+		Builder.Button("ShuffleDeal", main.transform);
+		foreach (string l in new[] { "CreditsLabel", "WinsLabel", "TotalBetLabel", "BonusWinLabel", "TotalBonusWinLabel", "PicksLabel" }) Builder.Text(l, main.transform);
 		GameObject deck = Std.Prefab("BonusDeck", typeof(BonusDeck));
 		deck.GetComponent<BonusDeck>().Deck = Std.Suits.SelectMany(s => Std.Ranks.Select(r => r + s)).Concat(new[] { "Joker" }).Select(prefab).ToArray();
-		BonusMode mode = B.Set(B.Add<BonusMode>("BonusMode"), new
+		BonusMode mode = Builder.Set(Builder.Add<BonusMode>("BonusMode"), new
 		{
 			bonusInitiatedBanner = Std.Prefab("BonusBanner"), bonusWelcomeScreen = Std.Prefab("BonusWelcome"), bonusWonScreen = Std.Prefab("BonusWon"),
 			bonusMainScreen = main, gameMode = GT.Jacks, bonusDeck = deck,
@@ -58,20 +58,20 @@ public static class Ultimate4kScenes
 			rollUpAudio = new[] { clip("rollup"), clip("rollupend") }, bonusIndicatorSound = clip("indicator"), bonusInitAudio = clip("init"),
 			bonusLoopAudio = clip("loop"), bonusEndAudio = clip("end")
 		});
-		mode.controller = B.Add<UkMHGameStateController>("GameStateController");
+		mode.controller = Builder.Add<UkMHGameStateController>("GameStateController");
 		mode.controller.bonusMode = mode;
 
-		GameObject sp = B.Obj("SeePayTable");
-		Transform panel = B.Obj("SeePayTablePanel", sp.transform).transform;
-		B.Set(sp.AddComponent<U4kMHSeePayTableInterfaceBehaviour>(), new
+		GameObject sp = Builder.Obj("SeePayTable");
+		Transform panel = Builder.Obj("SeePayTablePanel", sp.transform).transform;
+		Builder.Set(sp.AddComponent<U4kMHSeePayTableInterfaceBehaviour>(), new
 		{
 			Row = Std.Prefab("Row", typeof(SpriteText)), Value = Std.Prefab("Value", typeof(SpriteText)), Super = Std.Prefab("Super", typeof(SpriteText)),
 			RedColumn = prefab("RedColumn"), BlueColumn = prefab("BlueColumn"), SeePayTableInterface = panel.gameObject,
-			NameColumn = B.Set(B.Add<PackedSprite>("NameColumn", panel), new { width = 300f }), BetLabel = B.Text("SeePaysBet", panel),
-			BetUpButton = B.Button("SeePaysBetUp", panel, sp.GetComponent<U4kMHSeePayTableInterfaceBehaviour>(), "BetUp"),
-			BetDownButton = B.Button("SeePaysBetDown", panel, sp.GetComponent<U4kMHSeePayTableInterfaceBehaviour>(), "BetDown")
+			NameColumn = Builder.Set(Builder.Add<PackedSprite>("NameColumn", panel), new { width = 300f }), BetLabel = Builder.Text("SeePaysBet", panel),
+			BetUpButton = Builder.Button("SeePaysBetUp", panel, sp.GetComponent<U4kMHSeePayTableInterfaceBehaviour>(), "BetUp"),
+			BetDownButton = Builder.Button("SeePaysBetDown", panel, sp.GetComponent<U4kMHSeePayTableInterfaceBehaviour>(), "BetDown")
 		});
-		B.Button("SeePaysReturn", panel, sp.GetComponent<U4kMHSeePayTableInterfaceBehaviour>(), "Return");
+		Builder.Button("SeePaysReturn", panel, sp.GetComponent<U4kMHSeePayTableInterfaceBehaviour>(), "Return");
 		GameMenu.Preview(g.Product, null, g.Play.PayTableHelpButton);
 	}
 }

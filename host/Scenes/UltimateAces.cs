@@ -39,9 +39,9 @@ public static class UltimateAcesScenes
 		g.Bets.IgnoreBonusInPayTables = true;
 		g.Bets.bPermitPerHandMultipliers = true;
 		Transform p = g.Play.transform;
-		B.Button("BetOnePlayButton", p, g.Bets, "BetOne_PlayButtonClick");
-		B.Button("BetAllHandsPlayButton", p, g.Bets, "BetAllHands_PlayButtonClick");
-		g.Play.MoreGamesButton = B.Button("MoreGamesButton", p);
+		Builder.Button("BetOnePlayButton", p, g.Bets, "BetOne_PlayButtonClick");
+		Builder.Button("BetAllHandsPlayButton", p, g.Bets, "BetAllHands_PlayButtonClick");
+		g.Play.MoreGamesButton = Builder.Button("MoreGamesButton", p);
 		// "BET MAX" asks for the maximum until every hand has it; "MAX BET" shows at the maximum (hidden while a multiplier flies).
 		GameObject ask = Std.Drawn<PackedSprite>("BetMaxPrompt", p).gameObject, max = Std.Drawn<PackedSprite>("MaxBetSign", p).gameObject;
 		ask.AddComponent<SpriteText>().Text = "BET MAX";
@@ -55,12 +55,12 @@ public static class UltimateAcesScenes
 			f.SetValue(audio, f.FieldType == typeof(AudioClip) ? (object)clip(f.Name) : Enumerable.Range(0, 10).Select(i => clip(f.Name + i)).ToArray());
 
 		// The manager and the controller share an object (each finds the other there).
-		GameObject c = B.Obj("GameStateController");
+		GameObject c = Builder.Obj("GameStateController");
 		c.AddComponent<UltimateAcesGameStateController>();
-		B.Set(c.AddComponent<UltimateAcesMultiplierManager>(), new
+		Builder.Set(c.AddComponent<UltimateAcesMultiplierManager>(), new
 		{
-			StartPositions = g.Dealer.Hands[0].Interface.CardButtons.Select(b => b.transform).ToArray(), TargetPos = B.Obj("MultiplierTarget", c.transform).transform,
-			MultiplierSprites = Enumerable.Range(1, 10).Select(i => B.Add<PackedSprite>("Multiplier" + i, c.transform)).ToArray(), AllHands = B.Add<PackedSprite>("AllHands", c.transform)
+			StartPositions = g.Dealer.Hands[0].Interface.CardButtons.Select(b => b.transform).ToArray(), TargetPos = Builder.Obj("MultiplierTarget", c.transform).transform,
+			MultiplierSprites = Enumerable.Range(1, 10).Select(i => Builder.Add<PackedSprite>("Multiplier" + i, c.transform)).ToArray(), AllHands = Builder.Add<PackedSprite>("AllHands", c.transform)
 		});
 
 		if (!GameMenu.FromSelector(G.UltimateAces)) GameMenu.Vp3510<GameMenuBehaviour>(G.UltimateAces, "UltimateAces_Root", Families.Keys.ToArray());

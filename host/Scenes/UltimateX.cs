@@ -30,7 +30,7 @@ public static class UltimateXScenes
 		StdGame g = New("UltimateX_Credits", G.UltimateX, true).Build();
 		VP100Scenes.BetPanel((BasicBetHandBettingSystemInterfaceBehaviour)g.BetsUi);
 		Parts(g, typeof(UltmateXSeePaysScreen));
-		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
+		g.Play.MoreGamesButton = Builder.Button("MoreGamesButton", g.Play.transform);
 		GameMenu.Vp3510<GameMenuBehaviour>(G.UltimateX, "UltimateX_Root", Families, null, false);
 		Preview(g.Play);
 	}
@@ -45,12 +45,12 @@ public static class UltimateXScenes
 		g.Credits = typeof(iPhone3510PaytableInterface);
 		g.Build();
 		Parts(g, typeof(iPhoneUltimateXSeePays));
-		var listener = B.Add<iPhoneUltimateXListener>("Listener");
+		var listener = Builder.Add<iPhoneUltimateXListener>("Listener");
 		listener.gameType = G.iPhoneUltimateX;
-		listener.purchaseNow = B.Button("PurchaseNow", listener.transform);
+		listener.purchaseNow = Builder.Button("PurchaseNow", listener.transform);
 		VP3510Scenes.PhonePanel((iPhone3510PaytableInterface)g.Panel, listener);
 		((iPhoneUltimateXPlayScreen)g.Play).listener = listener;
-		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
+		g.Play.MoreGamesButton = Builder.Button("MoreGamesButton", g.Play.transform);
 		GameMenu.Vp3510<AndroidGameMenuBehaviour>(G.iPhoneUltimateX, "UltimateX_Root", Families, null, false);
 	}
 
@@ -78,16 +78,16 @@ public static class UltimateXScenes
 	{
 		g.Bets.bPermitPerHandMultipliers = true;
 		foreach (Hand h in g.Dealer.Hands)
-			((UltimateNoSplitHandInterface)h.Interface).HandIndicatorButtons = Enumerable.Range(1, 16).Select(i => B.Button("Indicator" + i, h.transform)).ToArray();
+			((UltimateNoSplitHandInterface)h.Interface).HandIndicatorButtons = Enumerable.Range(1, 16).Select(i => Builder.Button("Indicator" + i, h.transform)).ToArray();
 		var audio = (UltimateXAudioManagerBehaviour)Std.Audio(typeof(UltimateXAudioManagerBehaviour));
 		foreach (var f in typeof(UltimateXAudioManagerBehaviour).GetFields().Where(f => f.FieldType == typeof(AudioClip) && f.DeclaringType == typeof(UltimateXAudioManagerBehaviour)))
 			f.SetValue(audio, new AudioClip { name = f.Name, length = 1f });
-		UltimateXEventListener x = B.Add<UltimateXEventListener>("UltimateX");
-		B.Set(x, new
+		UltimateXEventListener x = Builder.Add<UltimateXEventListener>("UltimateX");
+		Builder.Set(x, new
 		{
-			GSController = B.Add<UltimateXGameStateController>("GameStateController"), Source = audio.Source,
+			GSController = Builder.Add<UltimateXGameStateController>("GameStateController"), Source = audio.Source,
 			multiplierClip1 = new AudioClip { name = "mult1" }, multiplierClip2 = new AudioClip { name = "mult2" }, multiplierClip3 = new AudioClip { name = "mult3" },
-			activeLogo = B.Add<PackedSprite>("BonusOn", x.transform).gameObject, inactiveLogo = B.Add<PackedSprite>("BonusOff", x.transform).gameObject,
+			activeLogo = Builder.Add<PackedSprite>("BonusOn", x.transform).gameObject, inactiveLogo = Builder.Add<PackedSprite>("BonusOff", x.transform).gameObject,
 			Hands = g.Dealer.Hands.Select(h => h.Interface).ToArray(),
 			HandLabelOffsets = g.Dealer.Hands.Select(h => new Vector2(-60, 40)).ToArray(),
 			HandMultiplierOffsets = g.Dealer.Hands.Select(h => new Vector2(-60, 20)).ToArray(),
@@ -95,7 +95,7 @@ public static class UltimateXScenes
 		});
 		x.GSController.Listener = x;
 		SeePays(seePays);
-		B.Text("GameMode", g.Play.transform).gameObject.AddComponent<UltimateXGameModeScript>();
+		Builder.Text("GameMode", g.Play.transform).gameObject.AddComponent<UltimateXGameModeScript>();
 	}
 
 	static GameObject multiplier;
@@ -112,16 +112,16 @@ public static class UltimateXScenes
 	/// column of multipliers, Bet up/down ("SeePaysBetUp"/"SeePaysBetDown"), "SeePaysReturn" and "SeePaysHelp".</summary>
 	static void SeePays(Type type)
 	{
-		var s = (NewSeePayTableInterfaceBehaviour)B.Obj("SeePayTable").AddComponent(type);
+		var s = (NewSeePayTableInterfaceBehaviour)Builder.Obj("SeePayTable").AddComponent(type);
 		Transform p = s.transform;
 		Func<string, GameObject> text = n => Std.Drawn<SpriteText>(n, p).gameObject;
 		Func<string, PackedSprite> sprite = n => Std.Drawn<PackedSprite>(n, p);
-		Func<string, string, UIButton> button = (n, m) => B.Set(Std.Drawn<UIButton>(n, p), new { scriptWithMethodToInvoke = s, methodToInvoke = m });
-		B.Set(s, new
+		Func<string, string, UIButton> button = (n, m) => Builder.Set(Std.Drawn<UIButton>(n, p), new { scriptWithMethodToInvoke = s, methodToInvoke = m });
+		Builder.Set(s, new
 		{
 			Row = text("RowName"), Value = text("RowValue"), BonusRow = text("BonusRowName"), BonusValue = text("BonusValue"),
 			RedColumn = sprite("RedColumn").gameObject, BlueColumn = sprite("BlueColumn").gameObject, BonusRedColumn = sprite("BonusRedColumn"),
-			BonusBlueColumn = sprite("BonusBlueColumn"), NameColumn = B.Set(sprite("NameColumn"), new { width = 300f }), BetLabel = Std.Drawn<SpriteText>("SeePaysBet", p),
+			BonusBlueColumn = sprite("BonusBlueColumn"), NameColumn = Builder.Set(sprite("NameColumn"), new { width = 300f }), BetLabel = Std.Drawn<SpriteText>("SeePaysBet", p),
 			SeePayTableInterface = s.gameObject, BetUpButton = button("SeePaysBetUp", "BetUp"), BetDownButton = button("SeePaysBetDown", "BetDown")
 		});
 		button("SeePaysReturn", "Return");
@@ -132,12 +132,12 @@ public static class UltimateXScenes
 	/// PreviewPoweredByVP). The phone's is the shell's (PocketPokerPreviewMode).</summary>
 	static void Preview(PlayScreenInterfaceBehaviour play)
 	{
-		UltimateXPreviewScript s = B.Add<UltimateXPreviewScript>("Preview");
-		Transform p = B.Add<UIPanel>("PreviewPanel", s.transform).transform;
-		B.Set(s, new
+		UltimateXPreviewScript s = Builder.Add<UltimateXPreviewScript>("Preview");
+		Transform p = Builder.Add<UIPanel>("PreviewPanel", s.transform).transform;
+		Builder.Set(s, new
 		{
-			GameType = G.UltimateX, PreviewPanel = p.GetComponent<UIPanel>(), BuyButton = B.Button("BuyNow", p), PriceLabel = B.Text("PreviewPrice", p),
-			MoreGamesButton = B.Button("PreviewMoreGames", p), PoweredByVPButton = B.Button("PreviewPoweredByVP", p), PayTableHelpButton = play.PayTableHelpButton
+			GameType = G.UltimateX, PreviewPanel = p.GetComponent<UIPanel>(), BuyButton = Builder.Button("BuyNow", p), PriceLabel = Builder.Text("PreviewPrice", p),
+			MoreGamesButton = Builder.Button("PreviewMoreGames", p), PoweredByVPButton = Builder.Button("PreviewPoweredByVP", p), PayTableHelpButton = play.PayTableHelpButton
 		});
 	}
 }

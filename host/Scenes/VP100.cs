@@ -19,7 +19,7 @@ public static class VP100Scenes
 		GT family = w[1] == "Root" ? GT.Jacks : (GT)Enum.Parse(typeof(GT), w[1]);
 		StdGame g = Hundred(new StdGame { Family = family, CreditsKey = "VP100_Credits", BonusBet = 5, Product = G.VP100Draw });
 		foreach (PayTableBehaviour t in g.PayTables) Widen(t, 10, false);
-		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
+		g.Play.MoreGamesButton = Builder.Button("MoreGamesButton", g.Play.transform);
 		GameMenu.Build<MenuBehaviourVP100>(G.VP100Draw, GameMenu.T("Games100", Families.Select(f =>
 			GameMenu.V(f + "100", f == GT.Jacks ? "VP100_Root" : "VP100_" + f, f == GT.Jacks, 100, f)).ToArray()));
 		GameMenu.Preview(G.VP100Draw, null, g.Play.PayTableHelpButton);
@@ -49,7 +49,7 @@ public static class VP100Scenes
 		BetPanel((BasicBetHandBettingSystemInterfaceBehaviour)g.BetsUi);
 		HandZero(g.Dealer);
 		var play = g.Play as VP100_PlayScreenBehaviour;
-		if (play != null) play.Play500CreditsLabel = B.Text("Play500Credits", play.transform, "Play 500 credits");
+		if (play != null) play.Play500CreditsLabel = Builder.Text("Play500Credits", play.transform, "Play 500 credits");
 		var a = audio == null ? null : Std.Audio(audio) as VP100_AudioManagerBehaviour;
 		if (a != null) Clips(a);
 		WinList(winList ?? typeof(VP100_WinIndicatorBehaviour));
@@ -73,11 +73,11 @@ public static class VP100Scenes
 	/// <summary>The 100-hand bet panel: SelectHandsButton/Label, BetPerHandButton/Label, BetMaxButton.</summary>
 	public static void BetPanel(BasicBetHandBettingSystemInterfaceBehaviour ui)
 	{
-		ui.SelectHandsButton = B.Button("SelectHandsButton", ui.transform);
-		ui.SelectHandsLabel = B.Text("SelectHandsLabel", ui.transform);
-		ui.BetPerHandButton = B.Button("BetPerHandButton", ui.transform);
-		ui.BetPerHandLabel = B.Text("BetPerHandLabel", ui.transform);
-		ui.BetMaxButton = B.Button("BetMaxButton", ui.transform);
+		ui.SelectHandsButton = Builder.Button("SelectHandsButton", ui.transform);
+		ui.SelectHandsLabel = Builder.Text("SelectHandsLabel", ui.transform);
+		ui.BetPerHandButton = Builder.Button("BetPerHandButton", ui.transform);
+		ui.BetPerHandLabel = Builder.Text("BetPerHandLabel", ui.transform);
+		ui.BetMaxButton = Builder.Button("BetMaxButton", ui.transform);
 	}
 
 	/// <summary>Hand 0 gets a zeroUi interface (default StandardNoSplitHandInterfaceBehaviour, with its
@@ -88,7 +88,7 @@ public static class VP100Scenes
 		Hand h = d.Hands[0];
 		HandInterfaceBehaviour old = h.Interface;
 		var i = (HandInterfaceBehaviour)h.gameObject.AddComponent(zeroUi ?? typeof(StandardNoSplitHandInterfaceBehaviour));
-		B.Set(i, new { old.HandIndex, old.CardButtons, old.HeldIndicators, old.WinIndicatorLabel, old.HandIndicatorButton, old.HandIndicatorLabel });
+		Builder.Set(i, new { old.HandIndex, old.CardButtons, old.HeldIndicators, old.WinIndicatorLabel, old.HandIndicatorButton, old.HandIndicatorLabel });
 		UnityEngine.Object.DestroyImmediate(old);
 		h.Interface = d.Interface.HandInterfaces[0] = i;
 		var single = i as StandardNoSplitHandInterfaceBehaviour;
@@ -97,7 +97,7 @@ public static class VP100Scenes
 		{
 			var c = small.Interface as ColoredBGNoBetHandInterfaceBehaviour;
 			if (c == null) continue;
-			c.ResultSprite = B.Add<PackedSprite>("ResultColour", small.transform);
+			c.ResultSprite = Builder.Add<PackedSprite>("ResultColour", small.transform);
 			// A small hand shows only its cards and colour: no win, result or indicator labels.
 			foreach (Component l in new Component[] { c.WinIndicatorLabel, c.HandIndicatorButton, c.HandIndicatorLabel }) UnityEngine.Object.DestroyImmediate(l.gameObject);
 			c.WinIndicatorLabel = null; c.HandIndicatorButton = null; c.HandIndicatorLabel = null;
@@ -109,22 +109,22 @@ public static class VP100Scenes
 	/// WinResult{i}, WinCount{i}, WinPays{i}) for each of its 16 slots.</summary>
 	public static VP100_WinIndicatorBehaviour WinList(Type type)
 	{
-		var w = (VP100_WinIndicatorBehaviour)B.Obj("WinList").AddComponent(type);
+		var w = (VP100_WinIndicatorBehaviour)Builder.Obj("WinList").AddComponent(type);
 		w.SingleWinIndicators = Enumerable.Range(0, 16).Select(i =>
 		{
-			var s = B.Add<VP100_SingleWinIndicator>("SingleWin" + i, w.transform);
+			var s = Builder.Add<VP100_SingleWinIndicator>("SingleWin" + i, w.transform);
 			s.gameObject.AddComponent<PackedSprite>();
-			s.ResultLabel = B.Text("SingleWinResult" + i, s.transform);
-			s.WinLabel = B.Text("SingleWinPays" + i, s.transform);
+			s.ResultLabel = Builder.Text("SingleWinResult" + i, s.transform);
+			s.WinLabel = Builder.Text("SingleWinPays" + i, s.transform);
 			return s;
 		}).ToArray();
 		w.DoubleWinIndicators = Enumerable.Range(0, 16).Select(i =>
 		{
-			var d = B.Add<VP100_DoubleWinIndicator>("Win" + i, w.transform);
+			var d = Builder.Add<VP100_DoubleWinIndicator>("Win" + i, w.transform);
 			d.gameObject.AddComponent<PackedSprite>();
-			d.ResultLabel = B.Text("WinResult" + i, d.transform);
-			d.NumInstancesLabel = B.Text("WinCount" + i, d.transform);
-			d.WinLabel = B.Text("WinPays" + i, d.transform);
+			d.ResultLabel = Builder.Text("WinResult" + i, d.transform);
+			d.NumInstancesLabel = Builder.Text("WinCount" + i, d.transform);
+			d.WinLabel = Builder.Text("WinPays" + i, d.transform);
 			return d;
 		}).ToArray();
 		return w;
@@ -182,10 +182,10 @@ public static class VP100Scenes
 		CardBacks(g.Dealer.Hands[0]);
 		var post = Post<QQ100ListeningPost>(g, QQ100Specs);
 		// The Quick Quads win indicator covers hand 0's own (QQ100WinIndicators hides that one's renderer when it wakes).
-		post.QQWinIndicator = B.Obj("QQWinIndicator", post.transform);
+		post.QQWinIndicator = Builder.Obj("QQWinIndicator", post.transform);
 		post.QQWinIndicator.AddComponent<QQ100WinIndicators>().NormalWinIndicator = g.Dealer.Hands[0].Interface.HandIndicatorButton.gameObject;
 		post.QQMaxBetclip = new AudioClip { name = "quickquadsmax" };
-		var ctrl = B.Add<QQ100GameStateController>("GameStateController");
+		var ctrl = Builder.Add<QQ100GameStateController>("GameStateController");
 		ctrl.Hand0 = g.Dealer.Hands[0].gameObject;
 		ctrl.QQGameManager = post.gameObject;
 		SeePays(typeof(QQ100SeePaysScreen), post.gameObject);
@@ -198,10 +198,10 @@ public static class VP100Scenes
 	/// and the Quick Quads ones of specs.</summary>
 	static T Post<T>(StdGame g, string[] specs) where T : MonoBehaviour
 	{
-		T post = B.Add<T>("QQManager");
-		GameObject audio = B.Obj("QQAudio", post.transform);
+		T post = Builder.Add<T>("QQManager");
+		GameObject audio = Builder.Obj("QQAudio", post.transform);
 		audio.AddComponent<AudioSource>();
-		return B.Set(post, new
+		return Builder.Set(post, new
 		{
 			dealingSystemObject = g.Dealer.gameObject, PaytableInterface = g.Panel.gameObject, QQCardBadgePrefab = Std.Prefab("QQCardBadge", typeof(PackedSprite)),
 			QQclip = new AudioClip { name = "quickquads" }, QQAllheldClip = new AudioClip { name = "quickquadsheld" }, QQAudioSource = audio,
@@ -213,7 +213,7 @@ public static class VP100Scenes
 	{
 		return g.PayTables.Select((t, i) =>
 		{
-			var q = Std.PayTable(B.Add<DrawPayTableBehaviour>("QQPayTable" + i, parent), specs[i]);
+			var q = Std.PayTable(Builder.Add<DrawPayTableBehaviour>("QQPayTable" + i, parent), specs[i]);
 			Widen(q, 6, true);
 			t.BonusPaytable = q;
 			t.bUseBonusPaytable = true;
@@ -234,6 +234,6 @@ public static class VP100Scenes
 	/// <summary>"SeePayTable" of a Quick Quads see-pays type (Std.TemplateSeePays) with its QQ manager.</summary>
 	static void SeePays(Type type, GameObject qqManager)
 	{
-		B.Set(Std.TemplateSeePays(type), new { QQManager = qqManager });
+		Builder.Set(Std.TemplateSeePays(type), new { QQManager = qqManager });
 	}
 }

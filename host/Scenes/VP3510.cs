@@ -26,7 +26,7 @@ public static class VP3510Scenes
 	{
 		// The tablet's play screen has the between-hands prompts and the game's name from its pay table (CoreGameModeScript).
 		StdGame g = Settings(new StdGame { Prompts = true, GameMode = typeof(CoreGameModeScript) }).Build();
-		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
+		g.Play.MoreGamesButton = Builder.Button("MoreGamesButton", g.Play.transform);
 		GameMenu.Vp3510<MenuBehaviour3510>(G.VP3510, "3510_Root");
 		GameMenu.Preview(G.VP3510, null, g.Play.PayTableHelpButton);
 	}
@@ -37,19 +37,19 @@ public static class VP3510Scenes
 		StdGame g = PhoneBets(Settings(new StdGame { CreditsKey = "iPhoneVP3510_Credits", Product = G.iPhoneVP3510,
 			PlayScreen = typeof(iPhone3510PlayScreenInterfaceBehaviour), Credits = typeof(iPhone3510PaytableInterface),
 			SeePays = typeof(iPhoneSeePayTableInterfaceBehaviour), Help = typeof(iPhoneHelpScreen), StopLightUi = typeof(iPhoneStopLightInterfaceBehaviour) })).Build();
-		Iphone3510Listener listener = B.Add<Iphone3510Listener>("Listener");
+		Iphone3510Listener listener = Builder.Add<Iphone3510Listener>("Listener");
 		var play = (iPhone3510PlayScreenInterfaceBehaviour)g.Play;
 		var pays = (iPhone3510PaytableInterface)g.Panel;
 		play.listener = listener;
 		play.paytable = pays;
-		play.BigMoreGamesButton = B.Button("MoreGamesButton", play.transform);
+		play.BigMoreGamesButton = Builder.Button("MoreGamesButton", play.transform);
 		PhonePanel(pays, listener);
 		// The phone's help pages and stop light panel answer to the listener; unpaid, the banner (PadAdsBehaviour) moves the
 		// win labels and, the panel being ad friendly, each dealt card (PadGameScreenBehaviour) as it shows and hides.
 		((iPhoneHelpScreen)g.HelpScreen).listener = listener;
 		((iPhoneStopLightInterfaceBehaviour)g.Light.Interface).listener = listener;
 		pays.bAdFriendly = true;
-		B.Add<PadAdsBehaviour>("PadAds");
+		Builder.Add<PadAdsBehaviour>("PadAds");
 		GameMenu.Vp3510<AndroidGameMenuBehaviour>(G.iPhoneVP3510, "iPhone3510_Root");
 		GameMenu.Preview<iPhonePreviewScript>(G.iPhoneVP3510, null, g.Play.PayTableHelpButton);
 	}
@@ -69,15 +69,15 @@ public static class VP3510Scenes
 	{
 		pays.listener = listener;
 		Transform p = pays.transform;
-		pays.CreditsButton = B.Button("CreditsButton", p);
-		pays.OptionsButton = B.Button("OptionsButton", p);
-		pays.CloseButton = B.Button("CloseButton", p);
+		pays.CreditsButton = Builder.Button("CreditsButton", p);
+		pays.OptionsButton = Builder.Button("OptionsButton", p);
+		pays.CloseButton = Builder.Button("CloseButton", p);
 		pays.CloseButton.Hide(true);
-		pays.CreditsButtonAds = B.Button("CreditsButtonAds", p);
-		pays.OptionsButtonAds = B.Button("OptionsButtonAds", p);
-		pays.SeePaysHelpButton = B.Button("SeePaysHelpButton", p);
-		pays.invisibleButton = B.Button("InvisibleButton", p);
-		pays.background = B.Add<PackedSprite>("MenuBackground", p);
+		pays.CreditsButtonAds = Builder.Button("CreditsButtonAds", p);
+		pays.OptionsButtonAds = Builder.Button("OptionsButtonAds", p);
+		pays.SeePaysHelpButton = Builder.Button("SeePaysHelpButton", p);
+		pays.invisibleButton = Builder.Button("InvisibleButton", p);
+		pays.background = Builder.Add<PackedSprite>("MenuBackground", p);
 	}
 
 	// The menu's variants: a scene per family and hand count (3 hands of Jacks is the root).

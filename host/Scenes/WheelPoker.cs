@@ -15,7 +15,7 @@ public static class WheelPokerScenes
 	static readonly Type[] Helps = { typeof(WheelPoker_help_BP), typeof(WheelPoker_help_BD), typeof(WheelPoker_help_DB), typeof(WheelPoker_help_DDB),
 		typeof(WheelPoker_help_TDB), typeof(WheelPoker_help_DW), typeof(WheelPoker_help_DWB) };
 
-	static GameObject Drawn(string name, Transform parent) { GameObject go = B.Obj(name, parent); go.AddComponent<MeshRenderer>(); return go; }
+	static GameObject Drawn(string name, Transform parent) { GameObject go = Builder.Obj(name, parent); go.AddComponent<MeshRenderer>(); return go; }
 	static AudioClip Clip(string name, float length = 1f) { return new AudioClip { name = name, length = length }; }
 
 	[Scene("WheelPoker_Root")] static void Root() { Wheel(GT.Bonus); }
@@ -50,7 +50,7 @@ public static class WheelPokerScenes
 			ui.BonusWinIndicatorLabel = Std.Drawn<SpriteText>("BonusWin", h.transform);
 			hand.SpinButton = Std.Drawn<UIButton>("SpinButton", h.transform);
 			hand.SpinActionButton = Std.Drawn<UIButton>("SpinAction", h.transform);
-			hand.SpinFlasher = B.Add<WheelSpinFlashButton>("SpinFlasher", h.transform);
+			hand.SpinFlasher = Builder.Add<WheelSpinFlashButton>("SpinFlasher", h.transform);
 			hand.SpinFlasher.TheButton = hand.SpinButton;
 			hand.SpinFlasher.blinkSound = Clip("blink");
 			hand.GreyButtonMaterial = hand.SpinFlasher.BlinkStateMaterial = new Material { name = "grey" };
@@ -67,7 +67,7 @@ public static class WheelPokerScenes
 		w.spinSound = Clip("spin", 3f);
 		foreach (string f in new[] { "background", "pointer" })
 			w.GetType().GetField(f).SetValue(w, Drawn(f, w.transform));
-		w.GetType().GetField("MoveToPoint").SetValue(w, B.Obj(w.name + "Place"));
+		w.GetType().GetField("MoveToPoint").SetValue(w, Builder.Obj(w.name + "Place"));
 		w.GetType().GetField("stopSound").SetValue(w, Clip("stop"));
 	}
 
@@ -78,7 +78,7 @@ public static class WheelPokerScenes
 			SeePays = typeof(WheelPoker_SeePayTable) });
 		var dealer = (WheelPoker_DealingSystem)g.Dealer;
 		dealer.WaitSound = Clip("wait");
-		WheelPoker_Wheel w = B.Add<WheelPoker_Wheel>("WheelPokerWheel");
+		WheelPoker_Wheel w = Builder.Add<WheelPoker_Wheel>("WheelPokerWheel");
 		Parts(w, 11);
 		w.Lights = Std.Drawn<WheelPoker_lightBlinking>("Lights", w.transform);
 		w.Lights.blinkTime = 0.25f;
@@ -86,7 +86,7 @@ public static class WheelPokerScenes
 		w.WaitDuration = 1f;
 		w.PlayScreen = (WheelPoker_PlayScreen)g.Play;
 		dealer.Wheel = w;
-		g.Play.MoreGamesButton = B.Button("MoreGamesButton", g.Play.transform);
+		g.Play.MoreGamesButton = Builder.Button("MoreGamesButton", g.Play.transform);
 		GameMenu.Build<GameMenuBehaviour>(G.WheelPoker, GameMenu.T("Families", Families.Select((f, i) =>
 			GameMenu.V(f.ToString(), i == 0 ? "WheelPoker_Root" : "WheelPoker_" + f, i == 0, 3, f)).ToArray()));
 		GameMenu.Preview(G.WheelPoker, null, g.Play.PayTableHelpButton);
@@ -106,7 +106,7 @@ public static class WheelPokerScenes
 		dealer.sign.sprite = dealer.sign.gameObject.AddComponent<PackedSprite>();
 		Std.Drawn<BuildAWheel_FlashIfNotMaxBet>("NotMaxBet", play.transform);
 
-		BuildAWheel_Wheel w = B.Add<BuildAWheel_Wheel>("BuildAWheelWheel");
+		BuildAWheel_Wheel w = Builder.Add<BuildAWheel_Wheel>("BuildAWheelWheel");
 		Transform t = w.transform;
 		Parts(w, 8);
 		w.PlayScreen = play;
@@ -128,15 +128,15 @@ public static class WheelPokerScenes
 		w.Wheel_Prompt_All = Std.Drawn<PackedSprite>("WheelPromptAll", t);
 		w.spinButtonImage = Std.Drawn<PackedSprite>("WheelSpinImage", t);
 		// While the SPIN image shows, it flashes between its two looks and beeps.
-		B.Set(w.spinButtonImage.gameObject.AddComponent<BuildAWheel_spinButtonFlash>(), new
+		Builder.Set(w.spinButtonImage.gameObject.AddComponent<BuildAWheel_spinButtonFlash>(), new
 			{ sprite = w.spinButtonImage, BlinkStateMaterial = new Material { name = "spinflash" }, OriginalMaterial = new Material { name = "spin" }, beepSound = Clip("beep") });
-		w.spinButton = B.Button("WheelSpinButton", t, w, "spinButtonPressed");
+		w.spinButton = Builder.Button("WheelSpinButton", t, w, "spinButtonPressed");
 		w.congratsBackground = Std.Drawn<PackedSprite>("Congrats", t);
 		w.congratsCreditsImage = Std.Drawn<SpriteText>("CongratsCredits", t);
 		w.congratsText = Std.Drawn<SpriteText>("CongratsAmount", t);
 		w.alternateSign = Drawn("AlternateSign", t);
-		w.wheelButton = B.Button("WheelButton", play.transform, dealer, "wheelButtonPressed");
-		w.buildAWheelSign = B.Obj("BuildAWheelSign", t);
+		w.wheelButton = Builder.Button("WheelButton", play.transform, dealer, "wheelButtonPressed");
+		w.buildAWheelSign = Builder.Obj("BuildAWheelSign", t);
 		w.previousImage = Drawn("PreviousPrize", t);
 		w.previousText = Std.Drawn<SpriteText>("PreviousAmount", t);
 		w.previousCreditsText = Std.Drawn<SpriteText>("PreviousCredits", t);
