@@ -1,4 +1,4 @@
-// The players' club (issue 4) through the Pocket login screen and the side menu's points panel.
+// The players' club through the Pocket login screen and the side menu's points panel.
 using System.IO;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Double Super Times Pay (issue 18): the deal multiplier, then the draw multiplier, paid by their total.
+// Double Super Times Pay: the deal multiplier, then the draw multiplier, paid by their total.
 using UnityEngine;
 using Xunit;
 using ST = GameStateBehaviour.GameStateType;

@@ -1,4 +1,4 @@
-// Issue 24: Hyper Bonus, from its app's start ("HyperBonusInit", then "HyperBonus_Root").
+// Hyper Bonus, from its app's start ("HyperBonusInit", then "HyperBonus_Root").
 using System.Linq;
 using UnityEngine;
 using Xunit;

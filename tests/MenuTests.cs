@@ -1,4 +1,4 @@
-// Issue 5: the menus of games and the moves between games, from the start (InitScene).
+// The menus of games and the moves between games, from the start (InitScene).
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// The phone shell (issue 8) on "Pocket3510_Root", reached from the start: InitScene, iMother, VP 3510, Play.
+// The phone shell on "Pocket3510_Root", reached from the start: InitScene, iMother, VP 3510, Play.
 using System.IO;
 using System.Linq;
 using UnityEngine;

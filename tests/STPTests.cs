@@ -1,4 +1,4 @@
-// Super Times Pay, STP 100, Super Triple Play and Combo 25 (issue 17), each opened from the tablet menu "Mother".
+// Super Times Pay, STP 100, Super Triple Play and Combo 25, each opened from the tablet menu "Mother".
 using System.Linq;
 using UnityEngine;
 using Xunit;

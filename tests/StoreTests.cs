@@ -1,4 +1,4 @@
-// Issue 6: locked games, buying and restoring against the billing stand-in (unpaid unless a test makes it sell),
+// Locked games, buying and restoring against the billing stand-in (unpaid unless a test makes it sell),
 // prices, and the preview of a locked variant.
 using UnityEngine;
 using Xunit;

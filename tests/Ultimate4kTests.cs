@@ -1,4 +1,4 @@
-// Issue 25: Ultimate four of a kind multi-hand and its bonus pick game, opened from the phone menu (iMother).
+// Ultimate four of a kind multi-hand and its bonus pick game, opened from the phone menu (iMother).
 using System;
 using System.Linq;
 using Object = UnityEngine.Object;

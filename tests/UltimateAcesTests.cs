@@ -1,4 +1,4 @@
-// Issue 16: Ultimate Aces, from its app's start ("UltimateAcesInit", then "UltimateAces_Root").
+// Ultimate Aces, from its app's start ("UltimateAcesInit", then "UltimateAces_Root").
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Issue 15: Ultimate X, from the start: "UltimateX_Root" (Mother's Ultimate X) and "PocketUltimateX_Root" (iMother's).
+// Ultimate X, from the start: "UltimateX_Root" (Mother's Ultimate X) and "PocketUltimateX_Root" (iMother's).
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// "3510_All" (issue 5): the all-in-one Triple/Five/Ten Play (Mother's F2 key). SceneManagerBehaviour
+// "3510_All": the all-in-one Triple/Five/Ten Play (Mother's F2 key). SceneManagerBehaviour
 // puts the game together from prefabs for the hand count and family that the in-game menu chose
 // (SceneSettingsBehaviour; the menu has bLoadSeparateScenes false): the hand sets of 3, 5 and 10 hands,
 // and per family the deck, hand guides, credits and pay-table panel, pay-table help, about screen and

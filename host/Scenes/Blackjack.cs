@@ -1,4 +1,4 @@
-// Blackjack bonus (issue 23): "Blackjack_Root", Triple Play (split bet, 5 coins a hand) on the standard builders with a
+// Blackjack bonus: "Blackjack_Root", Triple Play (split bet, 5 coins a hand) on the standard builders with a
 // Bonus Poker table whose fours of a kind pay more with a black jack (jack of spades or clubs) as the fifth card. BonusManager
 // reads the deal and final evaluations; BJ_GameStateController, on "GameStateController", holds and draws a dealt top bonus
 // (four aces and a black jack) by itself with the big indicator ("BJBigIndicator" of "BJBonus") and shows a pulsing

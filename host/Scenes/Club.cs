@@ -1,4 +1,4 @@
-// The players' club panel of Login.cs (issue 4): LoginPanel instantiates its prefab when the scene starts;
+// The players' club panel of Login.cs: LoginPanel instantiates its prefab when the scene starts;
 // the panel signs in through the club service, posts points, and LoginPanelExpandCollapse slides it aside.
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Extra Action (issue 21): "EA_Root", three hands of Bonus Poker with split bets on the standard builders. Once the
+// Extra Action: "EA_Root", three hands of Bonus Poker with split bets on the standard builders. Once the
 // last hand is at five coins, each further bet press buys a bonus stage (20, 40 or 60 credits; Bet Max buys the
 // last) that opens 4, 8 or 12 of the twelve mini hands "Mini0".."Mini11" (two banks of six). They take the dealt
 // aces and the held cards of hand 0, draw after the main hands and are paid from their own table (Jacks or Better

@@ -1,4 +1,4 @@
-// Extra Draw Frenzy (issue 20): "EDF_Root", split-bet poker at 5+1 on the standard builders. Dealt three of a kind
+// Extra Draw Frenzy: "EDF_Root", split-bet poker at 5+1 on the standard builders. Dealt three of a kind
 // on hand 0 with the sixth coin bet starts the frenzy: the bonus-hand set "EDF/BonusPrefabs/edf_bonus_N" (built
 // here: N-1 blank hands, the main hand being the Nth) comes in and one Draw draws them all. The hand count and
 // family are SceneSettingsBehaviour's; the in-game menu (tabs Hands3/5/10, variants "{Family}{hands}") sets them.

@@ -1,4 +1,4 @@
-// The in-game menu that a game scene holds (issue 5), see notes/GAMEMENU.md: GameMenuBehaviour (or a
+// The in-game menu that a game scene holds: GameMenuBehaviour (or a
 // subclass) with its panel (All Games, Return to game, Retrieve purchases, the demo banner that buys the
 // game), a tab per hand count or family and a GameMenuButton per variant (SceneToLoad, bAvailableInDemo,
 // HandCount, GameType); BlankGameMenuBehaviour for a scene that the compilation selector opens; the

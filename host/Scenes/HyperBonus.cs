@@ -1,4 +1,4 @@
-// Hyper Bonus (issue 24): Triple Play with a bonus coin on each hand; a winning deal with the bonus draws a
+// Hyper Bonus: Triple Play with a bonus coin on each hand; a winning deal with the bonus draws a
 // multiplier for each hand (HyperBonusListener). "HyperBonusInit" is the game's own app: the kept objects with
 // its HyperBonusLoadingScreen, then "HyperBonus_Root" (Jacks). The in-game menu (tab Hands3, buttons
 // "{Family}") loads "HyperBonus_{Family}" through "HyperBonus_Loading" (menus' loading scene). Opened by the

@@ -1,4 +1,4 @@
-// Keno side game (issue 22): "Keno_Root", Triple Play Jacks or Better (split bet, 5 coins a hand) with a keno side bet
+// Keno side game: "Keno_Root", Triple Play Jacks or Better (split bet, 5 coins a hand) with a keno side bet
 // of 5 or 10 on the standard builders. The keno screen ("KenoScreen": big board Spot1..Spot80, QuickPickButton,
 // EraseButton, ShowPokerButton, prompt "KenoPrompt", pay lines "KenoScreenPaysLine{i}") opens from the mini board
 // ("OpenKenoButton" in "KenoPanel", once the poker bet is at its maximum), from Bet Max or from Deal with too few marks.

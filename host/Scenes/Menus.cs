@@ -1,4 +1,4 @@
-// The menus of games (issue 5): the phone menu "iMother" (iPhoneNewMotherApp), the tablet menu "Mother"
+// The menus of games: the phone menu "iMother" (iPhoneNewMotherApp), the tablet menu "Mother"
 // (MotherAppMenu), the Android menu "iMotherAndroid" (iPhoneMotherAppMenu), the compilation selector
 // "SuperStar" (CompilationGameMenuBehaviour) and the loading scenes (LoadingScreenScene). Each menu lists
 // the games its PlayGame loads a scene for.

@@ -1,4 +1,4 @@
-// The phone front-end's shell around a game (issues 4 and 8), see notes/POCKET.md: the in-game menu
+// The phone front-end's shell around a game: the in-game menu
 // (PocketPokerGameMenuBehaviour), the side menu (PocketPokerSideMenuInterface or the NoStoplight/Android pair)
 // and every screen it opens (pay tables and credits, about the game with the help pages, about the club,
 // player points, why buy, the club's login screen, stop-light stats), the banner ads (PocketPokerAdController,

@@ -2,7 +2,7 @@
 // buttons (the swipe zones) and HELD markers, the play screen's buttons, the betting system and its panel,
 // the game state, the evaluator, the pay tables of each family with their published values, the credits
 // and pay-table panel, see-pays, hand guides, pay-table help, about, help and pick screens, audio and the
-// stop light. StdGame puts a whole game together; each part is also a public method. See notes/STANDARD.md.
+// stop light. StdGame puts a whole game together; each part is also a public method.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Ultimate four of a kind multi-hand (issue 25), "Ultimate4kMH_Root", opened by the menus' Ultimate4K game:
+// Ultimate four of a kind multi-hand, "Ultimate4kMH_Root", opened by the menus' Ultimate4K game:
 // Triple Play of Jacks at five coins plus a sixth, the bonus coin. A four of a kind on a hand bet six gives
 // picks (U4kMHSplitHandInterfaceBehaviour); after the collection the controller starts BonusMode, the pick game
 // on its own screens (prefabs here), whose card moves are iTween's. The hands are named "Hand1".."Hand3", as

@@ -1,4 +1,4 @@
-// Ultimate Aces (issue 16): split-bet Triple/Five/Ten Play with a bonus coin on each hand; aces dealt to the top hand
+// Ultimate Aces: split-bet Triple/Five/Ten Play with a bonus coin on each hand; aces dealt to the top hand
 // draw a multiplier (2 to 10) for every hand. "UltimateAcesInit" is the game's own app: the kept objects with its
 // UltimateAcesLoadingScreen, then "UltimateAces_Root" (3 hands of Jacks). The in-game menu (tabs Hands3/5/10,
 // buttons "{Family}{hands}") loads "UltimateAces_{Family}_{hands}" through "UltimateAces_Loading" (menus'

@@ -1,4 +1,4 @@
-// Ultimate X (issue 15): "UltimateX_Root" (the tablet's: Select Hands / Bet Per Hand / Bet Max; the bonus bet, a
+// Ultimate X: "UltimateX_Root" (the tablet's: Select Hands / Bet Per Hand / Bet Max; the bonus bet, a
 // second five coins a hand, earns each winning hand a multiplier for its next deal) and "PocketUltimateX_Root" (the
 // phone's, in the phone shell: always the maximum on every hand). The in-game menu has tabs Hands3/5/10, buttons
 // "{Family}{hands}": the tablet's sets SceneSettingsBehaviour's hand count and family and reloads its scene; the phone's

@@ -1,6 +1,6 @@
 // 100 Play (VP100_Root and a scene per family, "VP100_{Family}"), Quick Quads (QQ_Root) and QQ 100 (QQ100_Root), on
 // the standard builders. The 100-hand pieces (hand 0 with its bet indicator, the colour-coded small hands, the
-// 100-hand bet panel and the grouped win list) are public for the other 100-hand games; see notes/VP100.md.
+// 100-hand bet panel and the grouped win list) are public for the other 100-hand games.
 using System;
 using System.Linq;
 using System.Reflection;

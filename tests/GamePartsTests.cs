@@ -1,10 +1,10 @@
-// Issue 26: the parts placed by the sweep that do a job of their own: Wheel Poker's see pays, the compilation's
+// Parts of several games that do a job of their own: Wheel Poker's see pays, the compilation's
 // Extra Draw Frenzy, Deal Draw's and Ultimate Aces' bet prompts, the Android phone's Ultimate X and Triple/Five/Ten
 // Play (its stop light panel and banner).
 using UnityEngine;
 using Xunit;
 
-public class SweepTests
+public class GamePartsTests
 {
 	static void Tap(params string[] names) { foreach (string n in names) Assert.True(Shell.Tap(n), n); }
 	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
