@@ -1283,12 +1283,8 @@ public class PCatwithQQ
 		win_suit[0] = NULL_CARD;
 		win_suit_ret[0] = 0;
 		get_card_suits(hand, card_val);
-		// A NULL_CARD rank means an empty slot, and any empty slot rules out a flush.
-		if(getRank(hand[0])==NULL_CARD ||
-			getRank(hand[1])==NULL_CARD ||
-			getRank(hand[2])==NULL_CARD ||
-			getRank(hand[3])==NULL_CARD ||
-			getRank(hand[4])==NULL_CARD)
+		// Any empty slot rules out a flush.
+		if(!havefivecards(hand))
 		{
 			clearoutCardVals(card_val);
                     card_val = null;
