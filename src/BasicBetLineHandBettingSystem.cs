@@ -393,9 +393,9 @@ public class BasicBetLineHandBettingSystem : BettingSystem
 	{
 		if ( bInitialized && GameStateManagerBehaviour.GetState() == GameStateBehaviour.GameStateType.WaitingForDeal )
 		{
-			// The cash test uses the current BetPerLine, not the maximum stake that BetMax is
-			// about to set.
-			if ( GameStateManagerBehaviour.GetCash() >= GameStateManagerBehaviour.GetHandsAvailable () * BetPerLine )
+			// The cash test covers the stake that BetMax is about to set: every line of every hand
+			// at the maximum bet per line.
+			if ( GameStateManagerBehaviour.GetCash() >= GameStateManagerBehaviour.GetHandsAvailable () * MaximumLinesPerHand * MaximumBetPerHand )
 			{
                 AudioManagerBehaviour.PlayButtonClick();
 
@@ -489,11 +489,11 @@ public class BasicBetLineHandBettingSystem : BettingSystem
             SelectLinesLabel.Text = LinesBet.ToString();
         }
 
+        // HandsBet is raised with or without the hands label, as every slot below is filled.
+        HandsBet = NumberOfHandsAvailable;
+
         if (SelectHandsLabel != null)
         {
-            // HandsBet is raised only when the hands label has been announced; without the label,
-            // the hand count stays as it was while every slot below is still filled.
-            HandsBet = NumberOfHandsAvailable;
             SelectHandsLabel.Text = HandsBet.ToString();
             PublicMessenger<int>.Broadcast(PublicMessengerMessageType.SpinSelectGame, HandsBet);
         }

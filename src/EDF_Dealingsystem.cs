@@ -357,8 +357,8 @@ public class EDF_DealingSystem : DealingSystem
     }
 
     /// <summary>
-    /// During the bonus this adds numEDFHands to Hands.Length. numEDFHands already includes the
-    /// main hands.
+    /// During the bonus this adds numEDFHands to Hands.Length. numEDFHands counts hand 0 and its
+    /// bonus hands, and every main hand's result comes in too, so the sum covers them all.
     /// </summary>
     public int GetNumberOfHands()
 	{

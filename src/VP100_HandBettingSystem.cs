@@ -78,8 +78,8 @@ public class VP100_HandBettingSystem : BasicBetHandBettingSystem
 			SetAnyBetButtonPressed(true);
 		}		
 		
-		// Needs cash for every available hand at the current per-hand bet.
-		if(GameStateManagerBehaviour.GetCash() >= (GameStateManagerBehaviour.GetHandsAvailable() * BetPerHand))
+		// Needs cash for every available hand at the maximum per-hand bet that BetMax sets.
+		if(GameStateManagerBehaviour.GetCash() >= (GameStateManagerBehaviour.GetHandsAvailable() * GetMaximumBetPerHand(true)))
 		{
 			AudioManagerBehaviour.PlayButtonClick();
 			BetMax();
